@@ -1,0 +1,69 @@
+using System;
+
+namespace GARMEVIO.CustomReports.Contracts;
+
+/// <summary>
+/// Folder as listed to the client. Lower-case names fix the JSON keys.
+/// </summary>
+public class FolderViewDto
+{
+    /// <summary>
+    ///     Gets or sets the folder id with folder name.
+    /// </summary>
+    public Guid folderId { get; set; }
+
+    /// <summary>
+    ///     Gets or sets the folder name with folder id.
+    /// </summary>
+    public string folderName { get; set; } = null!;
+
+    /// <summary>
+    ///     Gets or sets the orgId with folder.
+    /// </summary>
+    public string orgId { get; set; } = null!;
+
+    /// <summary>
+    ///     Gets or sets the created by id with folder.
+    /// </summary>
+    public Guid createdById { get; set; }
+
+    /// <summary>
+    ///     Gets or sets the created by with folder.
+    /// </summary>
+    public string createdBy { get; set; } = null!;
+
+    /// <summary>
+    ///     Gets or sets the created on date with folder.
+    /// </summary>
+    public DateTimeOffset createdOn { get; set; }
+
+    /// <summary>
+    ///     Gets or sets the modified by id with folder.
+    /// </summary>
+    public Guid modifiedById { get; set; }
+
+    /// <summary>
+    ///     Gets or sets the modified by with folder.
+    /// </summary>
+    public string modifiedBy { get; set; } = null!;
+
+    /// <summary>
+    ///     Gets or sets the modified on date with folder.
+    /// </summary>
+    public DateTimeOffset modifiedOn { get; set; }
+
+    /// <summary>
+    ///     The validation for domain to UserGroup.
+    /// </summary>
+    public int userGroupType { get; set; }
+
+    /// <summary>
+    ///     Gets or sets the UserGroup name.
+    /// </summary>
+    public string? userGroupValue { get; set; }
+
+    /// <summary>
+    ///     The status which indicates the current logged User and Created User are same.
+    /// </summary>
+    public bool isCreatedByMe { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace GARMEVIO.Mobile.Core.Controls;
+
+/// <summary>
+/// Normal is the default size.
+/// </summary>
+public enum FloatingActionButtonSize
+{
+	Normal,
+	Mini
+}

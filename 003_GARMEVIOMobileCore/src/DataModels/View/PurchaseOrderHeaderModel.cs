@@ -1,0 +1,102 @@
+using System;
+
+namespace GARMEVIO.Mobile.Core.DataModels.View
+{
+    /// <summary>
+    ///     Represents the HEADER portion of the entire purchase order.
+    /// </summary>
+    public class PurchaseOrderHeaderModel
+    {
+
+        public Guid PurchaseOrderId { get; set; }
+
+        /// <summary>
+        /// A numeric status code; PurchaseOrderSummaryModel carries status as text instead.
+        /// </summary>
+        public byte StatusId { get; set; }
+
+        public string PONumber { get; set; }
+
+        /// <summary>
+        /// DateTimeOffset keeps the offset with the order date, unlike the DateTime fields
+        /// elsewhere.
+        /// </summary>
+        public DateTimeOffset OrderDate { get; set; }
+
+        public Guid OrderedById { get; set; }
+
+        public string OrderedBy { get; set; }
+
+        public string Requisition { get; set; }
+
+        public Guid VendorId { get; set; }
+
+        public string VendorNumber { get; set; }
+
+        public string VendorName { get; set; }
+
+        public string VendorAddress { get; set; }
+
+        public string VendorAddress2 { get; set; }
+
+        public string VendorCity { get; set; }
+
+        public string VendorState { get; set; }
+
+        public string VendorZip { get; set; }
+
+        public string VendorContact { get; set; }
+
+        public string VendorContactPhone { get; set; }
+
+        public string VendorNotes { get; set; }
+
+        /// <summary>
+        /// The destination entity is required; cost center, cost code and shipping method are
+        /// optional.
+        /// </summary>
+        public Guid DestinationEntityId { get; set; }
+
+        public string DestinationEntityNumber { get; set; }
+
+        public string DestinationEntityName { get; set; }
+
+        public string DestinationNotes { get; set; }
+
+        public Guid? CostCenterId { get; set; }
+
+        public string CostCenterName { get; set; }
+
+        public Guid? CostCodeId { get; set; }
+
+        public string CostCodeName { get; set; }
+
+        public string DestinationEntityAddress { get; set; }
+
+        public string DestinationEntityAddress2 { get; set; }
+
+        public string DestinationEntityCity { get; set; }
+
+        public string DestinationEntityState { get; set; }
+
+        public string DestinationEntityZip { get; set; }
+
+        public string DestinationEntityPhone { get; set; }
+
+        public string DestinationEntitySupervisor { get; set; }
+
+        public string DestinationEntitySupervisorPhone { get; set; }
+
+        public Guid? ShippingMethodId { get; set; }
+
+        public string ShippingMethodName { get; set; }
+
+        /// <summary>
+        /// Not nullable, so a missing expected date reads as DateTimeOffset.MinValue.
+        /// </summary>
+        public DateTimeOffset ExpectedDeliveryDate { get; set; }
+
+        public string Notes { get; set; }
+
+    }
+}

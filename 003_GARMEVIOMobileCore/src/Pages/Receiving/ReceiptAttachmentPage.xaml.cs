@@ -1,0 +1,11 @@
+namespace GARMEVIO.Mobile.Core.Pages.Receiving
+{
+    using Xamarin.Forms;
+
+    public partial class ReceiptAttachmentPage : ContentPage
+    {
+        public ReceiptAttachmentPage()
+        {
+        }
+    }
+}

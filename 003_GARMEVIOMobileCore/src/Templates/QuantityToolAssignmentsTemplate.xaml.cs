@@ -1,0 +1,31 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using GARMEVIO.Mobile.Shared.Services;
+using GARMEVIO.CoreApi.MobileClient.Proxies;
+using GARMEVIO.CoreApi.MobileClient.Models;
+using GARMEVIO.Mobile.Core.Views;
+using Acr.UserDialogs;
+
+namespace GARMEVIO.Mobile.Core.Templates
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class QuantityToolAssignmentsTemplate : ContentView
+    {
+
+        public QuantityToolAssignmentsTemplate()
+        {
+            InitializeComponent();
+        }
+
+        private void OnCheckBoxCheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            if (e.Value)
+            {
+                // No payload is sent, so receivers must identify the row from the sender.
+                // Unticking announces nothing.
+                MessagingCenter.Send<QuantityToolAssignmentsTemplate>(this, "AssignmentModelSelected");
+            }
+        }
+    }
+}

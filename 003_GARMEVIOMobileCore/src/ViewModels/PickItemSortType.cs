@@ -1,0 +1,7 @@
+namespace GARMEVIO.Mobile.Core.ViewModels
+{
+    /// <summary>
+    /// SortByBin is zero, so it is the default sort.
+    /// </summary>
+    public enum PickItemSortType { SortByBin, SortByCategory, SortByDescription }
+}

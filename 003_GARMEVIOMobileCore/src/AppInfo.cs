@@ -111,7 +111,7 @@ namespace GARMEVIO.Mobile.Core
         public static string ForgotPasswordURL => "https://cloud.east.vendor-net.example/forgotpassword";
 
         public static string MapUrl(string url) =>
-            url == "https://api.vendor-net.example/" || url == "https://prodha-api-mobile.vendor.example/"
+            _devUrl != null ? _devUrl + ":3007" : url == "https://api.vendor-net.example/" || url == "https://prodha-api-mobile.vendor.example/"
                 ? "https://api-core-east.vendor.example"
                 : url == "https://ae2-mobile.vendor.example/"
                     ? "https://api-core-central.vendor.example"
@@ -386,7 +386,8 @@ namespace GARMEVIO.Mobile.Core
                 "https://api.vendor-net.example/",
                 "https://prodha-api-mobile.vendor.example/",
                 "https://ae2-mobile.vendor.example/",
-                "https://aw2-mobile.vendor.example/"
+                "https://aw2-mobile.vendor.example/",
+                _devUrl != null ? _devUrl + ":3007" : default(string)
             }.Where(a => a != default(string)).ToArray();
 
             public static string ApiCoreUrl => MapUrl(BaseUrl);
@@ -402,7 +403,8 @@ namespace GARMEVIO.Mobile.Core
                     : "https://cloud.platform.example";
         }
 
-        private static string _devUrl = default;
+        // Set by the GARMEVIO_DEV_URL environment variable (e.g. http://127.0.0.1) to point the app at this machine.
+        private static string _devUrl = Environment.GetEnvironmentVariable("GARMEVIO_DEV_URL");
 
         public static class Embedded
         {

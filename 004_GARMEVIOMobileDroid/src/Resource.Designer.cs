@@ -9,6 +9,18 @@ namespace GARMEVIO.Mobile.Droid {
 		static Resource() {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 0x7f030000
+			public const int toolbar = 2130903040;
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 0x7f020000
+			public const int toolbar = 2130837504;
+		}
 	}
 }
 #pragma warning restore 1591

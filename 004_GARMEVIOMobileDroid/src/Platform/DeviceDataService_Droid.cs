@@ -22,6 +22,7 @@ using Device = Android.OS.Build;
 using Debug = System.Diagnostics.Debug;
 using Plugin.Connectivity;
 
+[assembly: Dependency(typeof(GARMEVIO.Mobile.Droid.Platform.DeviceDataService_Droid))]
 namespace GARMEVIO.Mobile.Droid.Platform
 {
     /// <summary>

@@ -5,7 +5,7 @@ using GARMEVIO.Mobile.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(GARMEVIO.Mobile.Classes.LandscapeBasePage), typeof(LandscapeBasePageRenderer))]
+[assembly: ExportRenderer(typeof(GARMEVIO.Mobile.Core.Pages.LandscapeBasePage), typeof(LandscapeBasePageRenderer))]
 namespace GARMEVIO.Mobile.Droid.Renderers
 {
     public class LandscapeBasePageRenderer : PageRenderer

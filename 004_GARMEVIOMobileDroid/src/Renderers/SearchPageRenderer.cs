@@ -9,6 +9,9 @@ using GARMEVIO.Mobile.Core.Pages;
 using Android.Graphics;
 using Xamarin.CommunityToolkit.Extensions;
 
+[assembly: ExportRenderer(typeof(GARMEVIO.Mobile.Core.Pages.ReceiveItemsPage), typeof(GARMEVIO.Mobile.Droid.Renderers.SearchPageRenderer))]
+[assembly: ExportRenderer(typeof(GARMEVIO.Mobile.Core.Pages.AddItemsPage), typeof(GARMEVIO.Mobile.Droid.Renderers.SearchPageRenderer))]
+[assembly: ExportRenderer(typeof(GARMEVIO.Mobile.Core.Pages.PurchaseOrder.PurchaseOrdersPage), typeof(GARMEVIO.Mobile.Droid.Renderers.SearchPageRenderer))]
 namespace GARMEVIO.Mobile.Droid.Renderers
 {
     /// <summary>

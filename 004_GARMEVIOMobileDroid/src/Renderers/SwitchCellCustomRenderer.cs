@@ -11,6 +11,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Android.Graphics;
 using Xamarin.Forms.Platform.Android.FastRenderers;
 
+[assembly: ExportRenderer(typeof(SwitchCell), typeof(GARMEVIO.Mobile.Droid.Renderers.SwitchCellCustomRenderer))]
 namespace GARMEVIO.Mobile.Droid.Renderers
 {
     public class SwitchCellCustomRenderer : SwitchCellRenderer

@@ -9,6 +9,7 @@ using Xamarin.Forms.Platform.Android;
 using TextView = Android.Widget.TextView;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(TextCell), typeof(TableHeaderViewRenderer))]
 namespace GARMEVIO.Mobile.Droid.Renderers
 {
     public class TableHeaderViewRenderer : TextCellRenderer

@@ -6,7 +6,8 @@ using GARMEVIO.Mobile.Core.AppInfo;
 using Xamarin.Forms.Platform.Android;
 using ViewRenderer = Xamarin.Forms.Platform.Android.ViewRenderer;
 
-namespace GARMEVIO.Mobile.iOS.Renderers
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MeterBar), typeof(GARMEVIO.Mobile.Droid.Renderers.MeterBarRenderer))]
+namespace GARMEVIO.Mobile.Droid.Renderers
 {
 	/// <summary>
 	/// Draws a dashed horizontal bar on a plain native view: the full width in the track colour,

@@ -1,0 +1,96 @@
+// Stand-in for XLabs (XLabs.Ioc, XLabs.Ioc.TinyIOC, XLabs.Platform, XLabs.Forms; not served here):
+// the resolver the app reads its services from, the device MainActivity registers, and the Forms ImageButton.
+using System;
+using TinyIoC;
+using XLabs.Platform.Services;
+
+namespace XLabs
+{
+    // Only the namespace is named by callers (a using with nothing used from it).
+    internal static class NamespaceMarker { }
+}
+
+namespace XLabs.Ioc
+{
+    public interface IResolver
+    {
+        T Resolve<T>() where T : class;
+    }
+
+    /// <summary>The app-wide resolver, set once MainActivity has filled its container.</summary>
+    public static class Resolver
+    {
+        private static IResolver _resolver;
+
+        public static void SetResolver(IResolver resolver)
+        {
+            _resolver = resolver;
+        }
+
+        public static T Resolve<T>() where T : class
+        {
+            if (_resolver == null)
+                throw new InvalidOperationException("Resolver.SetResolver has not been called.");
+            return _resolver.Resolve<T>();
+        }
+    }
+}
+
+namespace XLabs.Ioc.TinyIOC
+{
+    public class TinyResolver : IResolver
+    {
+        private readonly TinyIoCContainer _container;
+
+        public TinyResolver(TinyIoCContainer container)
+        {
+            _container = container;
+        }
+
+        public T Resolve<T>() where T : class => _container.Resolve<T>();
+    }
+}
+
+namespace XLabs.Platform.Device
+{
+    public interface IDisplay { }
+
+    public interface IDevice
+    {
+        IDisplay Display { get; }
+        INetwork Network { get; }
+        string Manufacturer { get; }
+    }
+
+    /// <summary>The device the app runs on. A plain stand-in: no vendor scanner, so the app picks its default one.</summary>
+    public class AndroidDevice : IDevice
+    {
+        private static readonly Lazy<AndroidDevice> _current = new Lazy<AndroidDevice>(() => new AndroidDevice());
+
+        public static IDevice CurrentDevice => _current.Value;
+
+        public IDisplay Display { get; } = new StandInDisplay();
+        public INetwork Network { get; } = new StandInNetwork();
+        public string Manufacturer => "Stand-in";
+
+        private sealed class StandInDisplay : IDisplay { }
+        private sealed class StandInNetwork : INetwork { }
+    }
+}
+
+namespace XLabs.Platform.Services
+{
+    public interface INetwork { }
+}
+
+namespace XLabs.Platform.Services.Geolocation
+{
+    // Only the namespace is named by callers (a using with nothing used from it).
+    internal static class NamespaceMarker { }
+}
+
+namespace XLabs.Forms.Controls
+{
+    /// <summary>XLabs' image button, as a Forms ImageButton (Source, Clicked).</summary>
+    public class ImageButton : Xamarin.Forms.ImageButton { }
+}

@@ -144,15 +144,17 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
+        /// <param name="isPost">The name some clients give includeAuthToken (every request is a POST); it sends the token too.</param>
         /// <returns>Type passed in.</returns>
-        public T SendRequest<T>(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        public T SendRequest<T>(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false, bool isPost = false)
         {
             Func<HttpResponseMessage, T> getValue = httpResponse =>
             {
                 return GetResponseObject<T>(httpResponse).Body;
             };
 
-            return SendRequest<T>(method, contents, includeAuthToken, getValue);
+            return SendRequest<T>(method, contents, includeAuthToken || UseToken || isPost, getValue);
         }
 
         /// <summary>
@@ -162,15 +164,17 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
+        /// <param name="isPost">The name some clients give includeAuthToken (every request is a POST); it sends the token too.</param>
         /// <returns>Type passed in.</returns>
-        public async Task<T> SendRequestAsync<T>(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        public async Task<T> SendRequestAsync<T>(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false, bool isPost = false)
         {
             Func<HttpResponseMessage, Task<T>> getValue = async httpResponse =>
             {
                 return (await GetResponseObjectAsync<T>(httpResponse)).Body;
             };
 
-            return await SendRequestAsync<T>(method, contents, includeAuthToken, getValue);
+            return await SendRequestAsync<T>(method, contents, includeAuthToken || UseToken || isPost, getValue);
         }
 
         #endregion
@@ -183,8 +187,9 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
         /// <returns>DataSet</returns>
-        public DataSet SendRequestReturnDataSet(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        public DataSet SendRequestReturnDataSet(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false)
         {
             Func<HttpResponseMessage, DataSet> getValue = (httpResponse) =>
             {
@@ -193,7 +198,7 @@ namespace GARMEVIO.CoreApi.Client
                 return (DataSet)value;
             };
 
-            return SendRequest<DataSet>(method, contents, includeAuthToken, getValue);
+            return SendRequest<DataSet>(method, contents, includeAuthToken || UseToken, getValue);
         }
 
         /// <summary>
@@ -202,8 +207,9 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
         /// <returns>DataSet</returns>
-        public async Task<DataSet> SendRequestReturnDataSetAsync(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        public async Task<DataSet> SendRequestReturnDataSetAsync(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false)
         {
             Func<HttpResponseMessage, Task<DataSet>> getValue = async (httpResponse) =>
             {
@@ -212,7 +218,7 @@ namespace GARMEVIO.CoreApi.Client
                 return (DataSet)value;
             };
 
-            return await SendRequestAsync<DataSet>(method, contents, includeAuthToken, getValue);
+            return await SendRequestAsync<DataSet>(method, contents, includeAuthToken || UseToken, getValue);
         }
 
         /// <summary>
@@ -597,9 +603,11 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
-        public void SendRequest(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
+        /// <param name="isPost">The name some clients give includeAuthToken (every request is a POST); it sends the token too.</param>
+        public void SendRequest(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false, bool isPost = false)
         {
-            SendRequest<int>(method, contents, includeAuthToken, (HttpResponseMessage r) => { return 0; });
+            SendRequest<int>(method, contents, includeAuthToken || UseToken || isPost, (HttpResponseMessage r) => { return 0; });
         }
 
         /// <summary>
@@ -608,9 +616,11 @@ namespace GARMEVIO.CoreApi.Client
         /// <param name="method">API method to call.</param>
         /// <param name="contents">Key-Value pairs of data to send.</param>
         /// <param name="includeAuthToken">Determines if the authorization token should be sent with the HTTP request.</param>
-        public async Task SendRequestAsync(string method, Dictionary<string, string> contents, bool includeAuthToken = false)
+        /// <param name="UseToken">The name some clients give includeAuthToken; either one sends the token.</param>
+        /// <param name="isPost">The name some clients give includeAuthToken (every request is a POST); it sends the token too.</param>
+        public async Task SendRequestAsync(string method, Dictionary<string, string> contents, bool includeAuthToken = false, bool UseToken = false, bool isPost = false)
         {
-            await SendRequestAsync<int>(method, contents, includeAuthToken, (HttpResponseMessage r) => { return Task.FromResult(0); });
+            await SendRequestAsync<int>(method, contents, includeAuthToken || UseToken || isPost, (HttpResponseMessage r) => { return Task.FromResult(0); });
         }
 
         #endregion

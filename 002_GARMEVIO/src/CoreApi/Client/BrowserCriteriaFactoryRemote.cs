@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using GARMEVIO.CoreApi.Base;
 using GARMEVIO.Stock.Contracts;
 
 namespace GARMEVIO.CoreApi.Client

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using GARMEVIO.CoreApi.Base;
 using GARMEVIO.Billing.Contracts;
 using GARMEVIO.Billing.Contracts.DataSets;
 using GARMEVIO.Billing.Contracts.Dtos;

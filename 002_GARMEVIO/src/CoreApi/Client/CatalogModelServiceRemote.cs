@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using GARMEVIO.CoreApi.Base;
 using GARMEVIO.Catalog.Contracts;
 using GARMEVIO.Users.Client;
 

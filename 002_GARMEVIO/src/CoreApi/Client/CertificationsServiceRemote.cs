@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using GARMEVIO.Library.Wireless;
 using GARMEVIO.Lists.Contracts;
 using System.Net.Http.Headers;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

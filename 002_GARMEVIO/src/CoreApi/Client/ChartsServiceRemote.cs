@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using GARMEVIO.Dashboards.Client;
 using GARMEVIO.Dashboards.Contracts;
 using GARMEVIO.Library.Wireless;
 using GARMEVIO.Stock.Contracts;

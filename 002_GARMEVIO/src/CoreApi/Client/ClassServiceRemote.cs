@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GARMEVIO.Lists.Client;
 using GARMEVIO.Lists.Contracts;
 using GARMEVIO.Library.Wireless;
 using GARMEVIO.Users.Client;

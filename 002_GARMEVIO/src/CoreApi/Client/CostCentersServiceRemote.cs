@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using GARMEVIO.Users.Client;
 using GARMEVIO.Lists.Contracts;
 using System.Collections.Generic;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

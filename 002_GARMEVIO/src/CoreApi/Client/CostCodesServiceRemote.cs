@@ -3,10 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using GARMEVIO.Lists.Client;
-using GARMEVIO.Lists.Client.Replication;
 using GARMEVIO.Lists.Contracts;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

@@ -44,7 +44,7 @@ namespace GARMEVIO.CoreApi.Client
         /// The text, the ids and excludeDeleted are all sent on every call; a null desc or ids
         /// still goes as an entry.
         /// </summary>
-        public System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto> Get(GARMEVIO.Users.Client.Principal p, System.String desc, System.Guid[] ids, System.Boolean excludeDeleted)
+        public System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto> Get(GARMEVIO.Users.Client.Principal p, System.String desc, System.Guid[] ids, System.Boolean excludeDeleted)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "p", p);
@@ -54,10 +54,10 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent<System.Boolean>(contents, "excludeDeleted", excludeDeleted);
             string url = "Get";
 
-            return SendRequest<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto>>(url, contents, UseToken: true);
+            return SendRequest<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(url, contents, UseToken: true);
         }
 
-        public async Task<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto>> GetAsync(GARMEVIO.Users.Client.Principal p, System.String desc, System.Guid[] ids, System.Boolean excludeDeleted)
+        public async Task<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>> GetAsync(GARMEVIO.Users.Client.Principal p, System.String desc, System.Guid[] ids, System.Boolean excludeDeleted)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "p", p);
@@ -66,28 +66,28 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent<System.Boolean>(contents, "excludeDeleted", excludeDeleted);
             string url = "Get";
 
-            return await SendRequestAsync<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto>>(url, contents, UseToken: true);
+            return await SendRequestAsync<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(url, contents, UseToken: true);
         }
 
         /// <summary>
         /// An IEnumerable is read once when it is packed here; a lazy sequence runs its query at
         /// this point, before the request is sent.
         /// </summary>
-        public void DeleteList(GARMEVIO.Users.Client.Principal p, System.Collections.Generic.IEnumerable<GARMEVIO.Lists.Contracts.DescriptionDto> descriptions)
+        public void DeleteList(GARMEVIO.Users.Client.Principal p, System.Collections.Generic.IEnumerable<GARMEVIO.Mobile.Shared.Dto.DescriptionDto> descriptions)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "p", p);
-            AppendContent<System.Collections.Generic.IEnumerable<GARMEVIO.Lists.Contracts.DescriptionDto>>(contents, "descriptions", descriptions);
+            AppendContent<System.Collections.Generic.IEnumerable<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(contents, "descriptions", descriptions);
             string url = "DeleteList";
 
             SendRequest(url, contents, UseToken: true);
         }
 
-        public async Task DeleteListAsync(GARMEVIO.Users.Client.Principal p, System.Collections.Generic.IEnumerable<GARMEVIO.Lists.Contracts.DescriptionDto> descriptions)
+        public async Task DeleteListAsync(GARMEVIO.Users.Client.Principal p, System.Collections.Generic.IEnumerable<GARMEVIO.Mobile.Shared.Dto.DescriptionDto> descriptions)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "p", p);
-            AppendContent<System.Collections.Generic.IEnumerable<GARMEVIO.Lists.Contracts.DescriptionDto>>(contents, "descriptions", descriptions);
+            AppendContent<System.Collections.Generic.IEnumerable<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(contents, "descriptions", descriptions);
             string url = "DeleteList";
 
             await SendRequestAsync(url, contents, UseToken: true);
@@ -121,21 +121,21 @@ namespace GARMEVIO.CoreApi.Client
         /// Save and SaveList send the principal under "principal"; the other calls in this class
         /// use "p", so copy the key from the method you follow.
         /// </summary>
-        public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.DescriptionDto description)
+        public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Mobile.Shared.Dto.DescriptionDto description)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-            AppendContent<GARMEVIO.Lists.Contracts.DescriptionDto>(contents, "description", description);
+            AppendContent<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>(contents, "description", description);
             string url = "Save";
 
             SendRequest(url, contents, UseToken: true);
         }
 
-        public async Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.DescriptionDto description)
+        public async Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Mobile.Shared.Dto.DescriptionDto description)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-            AppendContent<GARMEVIO.Lists.Contracts.DescriptionDto>(contents, "description", description);
+            AppendContent<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>(contents, "description", description);
             string url = "Save";
 
             await SendRequestAsync(url, contents, UseToken: true);
@@ -144,21 +144,21 @@ namespace GARMEVIO.CoreApi.Client
         /// <summary>
         /// The whole list goes in one request, not one request per description.
         /// </summary>
-        public void SaveList(GARMEVIO.Users.Client.Principal principal, System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto> descriptions)
+        public void SaveList(GARMEVIO.Users.Client.Principal principal, System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto> descriptions)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-            AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto>>(contents, "descriptions", descriptions);
+            AppendContent<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(contents, "descriptions", descriptions);
             string url = "SaveList";
 
             SendRequest(url, contents, UseToken: true);
         }
 
-        public async Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto> descriptions)
+        public async Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto> descriptions)
         {
             Dictionary<string, string> contents = GetContents();
             AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-            AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.DescriptionDto>>(contents, "descriptions", descriptions);
+            AppendContent<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.DescriptionDto>>(contents, "descriptions", descriptions);
             string url = "SaveList";
 
             await SendRequestAsync(url, contents, UseToken: true);

@@ -7,7 +7,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class ImportExportServiceRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.ImportExport.Contracts.IImportExportService
     {
-        public ImportExportServiceRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public ImportExportServiceRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             // Selects which server service the base class addresses; every request from this proxy
             // goes to this service.

@@ -6,7 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class IntegrationHubServiceRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.Integration.Contracts.IIntegrationHubService
     {
-        public IntegrationHubServiceRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public IntegrationHubServiceRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             ServiceName = "IntegrationHubService";
         }

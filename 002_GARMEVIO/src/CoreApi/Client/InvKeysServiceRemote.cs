@@ -6,7 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class InvKeysServiceRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.Stock.Contracts.IInvKeysService
     {
-        public InvKeysServiceRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public InvKeysServiceRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             ServiceName = "InvKeysService";
         }

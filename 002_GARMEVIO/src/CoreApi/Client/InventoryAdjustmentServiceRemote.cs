@@ -6,7 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class InventoryAdjustmentServiceRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.Stock.Contracts.IInventoryAdjustmentService
     {
-        public InventoryAdjustmentServiceRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public InventoryAdjustmentServiceRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             ServiceName = "InventoryAdjustmentService";
         }

@@ -6,7 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class InventoryManagerRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.Stock.Contracts.IInventoryManager
     {
-        public InventoryManagerRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public InventoryManagerRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             ServiceName = "InventoryManager";
         }

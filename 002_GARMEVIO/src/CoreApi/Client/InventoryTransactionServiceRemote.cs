@@ -6,7 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     /// </summary>
     public class InventoryTransactionServiceRemote : GARMEVIO.CoreApi.Client.ApiClientBase, GARMEVIO.Stock.Contracts.IInventoryTransactionService
     {
-        public InventoryTransactionServiceRemote(GARMEVIO.ApiUrl.Client.IApiUrl apiUrl, GARMEVIO.Authentication.Client.Api.IApiAuthToken authToken) : base(apiUrl, authToken)
+        public InventoryTransactionServiceRemote(IApiUrl apiUrl, IApiAuthToken authToken) : base(apiUrl, authToken)
         {
             ServiceName = "InventoryTransactionService";
         }

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;
-using GARMEVIO.CoreApi.Contracts;
 using GARMEVIO.Users.Client;
 using GARMEVIO.Users.Contracts;
 

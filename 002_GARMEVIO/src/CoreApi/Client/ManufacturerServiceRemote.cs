@@ -4,6 +4,7 @@ using GARMEVIO.Stock.Contracts;
 using System.Data;
 using GARMEVIO.Users.Client;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

@@ -5,9 +5,9 @@ using System.IO;
 using System.Threading.Tasks;
 
 using GARMEVIO.Library.Entities;
-using GARMEVIO.Stock.Client.Services;
 using GARMEVIO.Stock.Contracts;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using GARMEVIO.Requisitions.Contracts;
 using GARMEVIO.Stock.Contracts;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

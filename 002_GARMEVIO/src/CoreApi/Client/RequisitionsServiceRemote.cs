@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using GARMEVIO.Requisitions.Contracts;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {

@@ -2,6 +2,7 @@ using GARMEVIO.SafetyPlan.Contracts;
 using System;
 using System.Threading.Tasks;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 namespace GARMEVIO.CoreApi.Client
 {
     /// <summary>

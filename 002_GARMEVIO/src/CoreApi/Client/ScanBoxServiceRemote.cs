@@ -6,6 +6,7 @@ namespace GARMEVIO.CoreApi.Client
     using System.Threading.Tasks;
     using GARMEVIO.Stock.Contracts;
     using GARMEVIO.Users.Client;
+    using GARMEVIO.Mobile.Shared.Dto;
 
     /// <summary>
     /// Proxy for ScanBoxService. The nullable filters may be null and are passed through unchanged.

@@ -24,20 +24,20 @@ namespace GARMEVIO.CoreApi.Client
         	/// The principal goes under the key "principal" rather than "p", as the remote Save
         	/// expects.
         	/// </summary>
-        	public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.ShippingMethodDto shippingMethod)
+        	public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Purchasing.Contracts.ShippingMethodDto shippingMethod)
 			{
 	            Dictionary<string, string> contents = GetContents();
             
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<GARMEVIO.Lists.Contracts.ShippingMethodDto>(contents, "shippingMethod", shippingMethod);
+				AppendContent<GARMEVIO.Purchasing.Contracts.ShippingMethodDto>(contents, "shippingMethod", shippingMethod);
 				string method = "Save";
 SendRequest(method, contents, true);
 			}
-                public async System.Threading.Tasks.Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.ShippingMethodDto shippingMethod)
+                public async System.Threading.Tasks.Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Purchasing.Contracts.ShippingMethodDto shippingMethod)
 			{
 				Dictionary<string, string> contents = GetContents();
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<GARMEVIO.Lists.Contracts.ShippingMethodDto>(contents, "shippingMethod", shippingMethod);
+				AppendContent<GARMEVIO.Purchasing.Contracts.ShippingMethodDto>(contents, "shippingMethod", shippingMethod);
 				string method = "Save";
 				await SendRequestAsync(method, contents, true);
 			}
@@ -47,20 +47,20 @@ SendRequest(method, contents, true);
         	/// Sends the whole list as one content entry in a single request, not one call per
         	/// item.
         	/// </summary>
-        	public void SaveList(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Lists.Contracts.ShippingMethodDto> shippingMethods)
+        	public void SaveList(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Purchasing.Contracts.ShippingMethodDto> shippingMethods)
 			{
 	            Dictionary<string, string> contents = GetContents();
             
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.ShippingMethodDto>>(contents, "shippingMethods", shippingMethods);
+				AppendContent<System.Collections.Generic.List<GARMEVIO.Purchasing.Contracts.ShippingMethodDto>>(contents, "shippingMethods", shippingMethods);
 				string method = "SaveList";
 SendRequest(method, contents, true);
 			}
-                public async System.Threading.Tasks.Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Lists.Contracts.ShippingMethodDto> shippingMethods)
+                public async System.Threading.Tasks.Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Purchasing.Contracts.ShippingMethodDto> shippingMethods)
 			{
 				Dictionary<string, string> contents = GetContents();
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.ShippingMethodDto>>(contents, "shippingMethods", shippingMethods);
+				AppendContent<System.Collections.Generic.List<GARMEVIO.Purchasing.Contracts.ShippingMethodDto>>(contents, "shippingMethods", shippingMethods);
 				string method = "SaveList";
 				await SendRequestAsync(method, contents, true);
 			}

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 
 using GARMEVIO.Users.Client;
 using GARMEVIO.Lists.Contracts;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.CoreApi.Client
 {
@@ -70,39 +71,39 @@ SendRequest(method, contents, true);
         	/// <summary>
         	/// Saves one status code; SaveList below sends many in a single request.
         	/// </summary>
-        	public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.StatusCodeDto statusCode)
+        	public void Save(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Mobile.Shared.Dto.StatusCodeDto statusCode)
 			{
 	            Dictionary<string, string> contents = GetContents();
             
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<GARMEVIO.Lists.Contracts.StatusCodeDto>(contents, "statusCode", statusCode);
+				AppendContent<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto>(contents, "statusCode", statusCode);
 				string method = "Save";
 SendRequest(method, contents, true);
 			}
-                public async System.Threading.Tasks.Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Lists.Contracts.StatusCodeDto statusCode)
+                public async System.Threading.Tasks.Task SaveAsync(GARMEVIO.Users.Client.Principal principal, GARMEVIO.Mobile.Shared.Dto.StatusCodeDto statusCode)
 			{
 				Dictionary<string, string> contents = GetContents();
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<GARMEVIO.Lists.Contracts.StatusCodeDto>(contents, "statusCode", statusCode);
+				AppendContent<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto>(contents, "statusCode", statusCode);
 				string method = "Save";
 				await SendRequestAsync(method, contents, true);
 			}
         
         
-        	public void SaveList(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Lists.Contracts.StatusCodeDto> statusCodes)
+        	public void SaveList(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto> statusCodes)
 			{
 	            Dictionary<string, string> contents = GetContents();
             
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.StatusCodeDto>>(contents, "statusCodes", statusCodes);
+				AppendContent<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto>>(contents, "statusCodes", statusCodes);
 				string method = "SaveList";
 SendRequest(method, contents, true);
 			}
-                public async System.Threading.Tasks.Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Lists.Contracts.StatusCodeDto> statusCodes)
+                public async System.Threading.Tasks.Task SaveListAsync(GARMEVIO.Users.Client.Principal principal, List<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto> statusCodes)
 			{
 				Dictionary<string, string> contents = GetContents();
 				AppendContent<GARMEVIO.Users.Client.Principal>(contents, "principal", principal);
-				AppendContent<System.Collections.Generic.List<GARMEVIO.Lists.Contracts.StatusCodeDto>>(contents, "statusCodes", statusCodes);
+				AppendContent<System.Collections.Generic.List<GARMEVIO.Mobile.Shared.Dto.StatusCodeDto>>(contents, "statusCodes", statusCodes);
 				string method = "SaveList";
 				await SendRequestAsync(method, contents, true);
 			}

@@ -1,11 +1,7 @@
 using GARMEVIO.Stock.Contracts;
 using System.Collections.Generic;
 using GARMEVIO.Users.Client;
-using StockLib = GARMEVIO.Stock.SL;
 using System.Threading.Tasks;
-using GARMEVIO.Library.Http;
-using GARMEVIO.Stock.Contracts.Enums;
-using GARMEVIO.Criteria;
 using System;
 namespace GARMEVIO.CoreApi.Client {
     /// <summary>

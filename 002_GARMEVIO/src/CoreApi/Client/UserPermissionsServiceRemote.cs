@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using GARMEVIO.Users.Client;
 
 using GARMEVIO.Users.Contracts;
+using GARMEVIO.Mobile.Shared.Dto;
 
 
 namespace GARMEVIO.CoreApi.Client

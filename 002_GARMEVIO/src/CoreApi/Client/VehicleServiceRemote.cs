@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http.Headers;
 using GARMEVIO.Fleet.Contracts;
-using GARMEVIO.Platform.Data.Contracts;
 using GARMEVIO.Users.Client;
 using Newtonsoft.Json;
 using System.Net.Http;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Teamwork.Service.MobileClient;
 using GARMEVIO.Service.Contracts;
-using GARMEVIO.Service.Models;
 using GARMEVIO.Users.Client;
 
 namespace GARMEVIO.CoreApi.Client

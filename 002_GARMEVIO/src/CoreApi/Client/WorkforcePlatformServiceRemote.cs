@@ -1,8 +1,6 @@
 using System;
-using GARMEVIO.Platform.Client;
 using GARMEVIO.Users.Client;
 using GARMEVIO.Workforce.Contracts;
-using GARMEVIO.Platform.Data.Contracts;
 using GARMEVIO.CoreApi.Client;
 
 namespace GARMEVIO.CoreApi.Client

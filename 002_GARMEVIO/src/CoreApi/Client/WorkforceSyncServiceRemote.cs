@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Teamwork.Service.MobileClient;
 using GARMEVIO.Service.Contracts;
-using GARMEVIO.Service.Contracts.V2;
-using GARMEVIO.Service.Models;
 using GARMEVIO.Users.Client;
 using GARMEVIO.Workforce.Contracts;
-using GARMEVIO.Workforce.Models;
 
 namespace GARMEVIO.CoreApi.Client
 {

@@ -4,6 +4,7 @@ namespace GARMEVIO.Lists.Contracts
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using GARMEVIO.Users.Client;
+    using GARMEVIO.Mobile.Shared.Dto;
 
     /// <summary>
     /// Category lookups and saves.

@@ -5,6 +5,7 @@ namespace GARMEVIO.Lists.Contracts
     using System.Data;
     using System.Threading.Tasks;
     using GARMEVIO.Users.Client;
+    using GARMEVIO.Mobile.Shared.Dto;
 
     /// <summary>
     /// Certification lists and per-employee certifications.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.Lists.Contracts
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using GARMEVIO.Purchasing.Contracts;
 
 namespace GARMEVIO.Lists.Contracts
 {

@@ -7,10 +7,8 @@ using GARMEVIO.Users.Client;
 namespace GARMEVIO.Numbering.Contracts
 {
     /// <summary>
-    /// Excluded from coverage because an interface holds no code to test; the numbering operations
-    /// are all scoped by the principal and a NumberType.
+    /// The numbering operations are all scoped by the principal and a NumberType.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "Number")]
     public interface INextNumberService
     {

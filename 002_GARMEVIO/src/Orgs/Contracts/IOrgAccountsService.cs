@@ -8,7 +8,6 @@ namespace GARMEVIO.Orgs.Contracts
     /// Accounts can be looked up by their integer id without a principal, or as the account of the
     /// principal given.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IOrgAccountsService
     {
         OrgAccountDto GetOrgAccountByAccountId(int accountId);

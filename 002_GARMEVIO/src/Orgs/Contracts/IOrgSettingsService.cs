@@ -9,7 +9,6 @@ namespace GARMEVIO.Orgs.Contracts
     /// The logo can be read as raw bytes or as a Uri for a requested size, and both sizes are
     /// unsigned, so negative dimensions cannot be passed.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IOrgSettingsService
     {
         void SaveOrgSettings(Principal p, OrgSettingDto orgSettings);

@@ -9,7 +9,6 @@ namespace GARMEVIO.Orgs.Contracts
     /// Neither method takes a principal, so the lookups are keyed only by the workforce org Guid,
     /// or return every org.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IOrgWorkforceOrgsService
     {
         OrgWorkforceOrgDto GetOrgWorkforceOrgByWorkforceOrgId(Guid workforceOrgId);

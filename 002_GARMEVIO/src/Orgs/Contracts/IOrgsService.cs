@@ -4,7 +4,6 @@ using GARMEVIO.Users.Client;
 
 namespace GARMEVIO.Orgs.Contracts
 {
-    [ExcludeFromCodeCoverage]
     public interface IOrgsService
     {
         /// <summary>

@@ -10,7 +10,6 @@ namespace GARMEVIO.Purchasing.Contracts
     /// <summary>
     /// Most calls are scoped by the principal, but Save takes an orgId string instead.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IPurchasingService
     {
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using GARMEVIO.Stock.Contracts;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.Requisitions.Contracts
 {

@@ -3,6 +3,7 @@ namespace GARMEVIO.Requisitions.Contracts
     using System;
     using System.Collections.Generic;
     using GARMEVIO.Collaborate.Contracts;
+    using GARMEVIO.Mobile.Shared.Dto;
 
     /// <summary>
     ///     Dto for RequisitionRequestHeader
@@ -506,12 +507,12 @@ namespace GARMEVIO.Requisitions.Contracts
         /// <summary>
         ///     Gets or sets MatchingCategories
         /// </summary>
-        public IEnumerable<GARMEVIO.Stock.Contracts.ModelSearch.Dtos.CategoryGroup> MatchingCategories { get; set; }
+        public IEnumerable<GARMEVIO.Catalog.Contracts.Search.CategoryGroup> MatchingCategories { get; set; }
 
         /// <summary>
         ///     Gets or sets MatchingManufacturers
         /// </summary>
-        public IEnumerable<GARMEVIO.Stock.Contracts.ModelSearch.Dtos.ManufacturerGroup> MatchingManufacturers { get; set; }
+        public IEnumerable<GARMEVIO.Catalog.Contracts.Search.ManufacturerGroup> MatchingManufacturers { get; set; }
 
         /// <summary>
         ///     Gets or sets MatchingTemplates

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.SafetyPlan.Contracts
 {

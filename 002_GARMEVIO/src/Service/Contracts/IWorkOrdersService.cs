@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GARMEVIO.Contracts;
 using GARMEVIO.Service.Contracts.DataSets;
 
 namespace GARMEVIO.Service.Contracts

@@ -147,12 +147,12 @@ namespace GARMEVIO.Stock.Contracts
         /// <summary>
         /// Checks to see if tool and/or kit already exists for given itemid
         /// </summary>
-        Dictionary<Guid, (bool, bool)> CheckForExistingItems(List<Guid> entityIds, string orgId);
+        Dictionary<Guid, (bool exists, bool alert)> CheckForExistingItems(List<Guid> entityIds, string orgId);
 
         /// <summary>
         ///  Checks to see if tool and/or kit already exists for given itemid
         /// </summary>
-        Task<Dictionary<Guid, (bool, bool)>> CheckForExistingItemsAsync(List<Guid> entityIds, string orgId);
+        Task<Dictionary<Guid, (bool exists, bool alert)>> CheckForExistingItemsAsync(List<Guid> entityIds, string orgId);
     }
 
 }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Threading.Tasks;
 
 using GARMEVIO.Users.Client;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.Stock.Contracts
 {

@@ -5,8 +5,8 @@ using System;
 using System.IO;
 
 using GARMEVIO.Users.Client;
-using GARMEVIO.Library.BadgerClient;
 using GARMEVIO.Library.Entities;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.Stock.Contracts
 {

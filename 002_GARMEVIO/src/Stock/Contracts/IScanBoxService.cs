@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GARMEVIO.Users.Client;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Shared.Dto;
 
 namespace GARMEVIO.Stock.Contracts
 {

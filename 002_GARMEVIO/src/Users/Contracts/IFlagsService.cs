@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 
 using GARMEVIO.Users.Client;
 using GARMEVIO.Users.Contracts.Enums;
-using GARMEVIO.Users.Contracts.Exceptions;
 
 #endregion //Using Statements
 

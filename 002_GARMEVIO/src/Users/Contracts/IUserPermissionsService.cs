@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Shared.Dto;
 #endregion
 
 #endregion //Using Statements

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IContractorsService passes.
+    /// </summary>
+    public class ContractorDto
+    {
+    }
+}

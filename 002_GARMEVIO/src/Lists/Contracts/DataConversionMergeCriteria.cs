@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IDataConversionService passes.
+    /// </summary>
+    public class DataConversionMergeCriteria
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that ICertificationsService passes.
+    /// </summary>
+    public class EmployeeCertDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IClassService passes.
+    /// </summary>
+    public class ItemClassDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IListsService passes.
+    /// </summary>
+    public class ModifyVisibilityDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IRecycleBinService passes.
+    /// </summary>
+    public class RecycleBinViewDto
+    {
+    }
+}

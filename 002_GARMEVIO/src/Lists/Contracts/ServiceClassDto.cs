@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IServiceClassService passes.
+    /// </summary>
+    public class ServiceClassDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Lists.Contracts
+{
+    /// <summary>
+    /// Contract type that IUomService passes.
+    /// </summary>
+    public class UomDto
+    {
+    }
+}

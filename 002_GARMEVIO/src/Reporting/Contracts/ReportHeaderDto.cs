@@ -1,0 +1,9 @@
+namespace GARMEVIO.Reporting.Contracts
+{
+    /// <summary>
+    /// Contract type that IReportingService passes.
+    /// </summary>
+    public class ReportHeaderDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Requisitions.Contracts
+{
+    /// <summary>
+    /// Contract type that IRequisitionCartService passes.
+    /// </summary>
+    public class CartDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Reservations.Contracts
+{
+    /// <summary>
+    /// Contract type that IReservationsService passes.
+    /// </summary>
+    public class DeliveredReservationViewDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Reservations.Contracts
+{
+    /// <summary>
+    /// Contract type that IReservationCartService passes.
+    /// </summary>
+    public class ReservationSearchResults
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Returns.Contracts
+{
+    /// <summary>
+    /// Contract type that IReturnsService passes.
+    /// </summary>
+    public class ReturnItemViewDto
+    {
+    }
+}

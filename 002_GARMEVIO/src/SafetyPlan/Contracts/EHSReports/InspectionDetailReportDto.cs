@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts.EHSReports
+{
+    /// <summary>
+    /// Contract type that ISafetyReportsInspectionService passes.
+    /// </summary>
+    public class InspectionDetailReportDto
+    {
+    }
+}

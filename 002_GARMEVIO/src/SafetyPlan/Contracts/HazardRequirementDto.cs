@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyPlanHazardService passes.
+    /// </summary>
+    public class HazardRequirementDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyReportJsaService passes.
+    /// </summary>
+    public class JsaBankTemplateDto
+    {
+    }
+}

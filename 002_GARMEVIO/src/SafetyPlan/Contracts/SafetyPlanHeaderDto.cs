@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyPlanService passes.
+    /// </summary>
+    public class SafetyPlanHeaderDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyReportsInspectionService passes.
+    /// </summary>
+    public class SafetyPlanInspectionUserXRef
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyPlanPPEService passes.
+    /// </summary>
+    public class SafetyPlanPPEDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyPlanSafetyScanService passes.
+    /// </summary>
+    public class SafetyPlanScanDto
+    {
+    }
+}

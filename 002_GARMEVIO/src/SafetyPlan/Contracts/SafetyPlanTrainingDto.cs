@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyPlanTrainingService passes.
+    /// </summary>
+    public class SafetyPlanTrainingDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.SafetyPlan.Contracts
+{
+    /// <summary>
+    /// Contract type that ISafetyReportsTrainingService passes.
+    /// </summary>
+    public class TrainingTrainerUserDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Scheduling.Contracts
+{
+    /// <summary>
+    /// Contract type that ISchedulingService passes.
+    /// </summary>
+    public class ScheduleLinesDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Service.Contracts
+{
+    /// <summary>
+    /// Contract type that IWorkOrdersService passes.
+    /// </summary>
+    public class CalibrationSpecDto
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System.Data;
+
+namespace GARMEVIO.Service.Contracts.DataSets
+{
+    /// <summary>
+    /// Typed DataSet that IWorkOrdersService passes.
+    /// </summary>
+    public class dsInspectionTasks : DataSet
+    {
+        public class InspectionTasksDataTable : DataTable
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Data;
+
+namespace GARMEVIO.Service.Contracts.DataSets
+{
+    /// <summary>
+    /// Typed DataSet that IWorkOrdersService passes.
+    /// </summary>
+    public class dsServiceRequestStatusesView : DataSet
+    {
+    }
+}

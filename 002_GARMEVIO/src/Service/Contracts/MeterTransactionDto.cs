@@ -1,0 +1,9 @@
+namespace GARMEVIO.Service.Contracts
+{
+    /// <summary>
+    /// Contract type that IMetersService passes.
+    /// </summary>
+    public class MeterTransactionDto
+    {
+    }
+}

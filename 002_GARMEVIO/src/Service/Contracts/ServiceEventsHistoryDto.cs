@@ -1,0 +1,9 @@
+namespace GARMEVIO.Service.Contracts
+{
+    /// <summary>
+    /// Contract type that IServiceScheduleService passes.
+    /// </summary>
+    public class ServiceEventsHistoryDto
+    {
+    }
+}

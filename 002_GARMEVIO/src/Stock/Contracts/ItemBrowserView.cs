@@ -1,0 +1,9 @@
+namespace GARMEVIO.Stock.Contracts
+{
+    /// <summary>
+    /// Contract type that IItemBrowserService passes.
+    /// </summary>
+    public class ItemBrowserView
+    {
+    }
+}

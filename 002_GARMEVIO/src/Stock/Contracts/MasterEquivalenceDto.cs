@@ -1,0 +1,9 @@
+namespace GARMEVIO.Stock.Contracts
+{
+    /// <summary>
+    /// Contract type that IModelsService passes.
+    /// </summary>
+    public class MasterEquivalenceDto
+    {
+    }
+}

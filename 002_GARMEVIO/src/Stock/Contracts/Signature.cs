@@ -1,0 +1,9 @@
+namespace GARMEVIO.Stock.Contracts
+{
+    /// <summary>
+    /// Contract type that ITransfersService passes.
+    /// </summary>
+    public class Signature
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Stock.Contracts
+{
+    /// <summary>
+    /// Contract type that IStockpointDataService passes.
+    /// </summary>
+    public class StockpointData
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARMEVIO.Worker.Core.Helpers
+{
+    /// <summary>
+    /// Server service that ThemeServiceRemote addresses; its name, taken with nameof, is the service name sent.
+    /// </summary>
+    public class ThemeService
+    {
+    }
+}

@@ -18,7 +18,7 @@ namespace GARMEVIO.Mobile.Core.Cells
         Controls.EStackLayout _editLayout;
         Controls.ELabel _detailLabel;
 
-        public Pages.CodeEditViewCellModel ViewModel => BindingContext as Pages.CodeEditViewCellModel;
+        public ViewModels.CodeEditViewCellModel ViewModel => BindingContext as ViewModels.CodeEditViewCellModel;
 
         public CodeEditViewCell()
         {

@@ -1,4 +1,5 @@
 using GARMEVIO.Mobile.Core.Pages;
+using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.Controls

@@ -1,0 +1,264 @@
+// Stand-in for Xamarin.Forms.Platform.Android (and Xamarin.Forms.Material.Android's FormsMaterial):
+// the members that 004 calls. Forms.Init puts in the headless platform (HeadlessPlatform.cs) in
+// place of Android's; renderers are the base classes 004's renderers derive from, and nothing
+// creates them, since the headless platform draws nothing.
+using System;
+using System.ComponentModel;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.Content;
+using Android.OS;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using AColor = Android.Graphics.Color;
+using AView = Android.Views.View;
+using AViewGroup = Android.Views.ViewGroup;
+using ABitmap = Android.Graphics.Bitmap;
+
+namespace Xamarin.Forms
+{
+	public static class Forms
+	{
+		static bool _initialized;
+
+		// Raised for each native view a renderer makes; the headless platform makes none.
+		public static event EventHandler<ViewInitializedEventArgs> ViewInitialized;
+
+		/// <summary>
+		/// Puts the headless platform services, device info and system resources in place, and
+		/// answers the pages' alerts, action sheets and prompts through HeadlessPlatform.
+		/// </summary>
+		public static void Init(Context activity, Bundle bundle)
+		{
+			Device.PlatformServices = new HeadlessPlatformServices();
+			Device.Info = new HeadlessDeviceInfo();
+			Device.SetIdiom(TargetIdiom.Phone);
+			if (_initialized)
+				return;
+			_initialized = true;
+			DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResourcesProvider>();
+			HeadlessPlatform.SubscribeToPageDialogs();
+		}
+	}
+
+	public class ViewInitializedEventArgs : EventArgs
+	{
+		public VisualElement View { get; internal set; }
+		public AView NativeView { get; internal set; }
+	}
+
+	public static class FormsMaterial
+	{
+		// Material renderers draw; the headless platform has nothing to set up for them.
+		public static void Init(Context context, Bundle bundle)
+		{
+		}
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+	public class FormsAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
+	{
+		Application _application;
+		bool _paused;
+
+		public static int ToolbarResource { get; set; }
+
+		protected override void OnCreate(Bundle savedInstanceState)
+		{
+			base.OnCreate(savedInstanceState);
+		}
+
+		/// <summary>Makes the app current, shows its pages through the headless platform and starts it.</summary>
+		protected void LoadApplication(Application application)
+		{
+			_application = application ?? throw new ArgumentNullException(nameof(application));
+			Application.SetCurrentApplication(application);
+			HeadlessPlatform.Attach(application);
+			application.SendStart();
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			_paused = true;
+			_application?.SendSleep();
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			if (_paused)
+			{
+				_paused = false;
+				_application?.SendResume();
+			}
+		}
+
+		public override void OnBackPressed()
+		{
+			if (!HeadlessPlatform.SendBackButtonPressed())
+				base.OnBackPressed();
+		}
+
+		public void SetStatusBarColor(AColor color)
+		{
+			Window.SetStatusBarColor(color);
+		}
+	}
+
+	public static class ColorExtensions
+	{
+		public static AColor ToAndroid(this Color self)
+		{
+			return new AColor((int)(self.R * 255), (int)(self.G * 255), (int)(self.B * 255), (int)(self.A * 255));
+		}
+	}
+
+	public interface IImageSourceHandler
+	{
+		Task<ABitmap> LoadImageAsync(ImageSource imagesource, Context context, CancellationToken cancelationToken = default(CancellationToken));
+	}
+
+	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+	{
+		public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+		{
+			OldElement = oldElement;
+			NewElement = newElement;
+		}
+
+		public TElement OldElement { get; }
+		public TElement NewElement { get; }
+	}
+
+	public abstract class VisualElementRenderer<TElement> : AViewGroup where TElement : VisualElement
+	{
+		protected VisualElementRenderer(Context context) : base(context)
+		{
+		}
+
+		public TElement Element { get; private set; }
+
+		public void SetElement(TElement element)
+		{
+			var oldElement = Element;
+			Element = element;
+			OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, element));
+		}
+
+		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
+		{
+		}
+	}
+
+	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
+	{
+		protected ViewRenderer(Context context) : base(context)
+		{
+		}
+
+		public TNativeView Control { get; private set; }
+
+		protected void SetNativeControl(TNativeView control)
+		{
+			Control = control;
+			AddView(control);
+		}
+	}
+
+	public abstract class ViewRenderer : ViewRenderer<View, AView>
+	{
+		protected ViewRenderer(Context context) : base(context)
+		{
+		}
+	}
+
+	public class PageRenderer : VisualElementRenderer<Page>
+	{
+		public PageRenderer(Context context) : base(context)
+		{
+		}
+	}
+
+	public class FormsEditText : global::Android.Widget.EditText
+	{
+		public FormsEditText(Context context) : base(context)
+		{
+		}
+	}
+
+	public class EntryRenderer : ViewRenderer<Entry, FormsEditText>
+	{
+		public EntryRenderer(Context context) : base(context)
+		{
+		}
+
+		protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+		{
+			base.OnElementChanged(e);
+			if (Control == null)
+				SetNativeControl(new FormsEditText(Context));
+		}
+	}
+
+	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
+	{
+		public WebViewRenderer(Context context) : base(context)
+		{
+		}
+
+		protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
+		{
+			base.OnElementChanged(e);
+			if (Control == null)
+				SetNativeControl(new global::Android.Webkit.WebView(Context));
+		}
+	}
+
+	public class FormsWebViewClient : global::Android.Webkit.WebViewClient
+	{
+		public FormsWebViewClient(WebViewRenderer renderer)
+		{
+		}
+	}
+
+	public class CellRenderer
+	{
+		/// <summary>
+		/// The cell's native view as Android's cell view lays it out: a row holding the image, then a
+		/// column with the text and the detail.
+		/// </summary>
+		protected virtual AView GetCellCore(Cell item, AView convertView, AViewGroup parent, Context context)
+		{
+			var row = new global::Android.Widget.LinearLayout(context);
+			var texts = new global::Android.Widget.LinearLayout(context);
+			texts.AddView(new global::Android.Widget.TextView(context) { Text = (item as TextCell)?.Text ?? (item as SwitchCell)?.Text });
+			texts.AddView(new global::Android.Widget.TextView(context) { Text = (item as TextCell)?.Detail });
+			row.AddView(new AView(context));
+			row.AddView(texts);
+			return row;
+		}
+
+		protected virtual void OnCellPropertyChanged(object sender, PropertyChangedEventArgs args)
+		{
+		}
+	}
+
+	public class TextCellRenderer : CellRenderer
+	{
+	}
+
+	public class SwitchCellRenderer : CellRenderer
+	{
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android.FastRenderers
+{
+	// 004 names this namespace in a using only.
+	public static class AutomationPropertiesProvider
+	{
+	}
+}

@@ -166,6 +166,28 @@ namespace GARMEVIO.Mobile.Core
             DependencyService.Get<IDeviceDataService>().ShowNetworkActivity(state);
         }
 
+        /// <summary>
+        /// The customer app's package (".twmobile") keeps the default chrome.
+        /// </summary>
+        public static bool GetIsTracWebCustomer() =>
+            Xamarin.Essentials.AppInfo.PackageName?.EndsWith(".twmobile") == true;
+
+        /// <summary>
+        /// The device can scan codes with its camera.
+        /// </summary>
+        public static bool IsDeviceScanningAvailable => Resolver.Resolve<IDeviceDataService>().HasCamera();
+
+        public static class Language
+        {
+            public static class Strings
+            {
+                public static class ReturnPages
+                {
+                    public static string EnterOrScanSKU => "Enter or Scan SKU";
+                }
+            }
+        }
+
         public static class Material
         {
             /// <summary>
@@ -176,6 +198,12 @@ namespace GARMEVIO.Mobile.Core
             public static ImageSource BrandLogo { get; set; }
             public static string WarehouseMenuText { get; set; }
             public static string FieldMenuText { get; set; }
+
+            public static class Opacity
+            {
+                public static double ButtonOpacity => 1;
+                public static double FabOpacity => 1;
+            }
 
             public static class Messages
             {

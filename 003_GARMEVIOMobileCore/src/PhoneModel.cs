@@ -10,6 +10,7 @@ namespace GARMEVIO.Mobile.Core
 		iPhone6,
 		iPhone6Plus,
 		Android,
-		AndroidLowRes
+		AndroidLowRes,
+		Standard
 	}
 }

@@ -17,5 +17,6 @@ public enum EntityType
 	Category = 9,
 	Barcode = 10,
 	Model = 11,
-	Entity = 12
+	Entity = 12,
+	ToolType = 13
 }

@@ -116,10 +116,10 @@ namespace GARMEVIO.Mobile.Core.Pages
             _returnFrom = new Label();
 
             // Header
-            topGrid.Children.Add(new Label() { Text = "Return To: ", FontAttributes = FontAttributes.Bold, FontSize = AppInfo.Material.Font.Medium, TextColor = AppInfo.Material.Color.W87Primary }, 0, 0);
+            topGrid.Children.Add(new Label() { Text = "Return To: ", FontAttributes = FontAttributes.Bold, FontSize = AppInfo.Material.Font.Medium, TextColor = AppInfo.Material.Colour.PrimaryDark }, 0, 0);
             topGrid.Children.Add(_returnTo, 1, 0);
 
-            topGrid.Children.Add(new Label() { Text = "Return From: ", FontAttributes = FontAttributes.Bold, FontSize = AppInfo.Material.Font.Medium, TextColor = AppInfo.Material.Color.W87Primary }, 0, 1);
+            topGrid.Children.Add(new Label() { Text = "Return From: ", FontAttributes = FontAttributes.Bold, FontSize = AppInfo.Material.Font.Medium, TextColor = AppInfo.Material.Colour.PrimaryDark }, 0, 1);
             topGrid.Children.Add(_returnFrom, 1, 1);
 
             _reqForInformationLayout = new EStackLayout()
@@ -405,7 +405,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             if (ViewModel.CanSubmit)
             {
                 _submitButton.IsEnabled = true;
-                _submitButton.BackgroundColor = Color.FromHex(AppInfo.Material.Color.Primary);
+                _submitButton.BackgroundColor = AppInfo.Material.Colour.Brand;
             }
             else
             {

@@ -9,6 +9,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		TransferSignatureSelection,
 		PickTicketsSignatureSelection,
 		Express,
-		ReceivingTicket
+		ReceivingTicket,
+		ClockInSelection,
+		CheckInSignatureSelection,
+		TransferTicketSignatureSelection
 	}
 }

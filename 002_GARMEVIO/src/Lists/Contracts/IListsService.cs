@@ -149,6 +149,7 @@ namespace GARMEVIO.Lists.Contracts
         TasksStatuses = 57,
         JobsLocations = 59,
         WorkflowTrigger = 60,
-        NonStockLocations = 61
+        NonStockLocations = 61,
+        Employee_List = 62, User = 63, Users = 64
     }
 }

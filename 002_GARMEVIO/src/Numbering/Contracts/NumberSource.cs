@@ -6,6 +6,7 @@ namespace GARMEVIO.Numbering.Contracts
     public enum NumberSource
     {
         System = 1,
-        User = 2
+        User = 2,
+        Default = System
     }
 }

@@ -70,7 +70,8 @@ namespace GARMEVIO.Stock.Contracts
         /// All is the same value as AllToolsAndMaterials (15), so a switch cannot handle both as
         /// separate cases.
         /// </summary>
-        All = AllToolsAndMaterials
+        All = AllToolsAndMaterials,
+        Item = AllToolsAndMaterials, Tool = Tools, SerialNumber = UniqueTools
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ namespace GARMEVIO.Tracking.Contracts
         embedded,
         linked,
         toolConnect,
-        gpsTracker
+        gpsTracker,
+        Asset
     }
 }

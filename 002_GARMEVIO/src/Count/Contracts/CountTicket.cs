@@ -1,3 +1,5 @@
+using System;
+
 namespace GARMEVIO.Count.Contracts
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace GARMEVIO.Count.Contracts
     /// </summary>
     public class CountTicket
     {
+        public Guid? CountLocationId { get; set; }
     }
 }

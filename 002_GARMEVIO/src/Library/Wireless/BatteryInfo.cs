@@ -1,9 +1,11 @@
 namespace GARMEVIO.Library.Wireless
 {
     /// <summary>
-    /// Contract type that TagBatteryUpdate passes.
+    /// Battery reading of a BLE tag: its level and its voltage.
     /// </summary>
     public class BatteryInfo
     {
+        public BleBatteryLevel Level { get; set; }
+        public double Voltage { get; set; }
     }
 }

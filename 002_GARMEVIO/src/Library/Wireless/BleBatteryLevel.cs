@@ -1,9 +1,13 @@
 namespace GARMEVIO.Library.Wireless
 {
     /// <summary>
-    /// Contract type that BleGatewayDto and BleTagDto and BleTagView pass.
+    /// Battery level of a BLE tag or gateway; NotSpecified, the default, when none was read.
     /// </summary>
-    public class BleBatteryLevel
+    public enum BleBatteryLevel
     {
+        NotSpecified,
+        Low,
+        Medium,
+        High
     }
 }

@@ -1,9 +1,10 @@
 namespace GARMEVIO.Requisitions.Contracts
 {
     /// <summary>
-    /// Contract type that IRequisitionRequestService passes.
+    /// A requisition request as IRequisitionRequestService reads it back and acts on it: the
+    /// fields of its header.
     /// </summary>
-    public class RequisitionRequestDto
+    public class RequisitionRequestDto : RequisitionRequestHeaderDto
     {
     }
 }

@@ -1,9 +1,13 @@
+using System;
+
 namespace GARMEVIO.Returns.Contracts
 {
     /// <summary>
-    /// Contract type that IReturnsService passes.
+    /// An item and the quantity of it that IReturnsService puts on a return.
     /// </summary>
     public class ReturnItemIdQuantity
     {
+        public Guid ItemId { get; set; }
+        public int Quantity { get; set; }
     }
 }

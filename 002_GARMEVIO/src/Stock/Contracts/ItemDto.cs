@@ -5,5 +5,6 @@ namespace GARMEVIO.Stock.Contracts
     /// </summary>
     public class ItemDto
     {
+        public string Number { get; set; }
     }
 }

@@ -409,13 +409,12 @@ namespace GARMEVIO.Mobile.Core
                 }
             }
 
-            public static string[] ApiUrls => new[]
+            public static string[] ApiUrls => _devUrl != null ? new[] { _devUrl + ":3007" } : new[]
             {
                 "https://api.vendor-net.example/",
                 "https://prodha-api-mobile.vendor.example/",
                 "https://ae2-mobile.vendor.example/",
-                "https://aw2-mobile.vendor.example/",
-                _devUrl != null ? _devUrl + ":3007" : default(string)
+                "https://aw2-mobile.vendor.example/"
             }.Where(a => a != default(string)).ToArray();
 
             public static string ApiCoreUrl => MapUrl(BaseUrl);

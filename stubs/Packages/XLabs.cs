@@ -62,20 +62,7 @@ namespace XLabs.Platform.Device
         string Manufacturer { get; }
     }
 
-    /// <summary>The device the app runs on. A plain stand-in: no vendor scanner, so the app picks its default one.</summary>
-    public class AndroidDevice : IDevice
-    {
-        private static readonly Lazy<AndroidDevice> _current = new Lazy<AndroidDevice>(() => new AndroidDevice());
-
-        public static IDevice CurrentDevice => _current.Value;
-
-        public IDisplay Display { get; } = new StandInDisplay();
-        public INetwork Network { get; } = new StandInNetwork();
-        public string Manufacturer => "Stand-in";
-
-        private sealed class StandInDisplay : IDisplay { }
-        private sealed class StandInNetwork : INetwork { }
-    }
+    // AndroidDevice (the device, with its maker from Android.OS.Build) is in the Android stand-in, stubs/Android.
 }
 
 namespace XLabs.Platform.Services

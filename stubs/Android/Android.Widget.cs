@@ -15,7 +15,7 @@ namespace Android.Widget
 		{
 		}
 
-		public string Text { get; set; }
+		public virtual string Text { get; set; }
 		public InputTypes InputType { get; set; }
 		public Paint Paint { get; } = new Paint();
 		public Color TextColor { get; private set; }

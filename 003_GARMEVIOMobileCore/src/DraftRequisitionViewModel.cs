@@ -664,7 +664,7 @@ namespace GARMEVIO.Mobile.Core
             SavedModelHash = GetModelHash();
         }
 
-        public void DeleteItem(object s, EventArgs e)
+        public void DeleteItem(object s, EventArgs e = null)
         {
             var item = s as DeletableCardViewCellModel;
             if (item != null)

@@ -7,6 +7,7 @@ using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared.Model;
+using EntityType = GARMEVIO.Mobile.Core.DataModels.EntityType;
 
 namespace GARMEVIO.Mobile.Core
 {

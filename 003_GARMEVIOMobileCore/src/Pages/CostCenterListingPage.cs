@@ -13,7 +13,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         private CostCenterListingViewModel ViewModel => (BindingContext as CostCenterListingViewModel);
 
-        public CostCenterListingPage() : base(definedToolbarPageMode: null)
+        public CostCenterListingPage() : base()
         {
             InitBase();
         }

@@ -23,13 +23,13 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         public event EventHandler<SelectedCostItemEventArgs> SelectedCostItem;
 
-        public CostCodeListingPage(CostCenterModel costCenterModel) : base(definedToolbarPageMode: null)
+        public CostCodeListingPage(CostCenterModel costCenterModel) : base()
         {
             _costCenterModel = costCenterModel;
             InitBase();
         }
 
-        public CostCodeListingPage(Guid costCenterId) : base(definedToolbarPageMode: null)
+        public CostCodeListingPage(Guid costCenterId) : base()
         {
             _costCenterId = costCenterId;
             InitBase();

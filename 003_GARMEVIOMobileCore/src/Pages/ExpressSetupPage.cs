@@ -141,7 +141,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     // Captured before navigating so the handler can tell whether the selection
                     // changed the recipient.
                     var currentEmployeeId = ViewModel.EmployeeId;
-                    var locationSelectionPage = new LocationSearchPage(ShowLocation: false, ShowEmployee: false, ShowResponsibleEmployee: false)
+                    var locationSelectionPage = new LocationSearchPage()
                     {
                         Title = "Select Location"
                     };

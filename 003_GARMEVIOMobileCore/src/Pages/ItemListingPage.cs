@@ -16,6 +16,7 @@ using GARMEVIO.Stock.Contracts;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using XLabs.Ioc;
+using ItemType = GARMEVIO.Mobile.Core.ViewModels.ItemType;
 
 namespace GARMEVIO.Mobile.Core.Pages
 {

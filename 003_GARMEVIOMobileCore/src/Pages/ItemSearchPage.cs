@@ -155,9 +155,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             var detailPage = new ItemDetailPage(
                 id,
                 type,
-                configureAsCurrentLocationIfStockLocation: canAdjust,
-                allowInventoryFunctions: canTransfer,
-                itemSearchCustomizer: _customizer);
+                customizer: _customizer);
 
             await NavigateTo(detailPage, false, true);
         }

@@ -137,7 +137,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 {
                     // The third argument is the inverse of IsStockpoint, so stockpoint locations
                     // are opened with it false.
-                    await NavigateTo(new FilteredItemsListingPage(EntityType.Location, model.Id, !model.IsStockpoint, itemSearchCustomizer: _customizer), false, true);
+                    await NavigateTo(new FilteredItemsListingPage(EntityType.Location, model.Id, !model.IsStockpoint, customizer: _customizer), false, true);
                     FinishedNavProcess();
                 }
             }

@@ -431,7 +431,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             if (menuChoice.HasValue)
             {
                 ViewModel.SetSourceId((int)menuChoice);
-                await ViewModel.SetMenuType(menuChoice, pBoboth: true);
+                await ViewModel.SetMenuType(menuChoice, swapSession: true);
 
                 if (ViewModel.AlertMessage != null)
                     await DisplayAlert("ValvoTo", ViewModel.AlertMessage, "OK");

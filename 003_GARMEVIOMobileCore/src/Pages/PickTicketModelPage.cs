@@ -288,7 +288,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                 // The page is built before the main-thread hop and receives the scanned items as
                 // its starting list.
-                TransferItemSearchPage transferSearch = new TransferItemSearchPage(isSearch: false, startingItems: e.Items, currentTransferType: null, isQOHMode: false, isForReturns: false);
+                TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items);
 
                 Device.BeginInvokeOnMainThread(async () =>
                 {

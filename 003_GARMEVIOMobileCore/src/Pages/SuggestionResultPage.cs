@@ -78,8 +78,8 @@ namespace GARMEVIO.Mobile.Core.Pages
                 {
                     var scannedItem = e.Items.First();
 
-                    ItemDetailPage page = new ItemDetailPage(scannedItem.Id, scannedItem.ItemTypeName.ToItemType(), isPopup: false, checkScan: true,
-                        isExpressCheckIn: _isExpressCheckIn, pageName: _pageName, ticketId: _ticketId, tpLineId: _ToPickLineId, modelId: _modelId, customizer: _customizer);
+                    ItemDetailPage page = new ItemDetailPage(scannedItem.Id, scannedItem.ItemTypeName.ToItemType(), 
+                        isExpressCheckIn: _isExpressCheckIn, pageName: _pageName, ticketId: _ticketId, toPickLineId: _ToPickLineId, modelId: _modelId, customizer: _customizer);
 
                     await NavigateTo(page, false, true);
                     FinishedNavProcess();
@@ -142,8 +142,8 @@ namespace GARMEVIO.Mobile.Core.Pages
                 case GARMEVIO.Mobile.Core.DataModels.EntityType.Barcode:
                     if (IsNavigationAvailable())
                     {
-                        await NavigateTo(new ItemDetailPage(model.Id, model.Value.ToItemType(), isPopup: false, checkScan: true, isExpressCheckIn: _isExpressCheckIn,
-                            pageName: _pageName, ticketId: _ticketId, tpLineId: _ToPickLineId, modelId: _modelId, customizer: _customizer), false, true);
+                        await NavigateTo(new ItemDetailPage(model.Id, model.Value.ToItemType(),  isExpressCheckIn: _isExpressCheckIn,
+                            pageName: _pageName, ticketId: _ticketId, toPickLineId: _ToPickLineId, modelId: _modelId, customizer: _customizer), false, true);
                         FinishedNavProcess();
                     }
                     break;
@@ -154,7 +154,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     if (IsNavigationAvailable())
                     {
                         await NavigateTo(new FilteredItemsListingPage(e, model.Id, isExpressCheckIn: _isExpressCheckIn, pageName: _pageName, ticketId: _ticketId,
-                            tpLineId: _ToPickLineId, modelId: _modelId, itemSearchCustomizer: _customizer), false, true);
+                            toPickLineId: _ToPickLineId, modelId: _modelId, customizer: _customizer), false, true);
                         FinishedNavProcess();
                     }
 

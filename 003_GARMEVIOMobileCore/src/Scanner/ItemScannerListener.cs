@@ -23,6 +23,12 @@ namespace GARMEVIO.Mobile.Core.Scanner
         private readonly Guid? _countTicketId;
         private readonly string _itemType;
 
+        public ItemScannerListener(Guid? countTicketId = null, bool onlyTransferrable = false, bool allowSerialTransfer = false, bool listenForRfids = true, string itemType = null) : base(listenForRfids: listenForRfids)
+        {
+            _countTicketId = countTicketId;
+            _itemType = itemType;
+        }
+
         /// <summary>
         /// A single item was found
         /// </summary>

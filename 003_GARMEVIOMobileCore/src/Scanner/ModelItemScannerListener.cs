@@ -24,6 +24,10 @@ namespace GARMEVIO.Mobile.Core.Scanner
         /// </summary>
         public event EventHandler<ItemsScannedEventArgs> ItemsScanned;
 
+        public ModelItemScannerListener(bool removeSpecialCharacters = false, bool removeLeadingZeros = false, bool enableAccessToWHTXScanFeature = false)
+        {
+        }
+
         /// <summary>
         /// Runs the lookup on a thread-pool task, so result events arrive off the UI thread.
         /// </summary>

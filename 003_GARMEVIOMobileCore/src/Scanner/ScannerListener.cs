@@ -41,7 +41,7 @@ namespace GARMEVIO.Mobile.Core.Scanner
         /// before any listener is created. With autoStart the scanner handlers are subscribed at
         /// once.
         /// </summary>
-        public ScannerListener(bool listenForBarcodes = true, bool listenForRfids = true, bool autoStart = false)
+        public ScannerListener(bool listenForBarcodes = true, bool listenForRfids = true, bool autoStart = false, bool shouldSearchEntities = false, bool shouldSearchLocations = false, bool shouldSearchUsers = false)
         {
             _listenForBarcodes = listenForBarcodes;
             _listenForRfids = listenForRfids;

@@ -10,6 +10,7 @@ using GARMEVIO.Mobile.Shared.Model;
 using GARMEVIO.Stock.Contracts;
 using Constants = GARMEVIO.Stock.Contracts.Constants;
 using DataMapper = GARMEVIO.Mobile.Core.Mapper.DataMapper;
+using CountTicketDto = GARMEVIO.Mobile.Shared.Dto.CountTicketDto;
 
 namespace GARMEVIO.Mobile.Core.Services
 {
@@ -160,7 +161,7 @@ namespace GARMEVIO.Mobile.Core.Services
                 InventoryKeyHash = lineHash,
                 Note = note
             };
-            var response = await PostHttp<CountTicketItemLineSummaryDto>($"CountTickets/{countTicketid}/LineItems", postObject: itemRequest);
+            var response = await PostHttp<CountTicketItemLineSummaryDto>($"CountTickets/{countTicketid}/LineItems", requestBody: itemRequest);
 
             if (response != null && response.Response == null)
                 return null;
@@ -179,7 +180,7 @@ namespace GARMEVIO.Mobile.Core.Services
                 InventoryKeyHash = lineHash,
                 Note = note
             };
-            var response = await PutHttp<CountTicketItemLineSummaryDto>($"CountTickets/{ticketId}/LineItems/{lineId}", postObject: itemRequest);
+            var response = await PutHttp<CountTicketItemLineSummaryDto>($"CountTickets/{ticketId}/LineItems/{lineId}", requestBody: itemRequest);
 
             if (response != null && response.Response == null)
                 return null;
@@ -260,7 +261,7 @@ namespace GARMEVIO.Mobile.Core.Services
 
             // Sets the verified flag for every line that shares this hash on the ticket. markState
             // false clears the flag.
-            var response = await PutHttp<CountTicketItemLineSummaryDto>($"CountTickets/{id}/Verified/{lineHash}", postObject: request);
+            var response = await PutHttp<CountTicketItemLineSummaryDto>($"CountTickets/{id}/Verified/{lineHash}", requestBody: request);
 
             if (response != null && response.Response == null)
                 return null;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
-using GARMEVIO.Mobile.Core.AppInfo;
+using static GARMEVIO.Mobile.Core.AppInfo;
 using GARMEVIO.Mobile.Core.AppInfo.Analytics;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;

@@ -308,7 +308,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 ReturnTo = args.Name;
                 // The chosen location is also written to local storage, so a new screen can
                 // restore it through GetReturnTicket.
-                _returnsService.UpdateSqlReturn(to: ReturnToId, toName: ReturnTo);
+                _returnsService.UpdateSqlReturn(toId: ReturnToId, toName: ReturnTo);
             }
         }
 
@@ -321,10 +321,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             ReturnFromId = args.Id;
             ReturnFrom = args.Name;
             // Only the from side is written here; the stored to side is left as it is.
-            _returnsService.UpdateSqlReturn(from: ReturnFromId, fromName: ReturnFrom);
+            _returnsService.UpdateSqlReturn(fromId: ReturnFromId, fromName: ReturnFrom);
         }
 
-        public void DeleteItem(object s, EventArgs e)
+        public void DeleteItem(object s, EventArgs e = null)
         {
             if (s is DeletableCardViewCellModel toolRental)
                 RemoveItem(toolRental.Id);

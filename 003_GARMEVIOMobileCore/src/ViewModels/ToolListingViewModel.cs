@@ -632,7 +632,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
                 if (!pickTicketModel.IsPicked)
                 {
-                    await _pickService.SetPickModelPickedStatus(ticketId, toPickLineId, isPicked: true);
+                    await _pickService.SetPickModelPickedStatus(ticketId, toPickLineId, picked: true);
                 }
             }
         }

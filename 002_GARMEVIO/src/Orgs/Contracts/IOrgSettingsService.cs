@@ -14,7 +14,7 @@ namespace GARMEVIO.Orgs.Contracts
         void SaveOrgSettings(Principal p, OrgSettingDto orgSettings);
         Task SaveOrgSettingsAsync(Principal p, OrgSettingDto orgSettings);
         OrgSettingDto GetOrgSettings(Principal p);
-        Task<OrgSettingDto> GetOrgSettingsAsync(Principal p);
+        Task<OrgSettingDto> GetOrgSettingsAsync(Principal p = null);
 
         /// <summary>
         /// The logo is passed as a raw byte array, and this contract does not fix any image format.

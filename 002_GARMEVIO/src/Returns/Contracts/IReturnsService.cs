@@ -32,7 +32,7 @@ namespace GARMEVIO.Returns.Contracts
         /// <param name="dateCreatedEnd">The ending date for the search period.</param>
         /// <param name="isDraft">Flag indicating if the return is a draft or completed return.</param>
         /// <returns>List of Return objects.</returns>
-        Task<List<ReturnTicketViewDto>> GetReturnsAsync(Principal principal, string status, DateTimeOffset? dateCreatedStart, DateTimeOffset? dateCreatedEnd, bool isDraft);
+        Task<List<ReturnTicketViewDto>> GetReturnsAsync(Principal principal, string status, DateTimeOffset? dateCreatedStart = null, DateTimeOffset? dateCreatedEnd = null, bool isDraft = false);
 
         /// <summary>
         /// Get the specified return.
@@ -242,7 +242,7 @@ namespace GARMEVIO.Returns.Contracts
         /// <param name="returnTicketId">Id of the return ticket to filter by</param>
         /// <param name="userId">Id of the user to filter by</param>
         /// <param name="locationId">Id of the location to filter by</param>
-        List<ReturnTicketViewDto> LoadDrafts(Principal principal, Guid? returnTicketId, Guid? userId, Guid? locationId);
+        List<ReturnTicketViewDto> LoadDrafts(Principal principal, Guid? returnTicketId, Guid? userId = null, Guid? locationId = null);
 
         /// <summary>
         /// Asynchronously loads draft returns.

@@ -61,7 +61,7 @@ namespace GARMEVIO.Tracking.Contracts
         
         System.Threading.Tasks.Task<System.Collections.Generic.List<ItemTrackingHistoryView>> GetItemScanHistoryAsync(Principal p, System.Guid itemId, double minLocationDiffMeters, bool scansOnly);
         
-        System.Collections.Generic.List<BleTagDto> GetLinkedTagsByOrg(Principal p);
+        System.Collections.Generic.List<BleTagDto> GetLinkedTagsByOrg(Principal p = null);
         
         System.Threading.Tasks.Task<System.Collections.Generic.List<BleTagDto>> GetLinkedTagsByOrgAsync(Principal p);
         

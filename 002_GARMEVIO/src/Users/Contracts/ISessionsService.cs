@@ -23,7 +23,7 @@ namespace GARMEVIO.Users.Contracts
         void SendReset(string email);
         Task SendResetAsync(string email);
         SelfDto Self(Principal p);
-        Task<SelfDto> SelfAsync(Principal p);
+        Task<SelfDto> SelfAsync(Principal p = null);
         /// <summary>
         /// deletedById is nullable, so a deletion need not record who made it. The overloads differ
         /// only by key: a session Guid or a token string.

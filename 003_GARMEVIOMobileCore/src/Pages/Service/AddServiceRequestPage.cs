@@ -677,8 +677,8 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
                     if (AppInfo.IsNavigationAvailable())
                     {
                         // okCount++ > 0 is false only on the first prompt, so later prompts are
-                        // built with hasDisplayedBefore set after a blank entry was rejected.
-                        PromptConfig config = UserDialogsConfigFactory.AttachmentSummaryConfig(hasDisplayedBefore: okCount++ > 0);
+                        // built with showRequired set after a blank entry was rejected.
+                        PromptConfig config = UserDialogsConfigFactory.AttachmentSummaryConfig(showRequired: okCount++ > 0);
                         summaryInput = await Acr.UserDialogs.UserDialogs.Instance.PromptAsync(config);
                         if (summaryInput.Ok && !string.IsNullOrWhiteSpace(summaryInput.Text))
                         {

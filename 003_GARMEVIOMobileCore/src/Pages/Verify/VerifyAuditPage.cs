@@ -405,7 +405,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
             var result = await QuantityPromptHelper.GetQuantity(
                 this,
                 editingCell ? item.QuantityValue.Value : 1,
-                MinValue: 0);
+                minValue: 0);
 
             if (result.OkPressed)
             {

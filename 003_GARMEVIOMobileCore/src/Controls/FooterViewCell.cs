@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace GARMEVIO.Mobile.Core.Controls
 {
     /// <summary>
-    /// List footer with a spinner and a text label. Both bind by name to ListingViewModel
+    /// List footer with a spinner and a text label. Both bind by name to BaseListingViewModel
     /// properties, so the inherited BindingContext must expose IsLoading, IsFooterVisible and
     /// FooterText.
     /// </summary>
@@ -30,11 +30,11 @@ namespace GARMEVIO.Mobile.Core.Controls
             Children.Add(_activityIndicator);
             Children.Add(_footerTextLabel);
 
-            _footerTextLabel.SetBinding(IsVisibleProperty, nameof(ViewModels.ListingViewModel.IsFooterVisible));
-            _footerTextLabel.SetBinding(Label.TextProperty, nameof(ViewModels.ListingViewModel.FooterText));
+            _footerTextLabel.SetBinding(IsVisibleProperty, nameof(ViewModels.BaseListingViewModel.IsFooterVisible));
+            _footerTextLabel.SetBinding(Label.TextProperty, nameof(ViewModels.BaseListingViewModel.FooterText));
 
-            _activityIndicator.SetBinding(IsVisibleProperty, nameof(ViewModels.ListingViewModel.IsLoading));
-            _activityIndicator.SetBinding(IsEnabledProperty, nameof(ViewModels.ListingViewModel.IsLoading));
+            _activityIndicator.SetBinding(IsVisibleProperty, nameof(ViewModels.BaseListingViewModel.IsLoading));
+            _activityIndicator.SetBinding(IsEnabledProperty, nameof(ViewModels.BaseListingViewModel.IsLoading));
         }
     }
 }

@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace GARMEVIO.Mobile.Core.Helpers
+{
+    /// <summary>
+    /// Puts a prefix before the bound value, e.g. "Qty: 3". A null value gives the prefix alone
+    /// when setIfNull is set, and no text otherwise.
+    /// </summary>
+    public class TextBindingConverter : IValueConverter
+    {
+        readonly string _prefix;
+        readonly bool _setIfNull;
+
+        public TextBindingConverter(string prefix, bool setIfNull = false)
+        {
+            _prefix = prefix;
+            _setIfNull = setIfNull;
+        }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return _setIfNull ? _prefix : null;
+            }
+            return _prefix + value;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

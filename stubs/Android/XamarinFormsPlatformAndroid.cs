@@ -41,6 +41,15 @@ namespace Xamarin.Forms
 		}
 	}
 
+	/// <summary>Names the renderer of an element type; the headless platform creates no renderers.</summary>
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+	public sealed class ExportRendererAttribute : HandlerAttribute
+	{
+		public ExportRendererAttribute(Type handler, Type target) : base(handler, target)
+		{
+		}
+	}
+
 	public class ViewInitializedEventArgs : EventArgs
 	{
 		public VisualElement View { get; internal set; }

@@ -22,5 +22,6 @@ namespace GARMEVIO.Mobile.Core.DataModels
         public string EmployeeName { get; set; }
         public Guid ResponsiblePartyId { get; set; }
         public string ResponsiblePartyName { get; set; }
+        public DateTime? ReturnDate { get; set; }
     }
 }

@@ -1,27 +1,13 @@
-using System;
-using GARMEVIO.Mobile.Core.ViewModels;
 using SQLite;
 
 namespace GARMEVIO.Mobile.Core.DataModels
 {
     /// <summary>
-    /// A line of the express ticket; ShouldTransfer and IsSelected mark the lines to send.
+    /// A line of the express ticket: a transfer line plus the expected quantity and whether it is
+    /// requested (ShouldTransfer) and ticked (IsSelected).
     /// </summary>
-    public class SqlExpressTicketItem
+    public class SqlExpressTicketItem : SqlTransferItem
     {
-        [PrimaryKey, AutoIncrement]
-        public int Id { get; set; }
-        public Guid ToolId { get; set; }
-        public string Name { get; set; }
-        public string ModelDescription { get; set; }
-        public Guid ModelId { get; set; }
-        public string Hash { get; set; }
-        public int Quantity { get; set; }
-        public string ItemNumber { get; set; }
-        public string ImageUrl { get; set; }
-        public ItemType Type { get; set; }
-        public string KitNumber { get; set; }
-        public bool Retired { get; set; }
         public int? Expected { get; set; }
         public bool IsSelected { get; set; }
         public bool ShouldTransfer { get; set; }

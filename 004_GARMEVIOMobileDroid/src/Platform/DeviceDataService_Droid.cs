@@ -8,6 +8,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Core.DataModels;
 using Size = Android.Util.Size;
+using Rect = Android.Graphics.Rect;
 using Android.Widget;
 using System;
 using GARMEVIO.Mobile.Core.Services;

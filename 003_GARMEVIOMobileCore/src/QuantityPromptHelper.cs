@@ -18,8 +18,9 @@ namespace GARMEVIO.Mobile.Core
         /// Loops until a whole number in the range minValue to maxValue, inclusive, is entered or
         /// the prompt is cancelled. With the defaults, 0 and 1000000 are both accepted.
         /// </summary>
-        public static async Task<QuantityPromptResult> GetQuantity(Page page, int initialValue = 1, int minValue = 0, int maxValue = 1000000, string message = null, string itemNumber = null, string description = null)
+        public static async Task<QuantityPromptResult> GetQuantity(Page page = null, int initialValue = 1, int minValue = 0, int maxValue = 1000000, string message = null, string itemNumber = null, string description = null)
         {
+            page = page ?? Application.Current.MainPage;
             var done = false;
             // Stays at OkPressed false and Value 0 unless a valid entry arrives, so a cancel
             // always returns this object.

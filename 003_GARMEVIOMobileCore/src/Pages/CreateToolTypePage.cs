@@ -31,7 +31,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         private CreateToolTypePageViewModel ViewModel => BindingContext as CreateToolTypePageViewModel;
 
-        public CreateToolTypePage(NewItemPageType pageType, ModelDataModel createItem)
+        public CreateToolTypePage(NewItemPageType pageType, ModelDataModel createItem = null)
         {
             _pageType = pageType;
             // A null item starts a new wizard with an empty model; later steps get this same

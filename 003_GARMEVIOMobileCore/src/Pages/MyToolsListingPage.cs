@@ -27,6 +27,12 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         MyToolListingViewModel ViewModel => BindingContext as MyToolListingViewModel;
 
+        public MyToolsListingPage(IItemSearchCustomizer customizer) : base(customizer: customizer)
+        {
+            _customizer = customizer;
+            InitBase();
+        }
+
 
         public override void Init()
         {

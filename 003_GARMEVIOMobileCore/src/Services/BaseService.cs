@@ -494,7 +494,7 @@ namespace GARMEVIO.Mobile.Core.Services
         /// Nested collections are merged with Add, giving one flat key/value set. "search" is
         /// always sent, even when empty.
         /// </summary>
-        internal static NameValueCollection CreateParams(int page = 1, string searchTerm = "")
+        internal static NameValueCollection CreateParams(int page, string searchTerm = "")
         {
             return new NameValueCollection
             {

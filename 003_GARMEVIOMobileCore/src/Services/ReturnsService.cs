@@ -56,7 +56,7 @@ namespace GARMEVIO.Mobile.Core.Services
             return items; 
         }
 
-        public Guid CreateReturn(Guid returnFromId, Guid returnToId, List<ReturnItemIdQuantity> items, bool isDraft, DateTimeOffset? dueDate = null)
+        public Guid CreateReturn(Guid returnFromId, Guid returnToId, List<ReturnItemIdQuantity> items, bool isDraft = false, DateTimeOffset? dueDate = null)
         {
             return _returnsService.CreateReturn(null, returnFromId, items, dueDate, isDraft, returnToId);
         }

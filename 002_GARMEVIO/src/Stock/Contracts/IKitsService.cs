@@ -14,7 +14,7 @@ namespace GARMEVIO.Stock.Contracts
         /// </summary>
         List<BrowserView> GetKitContents(string orgId, Guid kitId, Guid? kitAssignmentId, Guid? itemId);
 
-        Task<List<BrowserView>> GetKitContentsAsync(string orgId, Guid kitId, Guid? kitAssignmentId, Guid? itemId);
+        Task<List<BrowserView>> GetKitContentsAsync(string orgId, Guid kitId, Guid? kitAssignmentId = null, Guid? itemId = null);
 
         /// <summary>
         /// Resolves the outermost kit that contains the item.

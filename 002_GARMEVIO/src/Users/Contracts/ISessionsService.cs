@@ -30,7 +30,7 @@ namespace GARMEVIO.Users.Contracts
         /// </summary>
         void Delete(Guid sessionId, Guid? deletedById);
         Task DeleteAsync(Guid sessionId, Guid? deletedById);
-        void Delete(string sessionToken, Guid? deletedById);
+        void Delete(string sessionToken, Guid? deletedById = null);
         Task DeleteAsync(string sessionToken, Guid? deletedById);
         /// <summary>
         /// Takes only the session id, with no deleter.

@@ -7,7 +7,6 @@ using GARMEVIO.Mobile.Core.Pages.SettingsPages;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using XLabs.Forms.Controls;
-using Analytics;
 
 
 namespace GARMEVIO.Mobile.Core.Pages

@@ -9,7 +9,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Fonts;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.ViewModels;
-using Analytics.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 
 namespace GARMEVIO.Mobile.Core.Pages

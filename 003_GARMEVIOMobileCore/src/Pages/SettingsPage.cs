@@ -1,5 +1,4 @@
 using System;
-using Analytics;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Essentials;

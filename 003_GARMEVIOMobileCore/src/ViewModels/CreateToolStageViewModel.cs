@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using static GARMEVIO.Mobile.Core.AppInfo;
-using GARMEVIO.Mobile.Core.AppInfo.Analytics;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Extensions;

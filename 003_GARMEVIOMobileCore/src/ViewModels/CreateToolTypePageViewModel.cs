@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using static GARMEVIO.Mobile.Core.AppInfo;
-using GARMEVIO.Mobile.Core.AppInfo.Analytics;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Pages;

@@ -6,7 +6,7 @@ namespace GARMEVIO.Mobile.Core.DataModels
     /// <summary>
     /// The single pending move ticket. Guid.Empty marks a cost center or cost code as not set.
     /// </summary>
-    public class SqlMoveTicket
+    public class SqlMoveTicket : ITransferToEntity
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }

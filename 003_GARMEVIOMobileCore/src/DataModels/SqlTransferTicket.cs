@@ -6,7 +6,7 @@ namespace GARMEVIO.Mobile.Core.DataModels
     /// <summary>
     /// The single pending transfer ticket.
     /// </summary>
-    public class SqlTransferTicket
+    public class SqlTransferTicket : ITransferToEntity
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }

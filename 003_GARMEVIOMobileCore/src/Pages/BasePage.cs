@@ -344,24 +344,25 @@ namespace GARMEVIO.Mobile.Core.Pages
         /// Adds a toolbar item; an empty icon gives a text item. Returns the item so the page can
         /// remove it again.
         /// </summary>
-        protected ToolbarItem AddToolbarItem(string text, string icon, bool invariant, Action action, string automationId = null)
+        protected ToolbarItem AddToolbarItem(string text, string icon, bool invariant, Action action, string accessibilityLabel = null)
         {
             var item = new ToolbarItem
             {
                 Text = text,
                 IconImageSource = string.IsNullOrEmpty(icon) ? null : icon,
                 Order = ToolbarItemOrder.Primary,
-                AutomationId = automationId,
+                AutomationId = accessibilityLabel,
             };
+            AutomationProperties.SetName(item, accessibilityLabel);
             item.Clicked += (s, e) => action?.Invoke();
             ToolbarItems.Add(item);
             return item;
         }
 
         /// <summary>
-        /// Shows a toast after 500 ms; the title is not shown.
+        /// Shows a toast after 500 ms for duration seconds; the title is not shown.
         /// </summary>
-        protected void ShowToast(string message, string title = null, int seconds = 5)
+        protected void ShowToast(string message, string title = null, int duration = 5)
         {
             Device.BeginInvokeOnMainThread(() =>
             {
@@ -371,7 +372,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     {
                         BackgroundColor = AppInfo.Material.Colour.PrimaryDark.ToSystemColor(),
                         MessageTextColor = AppInfo.Material.Colour.Brand.ToSystemColor(),
-                        Duration = TimeSpan.FromSeconds(seconds),
+                        Duration = TimeSpan.FromSeconds(duration),
                         Action = new ToastAction
                         {
                             Text = "Dismiss",

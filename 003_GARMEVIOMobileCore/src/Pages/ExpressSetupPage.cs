@@ -358,7 +358,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 // the current selections.
                 ViewModel.Save();
                 await ViewModel.AddEmployeeItems();
-                await NavigateTo(new ExpressContentPage(ViewModel.IsExpressCheckIn), animate: false);
+                await NavigateTo(new ExpressContentPage(ViewModel.IsExpressCheckIn), animated: false);
                 AppInfo.FinishedNavProcess();
             }
         }

@@ -97,6 +97,14 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             Resolver.Resolve<ILogService>().LogAction(page, type, message);
         }
 
+        /// <summary>
+        /// Logs message under the view model's name.
+        /// </summary>
+        protected void Log(string message)
+        {
+            Log(GetType().Name, LogActionType.None, message);
+        }
+
         internal void LogError(Exception ex)
         {
             Resolver.Resolve<ILogService>().LogError(ex);

@@ -2,8 +2,6 @@ using System;
 using Xamarin.CommunityToolkit.Converters;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.Helper;
-using GARMEVIO.Mobile.Core.Service;
 
 namespace GARMEVIO.Mobile.Core.Cells
 {

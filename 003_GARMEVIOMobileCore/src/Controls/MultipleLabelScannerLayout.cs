@@ -1,4 +1,3 @@
-using GARMEVIO.Mobile.CoreApp.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

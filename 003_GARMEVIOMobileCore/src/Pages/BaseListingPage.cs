@@ -11,7 +11,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Helpers;
 using GARMEVIO.Mobile.Core.Pages.Employee;
-using GARMEVIO.Mobile.Core.Pages.Tickets;
 using GARMEVIO.Mobile.Core.Pages.Tools;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Helpers;

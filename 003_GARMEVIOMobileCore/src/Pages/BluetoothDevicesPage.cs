@@ -9,7 +9,6 @@ using GARMEVIO.Mobile.Core.Controls;
 using Rg.Plugins.Popup.Extensions;
 using TechnologySolutions.Rfid.AsciiProtocol.Extensions;
 using TechnologySolutions.Rfid.AsciiProtocol.Connections;
-using GARMEVIO.Mobile.Core.Cells.SelectableOptions;
 using Quararel.XForms.Cells;
 
 namespace GARMEVIO.Mobile.Core.Pages

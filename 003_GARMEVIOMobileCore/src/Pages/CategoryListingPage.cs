@@ -5,7 +5,6 @@ using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Interfaces;
-using GARMEVIO.Mobile.Core.Pages.Tickets;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 

@@ -1,6 +1,5 @@
 using System;
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.Managers;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using System;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Managers;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using Xamarin.Essentials;

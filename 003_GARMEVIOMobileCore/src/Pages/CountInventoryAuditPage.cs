@@ -7,11 +7,8 @@ using AppCenterAnalytics;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Enums;
-using GARMEVIO.Mobile.Core.Pages.Popups;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.Count;
-using GARMEVIO.Mobile.Shared.Helper;
-using GARMEVIO.Mobile.Shared.Rest;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

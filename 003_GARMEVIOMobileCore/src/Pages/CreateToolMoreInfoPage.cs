@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.IoC;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;

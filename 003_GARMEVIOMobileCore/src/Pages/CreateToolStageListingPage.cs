@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Pages.SettingsPages;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Essentials;
 namespace GARMEVIO.Mobile.Core.Pages

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Helpers;
-using GARMEVIO.Mobile.Core.Models;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using XLabs.Ioc;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Shared.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

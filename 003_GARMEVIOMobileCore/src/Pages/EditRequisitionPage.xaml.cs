@@ -1,7 +1,5 @@
 using Acr.UserDialogs;
-using GARMEVIO.Mobile.Core.Client.Moblet;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Pages.PopupPages;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared.Dto;

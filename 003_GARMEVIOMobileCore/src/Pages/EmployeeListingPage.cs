@@ -4,7 +4,6 @@ using System.Linq;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.Pages.Employee;
-using GARMEVIO.Mobile.Core.Pages.Tickets;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

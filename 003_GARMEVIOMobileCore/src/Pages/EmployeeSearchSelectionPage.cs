@@ -4,9 +4,7 @@ using System.Linq;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Pages.SettingsPages;
 using GARMEVIO.Mobile.Core.Scanner;
-using GARMEVIO.Mobile.Core.Utilities;
 using GARMEVIO.Mobile.Core.ViewModels;
 
 namespace GARMEVIO.Mobile.Core.Pages

@@ -1,7 +1,6 @@
 using System;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Interfaces;
-using GARMEVIO.Mobile.Core.Pages.Tickets;
 using GARMEVIO.Mobile.Core.Pages.Tools;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

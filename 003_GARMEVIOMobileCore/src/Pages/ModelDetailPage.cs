@@ -6,7 +6,6 @@ using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Helpers;
 using GARMEVIO.Mobile.Core.Pages.Tools;
-using GARMEVIO.Mobile.Core.Resources;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using GARMEVIO.Mobile.Core.Pages.PopupPages;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

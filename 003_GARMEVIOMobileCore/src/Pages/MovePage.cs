@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Pages.Base;
-using GARMEVIO.Mobile.Core.Pages.Core;
 using GARMEVIO.Mobile.Core.Pages.Tools;
 using GARMEVIO.Mobile.Core.Pages.Transfer;
 using GARMEVIO.Mobile.Core.Controls;

@@ -1,5 +1,4 @@
 using System;
-using GARMEVIO.Core.Model;
 using GARMEVIO.Mobile.Core.Controls;
 using static GARMEVIO.Mobile.Core.AppInfo;
 using Xamarin.Forms;
@@ -8,7 +7,6 @@ using Rg.Plugins.Popup.Extensions;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Fonts;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.Scanner;

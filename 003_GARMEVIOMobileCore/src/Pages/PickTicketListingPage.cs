@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using Acr.UserDialogs;
-using GARMEVIO.CoreApi.MobileClient.V3.Models;
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.Controls.Page;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

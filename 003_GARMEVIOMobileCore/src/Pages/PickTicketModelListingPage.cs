@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Acr.UserDialogs;
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.Controls.Page;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Core.ViewModels;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Fonts;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Rg.Plugins.Popup.Extensions;

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GARMEVIO.Mobile.Core.Pages.MainPages.DetailsPages;
-using GARMEVIO.Mobile.Core.Pages.PopupPages;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.Views;
 using GARMEVIO.Mobile.Helpers;

@@ -1,12 +1,8 @@
 using Acr.UserDialogs;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Helpers.CompanyConfig;
-using GARMEVIO.Mobile.Core.Proxies;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared.Dto;
-using GARMEVIO.Mobile.Shared.Requisitions;
-using GARMEVIO.Mobile.Shared.Requisitions.Dtos;
 using PopupNavigation = Rg.Plugins.Popup.Services.PopupNavigation;
 using System;
 using System.Collections.Generic;

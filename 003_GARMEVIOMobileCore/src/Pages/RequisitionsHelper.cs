@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using Xamarin.Forms;
-using GARMEVIO.Mobile.Core.Pages.PopupPages;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared;

@@ -1,7 +1,6 @@
 using System;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;
-using GARMEVIO.Mobile.Shared.DataModel;
 using System.Collections.Generic;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Helpers;

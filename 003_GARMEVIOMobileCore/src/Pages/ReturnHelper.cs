@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GARMEVIO.CoreApi.Model;
 using GARMEVIO.Mobile.Core.Helpers;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Helpers;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GARMEVIO.CoreApi.MobileClient.Services;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.DataModels;

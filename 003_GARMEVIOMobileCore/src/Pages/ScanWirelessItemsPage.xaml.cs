@@ -1,11 +1,6 @@
 using GARMEVIO.Mobile.Core.Controls;
-using GARMEVIO.Mobile.Core.Converters;
-using GARMEVIO.Mobile.Core.Cores;
-using GARMEVIO.Mobile.Core.Cores.Logique;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Helpers;
-using GARMEVIO.Mobile.Core.Models;
-using GARMEVIO.Mobile.Core.Navigation;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.Items;

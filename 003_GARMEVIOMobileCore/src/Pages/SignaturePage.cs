@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Services;
-using GARMEVIO.Mobile.Core.UserDialogs;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;
 using XLabs.Ioc;

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GARMEVIO.CoreApi.Client.Contracts.Enums;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Shared.Helpers;
 using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.Pages

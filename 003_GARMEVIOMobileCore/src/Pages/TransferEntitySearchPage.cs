@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Shared.Helpers;
 using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.Pages

@@ -12,12 +12,9 @@ using GARMEVIO.Mobile.Core.Pages.Tools;
 using GARMEVIO.Mobile.Core.Pages.Transfer;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.Services;
-using GARMEVIO.Mobile.Core.Style;
-using GARMEVIO.Mobile.Core.UseCases.Recent;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.Base;
 using GARMEVIO.Mobile.Helpers;
-using GARMEVIO.Mobile.Shared.Model.Dto;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -7,7 +7,6 @@ using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.List;
 using GARMEVIO.Mobile.Helpers;
-using GARMEVIO.Xamarin.Additions.Helpers;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Core.Controls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Resources;
 using GARMEVIO.Mobile.Shared;
 using Xamarin.Essentials;
 

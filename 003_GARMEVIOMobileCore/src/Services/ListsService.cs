@@ -1,7 +1,6 @@
 using System;
 using GARMEVIO.Mobile.Core.DataModels;
 using System.Threading.Tasks;
-using GARMEVIO.Mobile.Core.Serialization;
 using GARMEVIO.Mobile.Core.Mapper;
 using GARMEVIO.Mobile.Shared.Dto;
 using GARMEVIO.Mobile.Shared.Model;

@@ -4,7 +4,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.DataModels.View;
 using GARMEVIO.Mobile.Core.Mapper;
 using GARMEVIO.Mobile.Shared.Dto.ServiceRequest;
-using GARMEVIO.Mobile.Shared.Enum;
 using GARMEVIO.Mobile.Shared.Model;
 
 namespace GARMEVIO.Mobile.Core.Services

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Mapper;
 using GARMEVIO.Mobile.Shared.Dto;
-using GARMEVIO.Mobile.Shared.Enum;
 
 namespace GARMEVIO.Mobile.Core.Services
 {

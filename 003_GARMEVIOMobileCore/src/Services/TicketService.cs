@@ -8,7 +8,6 @@ using GARMEVIO.Mobile.Core.Mapper;
 using GARMEVIO.Mobile.Shared.Dto;
 using GARMEVIO.Mobile.Shared.Model;
 using GARMEVIO.Stock.Contracts;
-using Constants = GARMEVIO.Stock.Contracts.Constants;
 using DataMapper = GARMEVIO.Mobile.Core.Mapper.DataMapper;
 using CountTicketDto = GARMEVIO.Mobile.Shared.Dto.CountTicketDto;
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using TechnologySolutions.Rfid.AsciiProtocol;
 using TechnologySolutions.Rfid.AsciiProtocol.Commands;
 using TechnologySolutions.Rfid.AsciiProtocol.Extensions;
-using GARMEVIO.Mobile.Core.Extensions;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.Scanner;
 

@@ -4,10 +4,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using GARMEVIO.Mobile.Shared.Services;
-using GARMEVIO.CoreApi.MobileClient.Proxies;
-using GARMEVIO.CoreApi.MobileClient.Models;
-using GARMEVIO.Mobile.Core.Views;
 using Acr.UserDialogs;
 
 

@@ -1,10 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using GARMEVIO.Mobile.Shared.Services;
-using GARMEVIO.CoreApi.MobileClient.Proxies;
-using GARMEVIO.CoreApi.MobileClient.Models;
-using GARMEVIO.Mobile.Core.Views;
 using Acr.UserDialogs;
 
 namespace GARMEVIO.Mobile.Core.Templates

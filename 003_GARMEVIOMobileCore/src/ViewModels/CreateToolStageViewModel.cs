@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using static GARMEVIO.Mobile.Core.AppInfo;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
-using GARMEVIO.Mobile.Core.Extensions;
 using GARMEVIO.Mobile.Core.Helpers;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Core.Services;

@@ -11,7 +11,6 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     using GARMEVIO.Mobile.Core.DataModels;
     using GARMEVIO.Mobile.Core.Helpers;
     using GARMEVIO.Mobile.Core.Interfaces;
-    using GARMEVIO.Mobile.Core.Pickers;
     using GARMEVIO.Mobile.Core.Scanner;
     using GARMEVIO.Mobile.Core.Services;
     using GARMEVIO.Mobile.Helpers;

@@ -5,7 +5,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared.Model;
-using GARMEVIO.Mobile.Shared.Logging;
 using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.ViewModels

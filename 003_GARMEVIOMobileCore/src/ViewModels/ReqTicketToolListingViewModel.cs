@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Shared.Model;
-using Device = GARMEVIO.Mobile.Core.Services.Device;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {

@@ -7,7 +7,6 @@ using GARMEVIO.Lists.Contracts;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Services;
-using GARMEVIO.Mobile.Shared.Constants;
 using GARMEVIO.Mobile.Shared.Dto;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Stock.Contracts;
-using GARMEVIO.Stock.Contracts.Info;
 using GARMEVIO.Tracking;
 using GARMEVIO.Tracking.Contracts;
 using GARMEVIO.Users.Client;

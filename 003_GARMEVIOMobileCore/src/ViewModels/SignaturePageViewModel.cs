@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Shared.Dto;
-using GARMEVIO.Mobile.Core.Logging;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 using GARMEVIO.Orgs.Contracts;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Interfaces;
-using GARMEVIO.Mobile.Core.Model;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Helpers;
 using Xamarin.Forms;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GARMEVIO.Mobile.Core.Enums;
-using GARMEVIO.Mobile.Core.Extensions;
-using GARMEVIO.Mobile.Core.Services.WirelessService;
 using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.ViewModels

@@ -1,9 +1,5 @@
 using System;
 using Xamarin.Forms;
-using GARMEVIO.CoreApi.MobileClient;
-using GARMEVIO.CoreApi.MobileClient.ViewModels;
-using GARMEVIO.Mobile.Core.Service;
-using GARMEVIO.Mobile.Core.Connections;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.Cells.Model;
 using GARMEVIO.Mobile.Core.Cells;

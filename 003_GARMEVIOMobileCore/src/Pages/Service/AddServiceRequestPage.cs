@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Pages.BrowseServiceRequest;
-using GARMEVIO.Mobile.Core.Resx;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Core.ViewModels.Service;

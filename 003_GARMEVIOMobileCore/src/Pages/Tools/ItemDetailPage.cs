@@ -10,11 +10,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
     using GARMEVIO.Mobile.Core.Controls;
     using GARMEVIO.Mobile.Core.Helpers;
     using GARMEVIO.Mobile.Core.Interfaces;
-    using GARMEVIO.Mobile.Core.Logging;
     using GARMEVIO.Mobile.Core.Pages.Base;
-    using GARMEVIO.Mobile.Core.Pages.Feedback;
-    using GARMEVIO.Mobile.Core.Pages.Tickets;
-    using GARMEVIO.Mobile.Core.Pages.Tickets.MoveTicket;
     using GARMEVIO.Mobile.Core.ViewModels;
     using GARMEVIO.Mobile.Core.ViewModels.ItemDetail;
     using GARMEVIO.Mobile.Helpers;

@@ -2,7 +2,6 @@ using System;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Core.Analytics;
 using Xamarin.Forms;
 using Acr.UserDialogs;
 using System.Collections.Generic;

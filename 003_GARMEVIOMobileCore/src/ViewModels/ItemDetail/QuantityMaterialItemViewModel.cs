@@ -6,7 +6,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Helpers;
 using Xamarin.Forms;
-using Analytics = GARMEVIO.Mobile.Core.DataModels.Analytics;
 
 namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
 {

@@ -14,7 +14,11 @@ namespace GARMEVIO.Mobile.Core.Controls
 
         public event EventHandler Clicked;
 
-        public EImageButton(bool isClickable = true)
+        public EImageButton() : this(true)
+        {
+        }
+
+        public EImageButton(bool isClickable)
         {
             IsClickable = isClickable;
 

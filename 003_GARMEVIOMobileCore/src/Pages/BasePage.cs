@@ -50,6 +50,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         /// </summary>
         protected readonly BarcodeScanResult _barcodeScanResult = new BarcodeScanResult();
 
+        private ToolbarItem _closeToolbarItem;
         private View _contentBeforeOverlay;
         private bool _hasBeenParented;
 
@@ -114,7 +115,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                 if (!string.IsNullOrEmpty(basePage.CloseText))
                 {
-                    basePage.AddToolbarItem(basePage.CloseText, "", true, async () =>
+                    basePage._closeToolbarItem = basePage.AddToolbarItem(basePage.CloseText, "", true, async () =>
                     {
                         basePage.CloseButtonPressed?.Invoke(basePage, EventArgs.Empty);
                         if (Application.Current.MainPage.Navigation.ModalStack.Contains(navPage))
@@ -138,6 +139,28 @@ namespace GARMEVIO.Mobile.Core.Pages
             }
 
             await Navigation.PushModalAsync(navPage, animated);
+        }
+
+        /// <summary>
+        /// Puts back the close toolbar item taken away by RemoveCloseButton.
+        /// </summary>
+        protected void AddCloseButton()
+        {
+            if (_closeToolbarItem != null && !ToolbarItems.Contains(_closeToolbarItem))
+            {
+                ToolbarItems.Add(_closeToolbarItem);
+            }
+        }
+
+        /// <summary>
+        /// Hides the close toolbar item of a modal page (see CloseText).
+        /// </summary>
+        protected void RemoveCloseButton()
+        {
+            if (_closeToolbarItem != null)
+            {
+                ToolbarItems.Remove(_closeToolbarItem);
+            }
         }
 
         /// <summary>

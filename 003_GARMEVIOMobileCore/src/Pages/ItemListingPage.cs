@@ -543,7 +543,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                         fromName = a.Name;
                         // Employee assignments are sent as "E". Every other location type is sent
                         // as "L".
-                        var locationType = a.LocationType == nameof(LocationType.Employee) ? "E" : "L";
+                        var locationType = a.LocationType == nameof(EntityType.Employee) ? "E" : "L";
                         await ViewModel.UpdateFrom(fromId.Value, fromName, locationType, true);
 
                         // Choosing an assignment counts as an explicit source, so the next item

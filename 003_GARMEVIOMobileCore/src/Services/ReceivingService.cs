@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.DataModels.View;
 using GARMEVIO.Mobile.Core.Mapper;
+using GARMEVIO.Mobile.Shared.Dto;
 using GARMEVIO.Mobile.Shared.Dto.Receipts;
 using GARMEVIO.Mobile.Shared.Model;
 

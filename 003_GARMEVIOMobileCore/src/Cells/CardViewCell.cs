@@ -1,5 +1,6 @@
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;
+using static Xamarin.Forms.VisualElement;
 using GARMEVIO.Mobile.Core.Controls;
 
 namespace GARMEVIO.Mobile.Core.Cells

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using static Xamarin.Forms.VisualElement;
 
 namespace GARMEVIO.Mobile.Core.Cells
 {

@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using static Xamarin.Forms.VisualElement;
 
 namespace GARMEVIO.Mobile.Core.Cells
 {
@@ -45,7 +46,7 @@ namespace GARMEVIO.Mobile.Core.Cells
             _detailLabel.SetBinding(Label.TextColorProperty, "ValueColor");
             _editEntry.SetBinding(Entry.TextProperty, "Value");
             _editEntry.SetBinding(Entry.TextColorProperty, "ValueColor");
-            SetBinding(ClassIdProperty, "RowItemClassId");
+            this.SetBinding(ClassIdProperty, "RowItemClassId");
             line.SetBinding(IsVisibleProperty, "EditingCell");
             _scanButton.SetBinding(IsVisibleProperty, "ShowBarcodeScanIcon");
 

@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using static Xamarin.Forms.VisualElement;
 
 namespace GARMEVIO.Mobile.Core.Cells
 {
@@ -26,7 +27,7 @@ namespace GARMEVIO.Mobile.Core.Cells
             value.SetBinding(Label.TextProperty, "Value");
             value.SetBinding(Label.TextColorProperty, "ValueColor");
             // Per-row ClassId taken from the item, the same as in the edit row.
-            SetBinding(ClassIdProperty, "RowItemClassId");
+            this.SetBinding(ClassIdProperty, "RowItemClassId");
             line.SetBinding(IsVisibleProperty, "EditingCell");
 
             View = new Controls.EStackLayout

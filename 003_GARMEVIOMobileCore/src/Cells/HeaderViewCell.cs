@@ -54,7 +54,7 @@ namespace GARMEVIO.Mobile.Core.Cells
                 LineBreakMode = LineBreakMode.NoWrap
             };
 
-            Label.SetBinding(Label.TextProperty, nameof(ViewModels.SectionViewCellModel.Title));
+            Label.SetBinding(Label.TextProperty, nameof(ViewModels.BaseCellModelCollection.Title));
 
             var header = new EStackLayout
             {

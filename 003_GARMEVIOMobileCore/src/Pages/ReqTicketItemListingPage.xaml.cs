@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Core.ViewModels.Views;
 using GARMEVIO.Mobile.Helpers;
 using System;
 using PopupNavigation = Rg.Plugins.Popup.Services.PopupNavigation;

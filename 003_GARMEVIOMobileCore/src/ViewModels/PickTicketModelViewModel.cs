@@ -12,6 +12,7 @@ using XLabs.Ioc;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Core.Interfaces;
+using GARMEVIO.Mobile.Core.Scanner;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
@@ -564,6 +565,53 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		public Task<ToolModel> getToolbyItemId(Guid itemId, ItemType itemType)
 		{
 			return _toolService.GetToolById(itemId, itemType);
+		}
+
+		/// <summary>
+		/// One choice per scanned item, quantity 1; the page asks the quantity of the non-unique ones.
+		/// </summary>
+		public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
+		{
+			return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.Type.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+		}
+
+		/// <summary>
+		/// The items the codes match (the first 25 suggestions), as the item scanner finds them. A camera
+		/// scan that finds exactly one unique item is reported to tracking.
+		/// </summary>
+		public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, Guid? countTicketId = null, bool fromCamera = false, string itemType = null)
+		{
+			var result = new List<ScannedItemModel>();
+
+			IsBusy = true;
+			var searchResult = await _searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId, itemType);
+			IsBusy = false;
+
+			if (searchResult != null)
+			{
+				foreach (var suggestion in searchResult.Results)
+					result.Add(new ScannedItemModel
+					{
+						Id = suggestion.Id,
+						Description = suggestion.Value,
+						Type = suggestion.Type,
+						ItemTypeName = suggestion.ItemTypeName,
+						Number = suggestion.Number,
+						ManufacturerName = suggestion.ManufacturerName,
+						ModelName = suggestion.ModelName,
+						CategoryName = suggestion.CategoryName,
+						Image = suggestion.Image,
+						IsTransferable = suggestion.IsTransferable,
+						AssignedToName = suggestion.AssignedToName
+					});
+			}
+
+			if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].Type) && result[0].Type.ToItemType() == ItemType.UniqueItem)
+			{
+				await Resolver.Resolve<TrackingService>().TrackItemCameraScan(result[0].Id);
+			}
+
+			return result;
 		}
 	}
 }

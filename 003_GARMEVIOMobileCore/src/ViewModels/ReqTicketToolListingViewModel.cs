@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Shared.Model;
+using GARMEVIO.Mobile.Helpers;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {

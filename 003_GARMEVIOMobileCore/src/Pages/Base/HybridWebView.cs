@@ -24,7 +24,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Base
             {
                 if (Equals(Uri, value)) return;
                 SetValue(UriProperty, value);
-                OnPropertyChanged();
+                OnPropertyChanged(nameof(Uri));
             }
         }
 

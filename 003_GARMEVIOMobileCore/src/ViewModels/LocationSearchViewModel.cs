@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core.DataModels;
+using GARMEVIO.Mobile.Core.Scanner;
+
+namespace GARMEVIO.Mobile.Core.ViewModels
+{
+    /// <summary>
+    /// Searches locations to choose one (or to start a count at it), filtered by location type and
+    /// optionally to transferable locations only.
+    /// </summary>
+    public class LocationSearchViewModel : BaseListingViewModel
+    {
+        private readonly bool _isCount;
+        private readonly bool _transferrableOnly;
+        private readonly bool _isStockLocationOnly;
+
+        public List<EntityFilterType> Filters => new List<EntityFilterType> { EntityFilterType.AllLocations, EntityFilterType.Project, EntityFilterType.StockLocation };
+
+        EntityFilterType _entityFilterType;
+        public EntityFilterType CurrentFilter
+        {
+            get { return _entityFilterType; }
+            set
+            {
+                if (_entityFilterType == value)
+                    return;
+                _entityFilterType = value;
+                OnPropertyChanged(nameof(CurrentFilter));
+            }
+        }
+
+        public LocationSearchViewModel(bool isCount = false, bool transferrableOnly = false, bool isStockLocationOnly = false)
+        {
+            _isCount = isCount;
+            _transferrableOnly = transferrableOnly;
+            _isStockLocationOnly = isStockLocationOnly;
+            InitBase();
+        }
+
+        internal override async void Init()
+        {
+            CurrentFilter = _isStockLocationOnly ? EntityFilterType.StockLocation : EntityFilterType.AllLocations;
+            IsSearchable = true;
+            Title = _isCount ? "Count Inventory" : "Select Location";
+            SearchBarPlaceholder = "Search Locations";
+            EmptyTypeText = "Locations";
+            await AndroidModalDelay();
+            await Refresh();
+        }
+
+        public override async Task Refresh()
+        {
+            RefreshCalls++;
+            IsLoading = true;
+            var search = new EntitySearch(_searchService, SearchBarText, CurrentFilter, Page, PageSize, _transferrableOnly);
+            await search.Search();
+
+            Page = search.Page;
+            PageSize = search.PageSize;
+            TotalRecordCount = search.TotalRecordCount;
+            if (RefreshCalls == 1)
+            {
+                foreach (var model in search.Results)
+                {
+                    Items.Add(model);
+                }
+            }
+            IsLoading = false;
+            RefreshCalls--;
+        }
+
+        /// <summary>
+        /// Replaces the list with the locations a scan found.
+        /// </summary>
+        public void RefreshFromBarCode(EntitiesScannedEventArgs e)
+        {
+            RefreshCalls++;
+            IsLoading = true;
+            Page = e.Page;
+            PageSize = e.PageSize;
+            TotalRecordCount = e.TotalResults;
+            if (RefreshCalls == 1)
+            {
+                Items.Clear();
+                foreach (var model in e.Entities)
+                {
+                    Items.Add(model);
+                }
+            }
+            IsLoading = false;
+            RefreshCalls--;
+        }
+    }
+}

@@ -13,7 +13,6 @@ using GARMEVIO.Mobile.Core.Pages.Transfer;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Core.ViewModels.Base;
 using GARMEVIO.Mobile.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;

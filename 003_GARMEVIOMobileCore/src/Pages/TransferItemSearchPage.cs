@@ -5,7 +5,6 @@ using GARMEVIO.Mobile.Core.Controls.Segment;
 using GARMEVIO.Mobile.Core.Pages.Base;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Core.ViewModels.List;
 using GARMEVIO.Mobile.Helpers;
 using Xamarin.Forms;
 using GARMEVIO.Mobile.Core.Controls;

@@ -895,7 +895,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 				if (employeeItems != null)
 				{
 					var userPrefernces = await _userService.GetUserPreferences();
-					string itemsIds = string.Join(',', employeeItems.Results.Select(x => x.Id).ToList());
+					string itemsIds = string.Join(",", employeeItems.Results.Select(x => x.Id).ToList());
 					var itemList = await _toolService.GetItems(itemsIds);
 					ToolModel tool = new ToolModel();
 

@@ -428,7 +428,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 }
                 else
                 {
-                    string cellid = model.Id;
+                    var cellid = model.Id;
                     // If no entry matches, FirstOrDefault returns null and Remove does nothing.
                     ChosenItems.Remove(ChosenItems.Where(x => x.ItemId == cellid).FirstOrDefault());
                 }

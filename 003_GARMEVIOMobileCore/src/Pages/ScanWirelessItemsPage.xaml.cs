@@ -3,8 +3,6 @@ using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Helpers;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
-using GARMEVIO.Mobile.Core.ViewModels.Items;
-using GARMEVIO.Mobile.Core.ViewModels.Wireless;
 using GARMEVIO.Mobile.Helpers;
 using GARMEVIO.Mobile.Shared.Model;
 using Xamarin.Essentials;

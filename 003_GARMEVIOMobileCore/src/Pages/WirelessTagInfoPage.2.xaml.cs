@@ -4,7 +4,6 @@ using GARMEVIO.Mobile.Core.Controls;
 
 namespace GARMEVIO.Mobile.Core.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WirelessTagInfoPage : ContentPage
     {
         /// <summary>

@@ -4,6 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using GARMEVIO.Library.Wireless;
 using GARMEVIO.Mobile.Core.Controls;
+using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Helpers;

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Interfaces;
+using GARMEVIO.Mobile.Shared.Dto;
 using GARMEVIO.Stock.Contracts;
 using GARMEVIO.Tracking;
 using GARMEVIO.Tracking.Contracts;
@@ -122,7 +123,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                     {
                         Title = model.Description,
                         Detail = $"{browserView.manufacturer},   {model.Number}\nItem: {browserView.itemNumber}",
-                        ImageUrl = model.ImageUrl?.AbsoluteUri ?? "tool_icon.png",
+                        ImageUrl = string.IsNullOrEmpty(model.Image) ? "tool_icon.png" : model.Image,
                         Id = browserView.itemId,
                         IconUrl = AppInfo.Material.Icons.Info,
                         IconClickable = true,

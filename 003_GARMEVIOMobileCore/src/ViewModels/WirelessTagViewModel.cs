@@ -40,6 +40,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         private bool? _isLinked;
         private BrowserView _linkedItemInfo;
         private Guid? _linkedItemId;
+        private Color _color;
         
         public WirelessTagViewModel(BluetoothAdvertisingEvent scan)
         {

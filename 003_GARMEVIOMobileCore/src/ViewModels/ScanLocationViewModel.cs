@@ -88,7 +88,6 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public async void UpdateLocation(Guid id, string value)
         {
-            StopScanning();
             IsBusy = true;
             StartScanEnabled = false;
             ScannedItems.Clear();

@@ -84,11 +84,11 @@ namespace GARMEVIO.Mobile.Core.Cells
                 }
             };
 
-            parentLayout.SetBinding(BackgroundColorProperty, nameof(ViewModel.CellBackgroundColour));
+            parentLayout.SetBinding(VisualElement.BackgroundColorProperty, nameof(ViewModel.CellBackgroundColour));
 
             // Once a view model is attached, its CellHeight replaces the medium height requested
             // above.
-            parentLayout.SetBinding(HeightRequestProperty, nameof(ViewModel.CellHeight));
+            parentLayout.SetBinding(VisualElement.HeightRequestProperty, nameof(ViewModel.CellHeight));
 
             View = parentLayout;
         }

@@ -85,10 +85,10 @@ namespace GARMEVIO.Mobile.Core.Cells
                 }
             };
 
-            parentLayout.SetBinding(BackgroundColorProperty, nameof(ViewModel.CellBackgroundColour));
+            parentLayout.SetBinding(VisualElement.BackgroundColorProperty, nameof(ViewModel.CellBackgroundColour));
 
             // A bound CellHeight overrides the medium height set above once the binding resolves.
-            parentLayout.SetBinding(HeightRequestProperty, nameof(ViewModel.CellHeight));
+            parentLayout.SetBinding(VisualElement.HeightRequestProperty, nameof(ViewModel.CellHeight));
 
             View = parentLayout;
         }

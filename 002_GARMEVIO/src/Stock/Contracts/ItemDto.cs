@@ -5,6 +5,8 @@ namespace GARMEVIO.Stock.Contracts
     /// </summary>
     public class ItemDto
     {
+        public System.Guid Id { get; set; }
+
         public string Number { get; set; }
     }
 }

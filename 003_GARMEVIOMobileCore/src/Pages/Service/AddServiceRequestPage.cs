@@ -564,7 +564,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
 
         private async Task ShowPrompt()
         {
-            var result = await UserDialogs.Instance.PromptAsync(UserDialogsConfigFactory.NotesConfig(notes: ViewModel.Notes));
+            var result = await UserDialogs.Instance.PromptAsync(UserDialogsConfigFactory.NotesConfig(text: ViewModel.Notes));
 
             if (result.Ok)
             {

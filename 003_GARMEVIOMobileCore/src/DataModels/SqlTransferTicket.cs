@@ -28,5 +28,9 @@ namespace GARMEVIO.Mobile.Core.DataModels
         public Guid? ToResponsiblePartyId { get; set; }
         public string ToResponsiblePartyName { get; set; }
         public string Notes { get; set; }
+        public Guid? DeliveredById { get; set; }
+        public string DeliveredByName { get; set; }
+        public DateTime? ReturnDate { get; set; }
+        public string DocumentNo { get; set; }
     }
 }

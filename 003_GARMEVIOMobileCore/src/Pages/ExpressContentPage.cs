@@ -11,6 +11,7 @@ using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using ListView = Xamarin.Forms.ListView;
 
 namespace GARMEVIO.Mobile.Core.Pages
 {

@@ -92,6 +92,14 @@ namespace GARMEVIO.Mobile.Core.Services
             _dataRepository.SqlConnection().Update(ticket);
         }
 
+        /// <summary>
+        /// Stores the header fields the transfer ticket page has changed on the ticket row.
+        /// </summary>
+        public void UpdateTransferTicket(SqlTransferTicket ticket)
+        {
+            _dataRepository.SqlConnection().Update(ticket);
+        }
+
         public void UpdateTransferHasExplicitFrom(bool hasExplicitFrom)
         {
             var ticket = _dataRepository.GetTransferTicket();

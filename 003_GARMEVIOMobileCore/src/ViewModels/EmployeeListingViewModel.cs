@@ -22,6 +22,11 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                     return;
                 _isVerify = value;
                 OnPropertyChanged(nameof(IsVerify));
+                // The page sets IsVerify after construction, when Init has already set the title.
+                if (_isVerify)
+                {
+                    Title = "Verify Tools by Employee";
+                }
             }
         }
 
@@ -37,13 +42,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             Title = _isSelection ? "Select Employee" : "Tools By Employee";
             SearchBarPlaceholder = "Search Employees";
             EmptyTypeText = "Employees";
-            // IsVerify is set by an initializer, after Init has run, so the verify title is set in
-            // its page's Init through IsVerify only when read later.
             await AndroidModalDelay();
-            if (IsVerify)
-            {
-                Title = "Verify Tools by Employee";
-            }
             await Refresh();
         }
 

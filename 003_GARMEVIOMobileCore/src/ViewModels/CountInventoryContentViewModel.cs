@@ -1,0 +1,424 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using GARMEVIO.Count.Contracts;
+using GARMEVIO.Mobile.Core.DataModels;
+using GARMEVIO.Mobile.Core.Enums;
+using GARMEVIO.Mobile.Core.Scanner;
+using GARMEVIO.Mobile.Core.Services;
+using GARMEVIO.Mobile.Helpers;
+using GARMEVIO.Stock.Contracts;
+using XLabs.Ioc;
+
+namespace GARMEVIO.Mobile.Core.ViewModels
+{
+    /// <summary>
+    /// The items of one count ticket: unique items as cards, quantity items as expanded cards with
+    /// their expected and counted amounts, filtered by the search text and sorted by
+    /// CurrentSortingType. Scanned or chosen items (and a kit's contents) are added as count
+    /// lines. With createTicket the ticket is created first for the entity with the id given.
+    /// </summary>
+    public class CountInventoryContentViewModel : BaseListingViewModel
+    {
+        private TicketService _ticketService;
+        private KitService _kitService;
+        private TrackingService _trackingService;
+        private readonly Guid _entityId;
+        private List<VerifyTicketItemModel> _allItems = new List<VerifyTicketItemModel>();
+
+        public event EventHandler FinishedRefreshing;
+        public event EventHandler ItemCounted;
+        public event EventHandler ItemUncounted;
+        public event EventHandler<CardViewCellModel> UniqueItemInfoClicked;
+        public event EventHandler<CardViewCellModel> QuantityItemInfoClicked;
+
+        public Guid TicketId { get; private set; }
+        public string TicketNumber { get; private set; }
+        public string AssignedTo { get; private set; }
+        public bool IsStockpoint { get; private set; }
+        public bool NewTicket { get; private set; }
+
+        /// <summary>
+        /// The ticket as the count service holds it (its count location).
+        /// </summary>
+        public CountTicket Ticket { get; set; }
+
+        /// <summary>
+        /// When set, counted items are left out of the list.
+        /// </summary>
+        public bool FilterHideCounted { get; set; }
+
+        public CountSortOptions CurrentSortingType { get; set; } = CountSortOptions.Category;
+
+        /// <summary>
+        /// Text of the toast shown after an item is counted.
+        /// </summary>
+        public string CountedToast { get; private set; }
+
+        /// <summary>
+        /// The item whose audit page was opened last, so the list can return to it.
+        /// </summary>
+        public Guid? LastDetailItemId { get; set; }
+
+        public CountInventoryContentViewModel(Guid id, bool createTicket, bool isStockpoint, string number = null, string assignedTo = null)
+        {
+            NewTicket = createTicket;
+            if (createTicket)
+            {
+                _entityId = id;
+            }
+            else
+            {
+                TicketId = id;
+            }
+            IsStockpoint = isStockpoint;
+            TicketNumber = number;
+            AssignedTo = assignedTo;
+            InitBase();
+        }
+
+        internal override void Init()
+        {
+            _ticketService = Resolver.Resolve<TicketService>();
+            _ticketService.OnApiErrorMessage += VmOnApiErrorMessage;
+            _kitService = Resolver.Resolve<KitService>();
+            _trackingService = Resolver.Resolve<TrackingService>();
+
+            IsSearchable = true;
+            SearchBarPlaceholder = "Search Count Ticket";
+            EmptyTypeText = "Items";
+            UpdateTitle();
+        }
+
+        private void UpdateTitle()
+        {
+            Title = string.IsNullOrEmpty(TicketNumber) ? "Count Ticket" : $"Count Ticket #{TicketNumber}";
+            SubTitle = AssignedTo;
+        }
+
+        public CountTicket GetTicket(Guid countTicketId)
+        {
+            return _ticketService.GetTicket(countTicketId);
+        }
+
+        /// <summary>
+        /// Creates the ticket, filled with the entity's items, and loads them.
+        /// </summary>
+        public async Task CreateTicket()
+        {
+            IsBusy = true;
+            var ticket = await _ticketService.CreateVerifyTicket(_entityId);
+            IsBusy = false;
+
+            if (ticket == null)
+            {
+                return;
+            }
+
+            NewTicket = false;
+            TicketId = ticket.Id;
+            TicketNumber = ticket.Number;
+            AssignedTo = ticket.AssignedTo;
+            UpdateTitle();
+
+            await Refresh();
+        }
+
+        public override async Task Refresh()
+        {
+            if (TicketId == Guid.Empty)
+            {
+                return;
+            }
+
+            RefreshCalls++;
+            IsBusy = true;
+            IsLoading = true;
+
+            var results = await _ticketService.GetVerifyTicketItems(TicketId);
+
+            if (RefreshCalls == 1 && results?.Results != null)
+            {
+                _allItems = results.Results.ToList();
+                await ShowItems();
+            }
+
+            IsLoading = false;
+            IsBusy = false;
+            RefreshCalls--;
+            FinishedRefreshing?.Invoke(this, EventArgs.Empty);
+        }
+
+        public Task SetListSearchTerm()
+        {
+            return ShowItems();
+        }
+
+        public Task SetListSorting()
+        {
+            return ShowItems();
+        }
+
+        /// <summary>
+        /// Lists the loaded items that pass the filter and the search text, in the chosen order.
+        /// </summary>
+        private async Task ShowItems()
+        {
+            IEnumerable<VerifyTicketItemModel> items = _allItems.Where(x => !FilterHideCounted || !x.Verified);
+
+            if (!string.IsNullOrWhiteSpace(SearchBarText))
+            {
+                var term = SearchBarText.Trim();
+                items = items.Where(x =>
+                    (x.Description?.IndexOf(term, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0 ||
+                    (x.ItemNumber?.IndexOf(term, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0 ||
+                    (x.ManufacturerName?.IndexOf(term, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0 ||
+                    (x.Model?.IndexOf(term, StringComparison.OrdinalIgnoreCase) ?? -1) >= 0);
+            }
+
+            switch (CurrentSortingType)
+            {
+                case CountSortOptions.Description:
+                    items = items.OrderBy(x => x.Description);
+                    break;
+                case CountSortOptions.ItemNumber:
+                    items = items.OrderBy(x => x.ItemNumber);
+                    break;
+                default:
+                    items = items.OrderBy(x => x.GroupedBy).ThenBy(x => x.Description);
+                    break;
+            }
+
+            var cells = items.Select(ToCell).ToList();
+            Items.Clear();
+            await ItemsAdd(cells);
+        }
+
+        private CardViewCellModel ToCell(VerifyTicketItemModel item)
+        {
+            CardViewCellModel cell;
+            if (item.IsUniqueItem)
+            {
+                cell = new CardViewCellModel
+                {
+                    Detail = $"{item.ManufacturerName} {item.Model}, Item #{item.ItemNumber}",
+                };
+            }
+            else
+            {
+                cell = new ExpandedCardViewCellModel
+                {
+                    Detail = $"Item #:{item.ItemNumber}",
+                    LeftLabelTag = "Expected",
+                    LeftAmount = item.ExpectedCount.ToString(),
+                    RightLabelTag = "Counted",
+                    RightAmount = item.VerifiedCount.ToString(),
+                };
+            }
+
+            cell.Id = item.Id;
+            cell.Value = item.InventoryHash;
+            cell.Title = item.Description;
+            cell.Type = item.ItemType;
+            cell.GroupedBy = item.GroupedBy;
+            cell.ImageUrl = item.ImagePath;
+            cell.IsCounted = item.Verified;
+            cell.IconUrl = AppInfo.Material.Icons.Info;
+            cell.ShowIcon = true;
+            cell.IconClickable = true;
+            cell.OnClicked += (s, e) =>
+            {
+                var model = (CardViewCellModel)s;
+                LastDetailItemId = model.Id;
+                if (model is ExpandedCardViewCellModel)
+                {
+                    QuantityItemInfoClicked?.Invoke(this, model);
+                }
+                else
+                {
+                    UniqueItemInfoClicked?.Invoke(this, model);
+                }
+            };
+            return cell;
+        }
+
+        /// <summary>
+        /// A tap on a unique item counts it, or uncounts it when it already is.
+        /// </summary>
+        public async Task UniqueItemOnTapped(CardViewCellModel item)
+        {
+            IsBusy = true;
+            if (item.IsCounted)
+            {
+                if (await _ticketService.UnVerifyUniqueItem(TicketId, item.Value))
+                {
+                    item.IsCounted = false;
+                    ItemUncounted?.Invoke(this, EventArgs.Empty);
+                }
+            }
+            else
+            {
+                var line = await _ticketService.AddItemToCountTicket(item.Id, TicketId, item.Value, 1);
+                if (line != null && await _ticketService.MarkItemState(TicketId, item.Value, true) != null)
+                {
+                    item.IsCounted = true;
+                    CountedToast = $"{item.Title} has been successfully counted";
+                    ItemCounted?.Invoke(this, EventArgs.Empty);
+                }
+            }
+            IsBusy = false;
+        }
+
+        /// <summary>
+        /// Adds a count line of quantity for the item.
+        /// </summary>
+        public async Task UpdateQuantityItem(int quantity, ExpandedCardViewCellModel model)
+        {
+            IsBusy = true;
+            await _ticketService.AddItemToCountTicket(model.Id, TicketId, model.Value, quantity);
+            IsBusy = false;
+        }
+
+        /// <summary>
+        /// Adds a count line of quantity for the item and marks it counted.
+        /// </summary>
+        public async Task UpdateQuantityItemAndMarkItemCounted(int quantity, Guid itemId, string hash)
+        {
+            IsBusy = true;
+            var line = await _ticketService.AddItemToCountTicket(itemId, TicketId, hash, quantity);
+            IsBusy = false;
+
+            if (line != null)
+            {
+                await MarkQuantityItemCounted(hash);
+            }
+        }
+
+        /// <summary>
+        /// Marks the item with this inventory key hash counted.
+        /// </summary>
+        public async Task MarkQuantityItemCounted(string hash)
+        {
+            IsBusy = true;
+            var result = await _ticketService.MarkItemState(TicketId, hash, true);
+            IsBusy = false;
+
+            if (result != null)
+            {
+                var cell = Items.FirstOrDefault(x => x.Value == hash);
+                CountedToast = $"{cell?.Title} has been successfully counted";
+                ItemCounted?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Looks the codes up among the items of this ticket, as the scanner listener does.
+        /// </summary>
+        public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, Guid? countTicketId, bool fromCamera, string itemType)
+        {
+            var result = new List<ScannedItemModel>();
+
+            IsBusy = true;
+            var searchResult = await _searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId, itemType);
+            IsBusy = false;
+
+            if (searchResult?.Results != null)
+            {
+                foreach (var suggestion in searchResult.Results)
+                    result.Add(new ScannedItemModel
+                    {
+                        Id = suggestion.Id,
+                        Description = suggestion.Value,
+                        Type = suggestion.Type,
+                        ItemTypeName = suggestion.ItemTypeName,
+                        Number = suggestion.Number,
+                        ManufacturerName = suggestion.ManufacturerName,
+                        ModelName = suggestion.ModelName,
+                        CategoryName = suggestion.CategoryName,
+                        Image = suggestion.Image,
+                        IsTransferable = suggestion.IsTransferable,
+                        AssignedToName = suggestion.AssignedToName
+                    });
+            }
+
+            // A camera scan is tracked only when it finds exactly one unique item.
+            if (fromCamera && result.Count == 1)
+            {
+                var type = result[0].Type;
+                if (!string.IsNullOrWhiteSpace(type) && type.ToItemType() == ItemType.UniqueItem)
+                {
+                    await _trackingService.TrackItemCameraScan(result[0].Id);
+                }
+            }
+
+            return result;
+        }
+
+        public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
+        {
+            return items.Select(x => new TransferItemChoice
+            {
+                ItemId = x.Id,
+                ItemType = x.Type.ToItemType(),
+                AssetID = x.AssetID,
+                Model = x.ModelName,
+                Quantity = 1
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Adds a count line for each item; returns how many were added.
+        /// </summary>
+        public async Task<int> AddTicketItems(List<TransferItemChoice> items, Func<string, Task<bool>> promptReinstate)
+        {
+            var added = 0;
+            foreach (var item in items ?? new List<TransferItemChoice>())
+            {
+                var line = await _ticketService.AddItemToCountTicket(item.ItemId, TicketId, null, item.IsUniqueItem ? 1 : item.Quantity);
+                if (line != null)
+                {
+                    added++;
+                }
+            }
+
+            if (added > 0)
+            {
+                await Refresh();
+            }
+            return added;
+        }
+
+        /// <summary>
+        /// Adds a count line for each item of a kit; returns how many were added.
+        /// </summary>
+        public async Task<int> AddTicketKitItems(List<BrowserView> items)
+        {
+            var added = 0;
+            foreach (var item in items ?? new List<BrowserView>())
+            {
+                var line = await _ticketService.AddItemToCountTicket(item.itemId, TicketId, item.assetHash, item.quantity > 0 ? item.quantity : 1);
+                if (line != null)
+                {
+                    added++;
+                }
+            }
+
+            if (added > 0)
+            {
+                await Refresh();
+            }
+            return added;
+        }
+
+        public Task<List<BrowserView>> GetKitContents(Guid kitId)
+        {
+            return _kitService.GetKitContents(kitId);
+        }
+
+        internal override void LogAction(LogActionType type = LogActionType.Open, string message = null)
+        {
+            Log("CountInventoryContentViewModel", type, message);
+        }
+    }
+}

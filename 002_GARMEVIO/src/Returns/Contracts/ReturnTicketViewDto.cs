@@ -8,6 +8,8 @@ namespace GARMEVIO.Returns.Contracts
     /// </summary>
     public class ReturnTicketViewDto
     {
+        public Guid Id { get; set; }
+        public int Number { get; set; }
         public Guid UserId { get; set; }
         public Guid LocationId { get; set; }
         public string Location { get; set; }

@@ -100,6 +100,44 @@ namespace GARMEVIO.Mobile.Core.Services
             _dataRepository.SqlConnection().Update(ticket);
         }
 
+        public void DeleteTransferItem(Guid id)
+        {
+            try
+            {
+                var connection = _dataRepository.SqlConnection();
+                var item = connection.Table<SqlTransferItem>().Where(x => x.ToolId == id).FirstOrDefault();
+                if (item != null)
+                {
+                    connection.Delete(item);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logService.LogError(ex);
+            }
+        }
+
+        /// <summary>
+        /// A unique item always keeps quantity 1.
+        /// </summary>
+        public void UpdateTransferItemQuantity(Guid id, int quantity)
+        {
+            try
+            {
+                var connection = _dataRepository.SqlConnection();
+                var item = connection.Table<SqlTransferItem>().Where(x => x.ToolId == id).FirstOrDefault();
+                if (item != null)
+                {
+                    item.Quantity = item.Type == ItemType.UniqueItem ? 1 : quantity;
+                    connection.Update(item);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logService.LogError(ex);
+            }
+        }
+
         public void UpdateTransferHasExplicitFrom(bool hasExplicitFrom)
         {
             var ticket = _dataRepository.GetTransferTicket();

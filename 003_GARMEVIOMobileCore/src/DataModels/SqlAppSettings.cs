@@ -20,7 +20,7 @@ namespace GARMEVIO.Mobile.Core.DataModels
         public string LastName { get; set; }
         public Guid UserId { get; set; }
         public string OrgId { get; set; }
-        public Guid DeviceId { get; set; }
+        public Guid? DeviceId { get; set; }
         public string SessionToken { get; set; }
         public string BaseUrl { get; set; }
         public MenuType SelectedMenu { get; set; }

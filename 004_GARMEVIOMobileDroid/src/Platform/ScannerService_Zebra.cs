@@ -16,7 +16,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
     /// Zebra scanner reached through EMDK. The manager arrives asynchronously in OnOpened, and
     /// Enable does nothing until it has arrived.
     /// </summary>
-    public class ScannerService_Zebra : Service, IScannerService, EMDKManager.IEMDKListener
+    public class ScannerService_Zebra : Android.App.Service, IScannerService, EMDKManager.IEMDKListener
     {
         public EMDKManager _emdkManager = null;
         private BarcodeManager _barcodeManager = null;

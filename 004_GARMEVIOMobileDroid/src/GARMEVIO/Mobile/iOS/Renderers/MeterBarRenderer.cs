@@ -2,7 +2,7 @@ using Android.Content;
 using Android.Graphics;
 using GARMEVIO.Mobile.Core.Controls;
 using Android.Views;
-using GARMEVIO.Mobile.Core.AppInfo;
+using static GARMEVIO.Mobile.Core.AppInfo;
 using Xamarin.Forms.Platform.Android;
 using ViewRenderer = Xamarin.Forms.Platform.Android.ViewRenderer;
 

@@ -201,8 +201,8 @@ namespace Xamarin.Forms.Platform.Android
 			application.DescendantRemoved += (sender, e) => QueueRefresh();
 			application.PropertyChanged += (sender, e) =>
 			{
-				if (e.PropertyName == nameof(Application.MainPage))
-					QueueRefresh();
+				if (e.PropertyName == nameof(Application.MainPage) && application.MainPage != null)
+					OnElementAdded(application.MainPage);
 			};
 			application.ModalPushing += (sender, e) => OnElementAdded(e.Modal);
 			application.ModalPushed += (sender, e) => QueueRefresh();

@@ -54,7 +54,7 @@ namespace Stubs.Server
         public bool IsTransferable { get; set; } = true;
     }
 
-    public class Store
+    public partial class Store
     {
         /// <summary>The data the running server serves; StubServer.Start seeds a fresh one.</summary>
         public static Store Current { get => _current ??= Seed(); internal set => _current = value; }

@@ -50,6 +50,7 @@ namespace Stubs.Server
             Sessions.Map(api);
             Lookups.Map(api);
             Rpc.Map(api);
+            Requisitions.Map(api);
             SignInPage.Map(app.MapGroup("").RequireHost($"*:{SignInPort}"));
 
             app.StartAsync().GetAwaiter().GetResult();

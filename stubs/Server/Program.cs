@@ -51,6 +51,7 @@ namespace Stubs.Server
             Lookups.Map(api);
             Rpc.Map(api);
             Requisitions.Map(api);
+            Returns.Map(api);
             SignInPage.Map(app.MapGroup("").RequireHost($"*:{SignInPort}"));
 
             app.StartAsync().GetAwaiter().GetResult();

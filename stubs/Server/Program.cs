@@ -50,6 +50,8 @@ namespace Stubs.Server
             Sessions.Map(api);
             Lookups.Map(api);
             Rpc.Map(api);
+            Transfers.Map(api);
+            Picks.Map(api);
             Requisitions.Map(api);
             Returns.Map(api);
             SignInPage.Map(app.MapGroup("").RequireHost($"*:{SignInPort}"));

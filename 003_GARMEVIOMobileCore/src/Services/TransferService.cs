@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.ViewModels;
 using GARMEVIO.Mobile.Shared.Dto;
+using Newtonsoft.Json;
 
 namespace GARMEVIO.Mobile.Core.Services
 {
@@ -182,12 +187,59 @@ namespace GARMEVIO.Mobile.Core.Services
 
         public Task<HttpMessageModel<TransferResponseDto>> SubmitLocalTransferTicket(byte[] image)
         {
-            throw new NotImplementedException("Submitting the transfer ticket comes with the transfer issue.");
+            return SubmitTransferTicket(image, GetTransferTicket(), GetTransferItems());
         }
 
-        public Task<HttpMessageModel<TransferResponseDto>> SubmitTransferTicket(byte[] image, SqlTransferTicket ticket, List<SqlTransferItem> items)
+        /// <summary>
+        /// Posts the ticket with its lines and the signature. Guid.Empty marks a cost center, cost
+        /// code or responsible party as not set, so those are left out, as in MoveService.
+        /// </summary>
+        public async Task<HttpMessageModel<TransferResponseDto>> SubmitTransferTicket(byte[] image, SqlTransferTicket ticket, List<SqlTransferItem> items)
         {
-            throw new NotImplementedException("Submitting a picked transfer comes with the transfer issue.");
+            var data = new TransferRequestDto
+            {
+                RecordId = ticket.RecordId,
+                ToId = ticket.ToId,
+                FromId = ticket.FromId,
+                FromCostCenterId = NullIfEmpty(ticket.FromCostCenterId),
+                FromCostCodeId = NullIfEmpty(ticket.FromCostCodeId),
+                ToCostCenterId = NullIfEmpty(ticket.ToCostCenterId),
+                ToCostCodeId = NullIfEmpty(ticket.ToCostCodeId),
+                ToResponsiblePartyId = NullIfEmpty(ticket.ToResponsiblePartyId ?? Guid.Empty),
+                DeliveredById = ticket.DeliveredById,
+                DeliveredByDate = ticket.DeliveredById.HasValue ? DateTime.Now : (DateTime?)null,
+                ReturnDate = ticket.ReturnDate,
+                DocNumber = ticket.DocumentNo,
+                Notes = ticket.Notes,
+                Lines = items.Select(line => new TransferRequestLineDto
+                {
+                    ItemId = string.IsNullOrEmpty(line.Hash) ? (Guid?)line.ToolId : null,
+                    Quantity = line.Quantity,
+                    PickTicketPickedId = line.PickTicketPickedId,
+                    Meter = line.MeterLevel,
+                    InvKeyHash = string.IsNullOrEmpty(line.Hash) ? null : line.Hash
+                }).ToList()
+            };
+
+            return await PostHttp<TransferResponseDto>("Transfer", null, TransferContent(data, image));
+        }
+
+        private static Guid? NullIfEmpty(Guid id) => id == Guid.Empty ? (Guid?)null : id;
+
+        /// <summary>
+        /// The request as JSON and the signature as a file, in one multipart form.
+        /// </summary>
+        private static MultipartFormDataContent TransferContent(TransferRequestDto data, byte[] image)
+        {
+            var content = new MultipartFormDataContent();
+            content.Add(new StringContent(JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json"), "request");
+            if (image != null)
+            {
+                var imageContent = new StreamContent(new MemoryStream(image));
+                imageContent.Headers.Add("Content-Type", "application/octet-stream");
+                content.Add(imageContent, "file", "signature.jpg");
+            }
+            return content;
         }
         #endregion
 
@@ -340,9 +392,28 @@ namespace GARMEVIO.Mobile.Core.Services
             }
         }
 
+        /// <summary>
+        /// Check out goes from the location to the employee, check in the other way; the lines are
+        /// those the confirm page lists (check in: only the selected ones).
+        /// </summary>
         public Task<HttpMessageModel<TransferResponseDto>> SubmitExpressTicket(byte[] image)
         {
-            throw new NotImplementedException("Submitting the express ticket comes with the transfer issue.");
+            var express = GetExpressTicket();
+            var ticket = new SqlTransferTicket
+            {
+                RecordId = express.RecordId,
+                FromId = express.IsExpressCheckIn ? express.EmployeeId : express.LocationId,
+                ToId = express.IsExpressCheckIn ? express.LocationId : express.EmployeeId,
+                ToCostCenterId = express.CostCenterId,
+                ToCostCodeId = express.CostCodeId,
+                ToResponsiblePartyId = express.ResponsiblePartyId,
+                ReturnDate = express.ReturnDate
+            };
+            var items = GetExpressTicketItems()
+                .Where(x => express.IsExpressCheckIn ? x.ShouldTransfer && x.IsSelected : x.ShouldTransfer)
+                .Cast<SqlTransferItem>()
+                .ToList();
+            return SubmitTransferTicket(image, ticket, items);
         }
         #endregion
     }

@@ -1,0 +1,122 @@
+// Part of the stand-in server (stubs/Server) for the app's two back-ends: submitting a move ticket
+// (MoveService, `POST Move`) and a transfer (TransferService: the transfer ticket, a picked pick
+// ticket and express check in / check out, `POST Transfer` with the request and the signature in
+// one multipart form). Each line changes who holds the item, so later look-ups show it with the
+// new holder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GARMEVIO.Mobile.Shared.Dto;
+using Microsoft.AspNetCore.Routing;
+using Newtonsoft.Json;
+using static Stubs.Server.StubServer;
+
+namespace Stubs.Server
+{
+    /// <summary>A submitted transfer as the server keeps it, with the signature sent.</summary>
+    public class TransferRecord
+    {
+        public Guid Id { get; set; }
+        public Guid UserId { get; set; }
+        public TransferRequestDto Request { get; set; }
+        public byte[] Signature { get; set; }
+    }
+
+    public partial class Store
+    {
+        public List<MoveRequestDto> Moves { get; } = new List<MoveRequestDto>();
+        public List<TransferRecord> Transfers { get; } = new List<TransferRecord>();
+
+        /// <summary>
+        /// Moves a line from fromId to toId: a unique item or kit (by ItemId) changes holder; a
+        /// quantity row (by InvKeyHash, its row id as "N", or by ItemId as a row id or model id held by fromId) gives
+        /// its quantity to the row of the same model held by toId, made when there is none.
+        /// </summary>
+        public string MoveLine(Guid fromId, Guid toId, Guid? itemId, string invKeyHash, int quantity)
+        {
+            var row = invKeyHash != null
+                ? Items.FirstOrDefault(i => i.Id.ToString("N") == invKeyHash)
+                : Items.FirstOrDefault(i => i.Id == itemId)
+                  ?? Items.FirstOrDefault(i => i.ModelId == itemId && i.AssignedToId == fromId);
+            if (row == null) return "An item on the ticket was not found.";
+            if (!row.IsTransferable) return $"Item {row.Number} can not be transferred.";
+
+            if (row.ItemType == "T" || row.ItemType == "K")
+            {
+                row.AssignedToId = toId;
+                return null;
+            }
+
+            if (quantity <= 0 || quantity > row.Quantity) return $"Only {row.Quantity} of {row.Number} can be moved.";
+            row.Quantity -= quantity;
+            var target = Items.FirstOrDefault(i => i.ModelId == row.ModelId && i.AssignedToId == toId && i.StatusCodeId == row.StatusCodeId);
+            if (target == null)
+            {
+                target = new Item
+                {
+                    Id = Guid.NewGuid(), Number = row.Number, Barcode = row.Barcode, ModelId = row.ModelId, ItemType = row.ItemType,
+                    Quantity = 0, AssignedToId = toId, StatusCodeId = row.StatusCodeId, IsTransferable = row.IsTransferable
+                };
+                Items.Add(target);
+            }
+            target.Quantity += quantity;
+            return null;
+        }
+
+        /// <summary>The lines, all or none: a failing line leaves every item where it was.</summary>
+        public string MoveLines(Guid fromId, Guid toId, IEnumerable<(Guid? ItemId, string InvKeyHash, int Quantity)> lines)
+        {
+            if (Entity(toId) == null) return "The destination was not found.";
+            var before = Items.Select(i => (i, i.AssignedToId, i.Quantity)).ToList();
+            var count = Items.Count;
+            foreach (var line in lines)
+            {
+                var error = MoveLine(fromId, toId, line.ItemId, line.InvKeyHash, line.Quantity);
+                if (error == null) continue;
+                foreach (var (item, holder, quantity) in before) { item.AssignedToId = holder; item.Quantity = quantity; }
+                Items.RemoveRange(count, Items.Count - count);
+                return error;
+            }
+            return null;
+        }
+    }
+
+    public static class Transfers
+    {
+        public static void Map(IEndpointRouteBuilder api)
+        {
+            MapRest(api, "POST", "/Move", c =>
+            {
+                var request = c.Body<MoveRequestDto>();
+                var error = c.Store.MoveLines(request.FromId, request.ToId,
+                    (request.Lines ?? new List<MoveRequestLineDto>()).Select(l => (l.ItemId, l.InvKeyHash, l.Quantity)));
+                if (error != null) return Error(400, error);
+                c.Store.Moves.Add(request);
+                return new MoveResponseDto { Id = request.RecordId ?? Guid.NewGuid(), FromId = request.FromId, ToId = request.ToId };
+            });
+
+            MapRest(api, "POST", "/Transfer", c =>
+            {
+                var form = c.Http.Request.ReadFormAsync().GetAwaiter().GetResult();
+                var request = JsonConvert.DeserializeObject<TransferRequestDto>(form["request"].ToString());
+                var error = c.Store.MoveLines(request.FromId, request.ToId,
+                    (request.Lines ?? new List<TransferRequestLineDto>()).Select(l => (l.ItemId, l.InvKeyHash, l.Quantity)));
+                if (error != null) return Error(400, error);
+
+                byte[] signature = null;
+                var file = form.Files["file"];
+                if (file != null)
+                {
+                    using var stream = new MemoryStream();
+                    file.CopyTo(stream);
+                    signature = stream.ToArray();
+                }
+                var record = new TransferRecord { Id = request.RecordId ?? Guid.NewGuid(), UserId = c.User.Id, Request = request, Signature = signature };
+                c.Store.Transfers.Add(record);
+                c.Store.PickedTransferred(request);
+                return new TransferResponseDto { Id = record.Id, FromId = request.FromId, ToId = request.ToId };
+            });
+        }
+    }
+}

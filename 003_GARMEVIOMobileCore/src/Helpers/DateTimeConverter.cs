@@ -5,7 +5,8 @@ using Xamarin.Forms;
 namespace GARMEVIO.Mobile.Core.Helpers
 {
     /// <summary>
-    /// Shows a date (DateTime or DateTime?) as a short date; null shows nothing.
+    /// Shows a date (DateTime or DateTime?) as a short date; null shows nothing. The date is set
+    /// through a DatePicker, so the Entry's two-way binding writes nothing back.
     /// </summary>
     public class DateTimeConverter : IValueConverter
     {
@@ -16,7 +17,7 @@ namespace GARMEVIO.Mobile.Core.Helpers
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotSupportedException();
+            return Binding.DoNothing;
         }
     }
 }

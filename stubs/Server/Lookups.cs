@@ -161,7 +161,7 @@ namespace Stubs.Server
                         Value = Description(e),
                         Number = e.Number,
                         Type = TypeChar(e) == "E" ? "Employee" : "Location",
-                        ResultType = TypeChar(e) == "E" ? "Employee" : "Location",
+                        ResultType = "Entity",
                         Rollup = "Entity",
                         Score = 1,
                         Metadata = new Dictionary<string, string> { { "IsStockpoint", e.IsStockpoint.ToString() } }
@@ -180,6 +180,14 @@ namespace Stubs.Server
 
             if (rollup == "" || rollup == "tools")
                 result.AddRange(ItemSuggestions(c.Store, c.Store.Items));
+
+            // The search of everything also suggests models, descriptions and categories.
+            if (rollup == "")
+            {
+                result.AddRange(c.Store.Models.Select(m => new SuggestionDetailDto { Id = m.Id.ToString(), Value = m.Manufacturer + " " + m.Model, Number = m.Number, Type = "Model", ResultType = "Model", Rollup = "Model", Score = 1, Metadata = new Dictionary<string, string>() }));
+                result.AddRange(c.Store.Models.GroupBy(m => m.DescriptionId).Select(g => new SuggestionDetailDto { Id = g.Key.ToString(), Value = g.First().Description, Type = "Description", ResultType = "Description", Rollup = "Description", Score = 1, Metadata = new Dictionary<string, string>() }));
+                result.AddRange(c.Store.Categories.Select(k => new SuggestionDetailDto { Id = k.Id.ToString(), Value = k.Description, Number = k.Number, Type = "Category", ResultType = "Category", Rollup = "Category", Score = 1, Metadata = new Dictionary<string, string>() }));
+            }
 
             return result;
         }
@@ -216,7 +224,8 @@ namespace Stubs.Server
                     }
                 };
                 if (unique) suggestion.Metadata["AssignedTo"] = summary.AssignedTo ?? "";
-                suggestion.ResultType = suggestion.ItemTypeName;
+                // The search page opens an item's detail for an item number match.
+                suggestion.ResultType = "ItemNumber";
                 yield return suggestion;
             }
         }

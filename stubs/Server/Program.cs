@@ -50,6 +50,7 @@ namespace Stubs.Server
             Sessions.Map(api);
             Lookups.Map(api);
             Rpc.Map(api);
+            Items.Map(api);
             Transfers.Map(api);
             Picks.Map(api);
             Requisitions.Map(api);
@@ -157,8 +158,12 @@ namespace Stubs.Server
 
         public static async Task<Call> Read(HttpContext http)
         {
-            using var reader = new StreamReader(http.Request.Body, Encoding.UTF8);
-            return new Call { Http = http, Store = Store.Current, BodyText = await reader.ReadToEndAsync() };
+            // Buffered, so a multipart body can still be read as a form after its text is taken.
+            http.Request.EnableBuffering();
+            using var reader = new StreamReader(http.Request.Body, Encoding.UTF8, leaveOpen: true);
+            var text = await reader.ReadToEndAsync();
+            http.Request.Body.Position = 0;
+            return new Call { Http = http, Store = Store.Current, BodyText = text };
         }
 
         /// <summary>The JSON body; a missing body gives default(T).</summary>

@@ -41,7 +41,7 @@ namespace Stubs.Server
     /// An item: a unique tool ("T") or kit ("K") is one row held by one entity; quantity tools
     /// ("Q") and materials ("M") have one row per holder with its quantity.
     /// </summary>
-    public class Item
+    public partial class Item
     {
         public Guid Id { get; set; }
         public string Number { get; set; }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
+using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Core.Services;
+using GARMEVIO.Mobile.Droid;
 using Stubs.AndroidHost;
 using Stubs.Server;
 using Xamarin.Forms;
@@ -26,12 +29,58 @@ namespace GARMEVIO.Tests
             return ((IElementController)root).LogicalChildren.Select(c => Find<T>(c, classId)).FirstOrDefault(e => e != null);
         }
 
+        /// <summary>Every element of type T below root, in tree order.</summary>
+        public static IEnumerable<T> All<T>(Element root) where T : Element =>
+            (root is T match ? new[] { match } : Enumerable.Empty<T>())
+                .Concat(((IElementController)root).LogicalChildren.SelectMany(c => All<T>(c)));
+
+        /// <summary>Taps a view that reacts through its TapGestureRecognizer (e.g. a settings row).</summary>
+        public static Task TapView(View view) =>
+            Main(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+
+        /// <summary>Taps a toolbar item of the page by its text.</summary>
+        public static Task TapToolbar(Page page, string text) =>
+            Main(() => ((IMenuItemController)page.ToolbarItems.First(i => i.Text == text)).Activate());
+
+        /// <summary>The activity LaunchToMaster started (PerformPause / PerformResume: the user leaves and comes back).</summary>
+        public static MainActivity Activity { get; private set; }
+
+        /// <summary>Starts the app on the stored session (see StoreSession) and waits for the master page.</summary>
+        public static async Task<MasterPage> LaunchToMaster()
+        {
+            Activity = await HeadlessPlatform.Launch<MainActivity>();
+            await Page(p => Application.Current.MainPage is MasterPage);
+            return await Main(() => (MasterPage)Application.Current.MainPage);
+        }
+
+        /// <summary>Taps the side-menu entry of the master page shown and returns the page it opens.</summary>
+        public static async Task<Page> OpenMenu(string title)
+        {
+            var detail = await Main(() =>
+            {
+                var master = (MasterPage)Application.Current.MainPage;
+                var menu = master.MenuPage.Menu;
+                menu.SelectedItem = ((IEnumerable<OptionItemBase>)menu.ItemsSource).First(i => i.Title == title);
+                return ((NavigationPage)master.Detail).RootPage;
+            });
+            return await Page(p => p == detail);
+        }
+
         public static Task Type(Entry entry, string text) => Main(() => entry.Text = text);
 
         public static Task Tap(Button button) => Main(() => ((IButtonController)button).SendClicked());
 
-        /// <summary>Shows a page as the app's only page, the way the login pages are shown.</summary>
-        public static Task<Page> Show(Func<Page> create) => Main(() => Application.Current.MainPage = create());
+        /// <summary>
+        /// Shows a page as the app's only page, the way the login pages are shown; as Android does
+        /// when the main page changes, the modal pages still open go.
+        /// </summary>
+        public static Task<Page> Show(Func<Page> create) => Main(() =>
+        {
+            var navigation = Application.Current.MainPage?.Navigation;
+            while (navigation?.ModalStack.Count > 0)
+                navigation.PopModalAsync(false);
+            return Application.Current.MainPage = create();
+        });
 
         /// <summary>Waits for the next dialog the app shows that is still open.</summary>
         public static async Task<HeadlessDialog> Dialog()
@@ -48,6 +97,36 @@ namespace GARMEVIO.Tests
         }
 
         public static Task<Page> Page(Func<Page, bool> fits) => Launcher.WaitForPage(fits, Patience);
+
+        /// <summary>Waits for the row with this title on a listing page (BaseListingPage) and taps it.</summary>
+        public static async Task PickCard(Page page, string title)
+        {
+            var list = Find<ListView>(page, "ItemListingListView");
+            GARMEVIO.Mobile.Core.ViewModels.CardViewCellModel card = null;
+            await Until(() => (card = ((System.Collections.IEnumerable)list.ItemsSource ?? new object[0]).Cast<object>()
+                .OfType<GARMEVIO.Mobile.Core.ViewModels.CardViewCellModel>().FirstOrDefault(c => c.Title == title)) != null, "the row " + title);
+            await Main(() => list.SelectedItem = card);
+        }
+
+        /// <summary>Waits for the prompt (Acr.UserDialogs' PromptPage), types the text and taps OK.</summary>
+        public static async Task AnswerPrompt(string text)
+        {
+            var prompt = (Acr.UserDialogs.PromptPage)await Page(p => p is Acr.UserDialogs.PromptPage);
+            await Main(() => { prompt.Entry.Text = text; ((IButtonController)prompt.OkButton).SendClicked(); });
+        }
+
+        /// <summary>Waits until the condition, read on the main thread, holds.</summary>
+        public static async Task Until(Func<bool> condition, string what = "condition")
+        {
+            var end = DateTime.UtcNow + Patience;
+            while (!await Main(condition))
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("Waited for " + what + "; page shown: " + await Main(() => Launcher.Describe(HeadlessPlatform.CurrentPage))
+                        + string.Concat(HeadlessPlatform.Errors.Select(e => Environment.NewLine + e)));
+                await Task.Delay(50);
+            }
+        }
 
         /// <summary>
         /// Begins behind the licence check: a session the stand-in issued for the user, stored as

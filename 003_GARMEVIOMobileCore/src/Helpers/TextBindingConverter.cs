@@ -28,9 +28,18 @@ namespace GARMEVIO.Mobile.Core.Helpers
             return _prefix + value;
         }
 
+        /// <summary>
+        /// Two-way targets (e.g. ToolDetailHeader's labels) hand their text back: the prefix is
+        /// taken off again.
+        /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotSupportedException();
+            var text = value as string;
+            if (text == null || text == _prefix)
+            {
+                return null;
+            }
+            return text.StartsWith(_prefix, StringComparison.Ordinal) ? text.Substring(_prefix.Length) : text;
         }
     }
 }

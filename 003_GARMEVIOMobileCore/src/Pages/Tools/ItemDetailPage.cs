@@ -158,6 +158,9 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
 
                 switch (action)
                 {
+                    case ItemDetailPageAction.AddToMove:
+                        await AddToMoveTicket(ViewModel.ItemId, ViewModel.ItemType);
+                        break;
                     case ItemDetailPageAction.AddToTransfer:
                         await AddToTransferTicket(ViewModel.ItemId, ViewModel.ItemType);
                         break;
@@ -186,7 +189,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
                             ShowToast("Items Status has been updated", "Status Updated");
                         };
                         
-                        await NavigateTo(statusPage);
+                        await NavigateTo(statusPage, false);
 
                         AppInfo.FinishedNavProcess();
                         break;
@@ -1080,7 +1083,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
                         };
                         statusPage.Closed += (s, e) => _layerShowing = false;
 
-                        await NavigateTo(statusPage);
+                        await NavigateTo(statusPage, false);
 
                         AppInfo.FinishedNavProcess();
                         break;

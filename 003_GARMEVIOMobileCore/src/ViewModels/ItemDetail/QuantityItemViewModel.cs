@@ -107,6 +107,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
             {
                 // Outside the warehouse menu this needs move rights; inside it, it needs transfer
                 // rights.
+                if (UserCanMoveTicket && !WarehouseMenuActive)
+                    Actions.Add(ItemDetailPageAction.AddToMove);
                 Actions.Add(ItemDetailPageAction.AddToTransfer);
             }
 

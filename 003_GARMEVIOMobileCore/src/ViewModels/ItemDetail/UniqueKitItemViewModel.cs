@@ -118,6 +118,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
                 }
                 else if ((UserCanMoveTicket && !WarehouseMenuActive) || (UserCanTransferItems && WarehouseMenuActive))
                 {
+                    if (UserCanMoveTicket && !WarehouseMenuActive)
+                        Actions.Add(ItemDetailPageAction.AddToMove);
                     Actions.Add(ItemDetailPageAction.AddToTransfer);
                     LinkedActions.Add(ItemDetailPageAction.AddToTransfer);
                 }

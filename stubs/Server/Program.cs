@@ -50,6 +50,7 @@ namespace Stubs.Server
             Sessions.Map(api);
             Lookups.Map(api);
             Rpc.Map(api);
+            Tracking.Map(api);
             Items.Map(api);
             Transfers.Map(api);
             Picks.Map(api);

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using GARMEVIO.Library.Wireless;
+using GARMEVIO.Mobile.Core.DataModels;
+using GARMEVIO.Mobile.Core.Pages;
+using GARMEVIO.Mobile.Core.Services;
+using GARMEVIO.Mobile.Core.ViewModels;
+using GARMEVIO.Tracking.Contracts;
+using InTheHand.Bluetooth;
+using Stubs.Server;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using XLabs.Ioc;
+using Xunit;
+
+namespace GARMEVIO.Tests
+{
+    [Collection("app")]
+    public class WirelessTests
+    {
+        public WirelessTests(AppFixture app) { }
+
+        /// <summary>
+        /// Bluetooth SIG's company identifier for tests (0xFFFF, no maker's): the tests' host adds a
+        /// scannable tag model under it, with the seeded tags' model id.
+        /// </summary>
+        const ushort TestCompanyId = 0xFFFF;
+
+        static async Task Begin()
+        {
+            lock (TagDetectionService.AllScannableTags)
+                if (!TagDetectionService.AllScannableTags.Any(t => t.TagModelId == Store.WirelessTagModelId))
+                    TagDetectionService.AllScannableTags.Add(new TagModel
+                    {
+                        TagModelId = Store.WirelessTagModelId, Manufacturer = TagManufacturer.Align, Model = "Test Tag", CompanyId = TestCompanyId
+                    });
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await await Ui.Main(() => new UserService().ValidateSession());
+        }
+
+        /// <summary>A tag heard by the radio: its manufacturer data carries the tag's id (hex) after the company identifier.</summary>
+        static void Hear(string mac, string uniqueId) =>
+            Bluetooth.Feed(new BluetoothAdvertisingEvent(new BluetoothDevice(mac, null, false), -50,
+                new Dictionary<ushort, byte[]> { { TestCompanyId, Convert.FromHexString(uniqueId) } }));
+
+        static async Task<Page> Open(string button)
+        {
+            var home = await Ui.Show(() => new NavigationPage(new WirelessScanHomePage()));
+            var top = await Ui.Page(p => p is WirelessScanHomePage);
+            await Ui.Tap(await Ui.Main(() => Ui.All<Button>(top).First(b => b.Text == button)));
+            return await Ui.Page(p => p != top);
+        }
+
+        /// <summary>Feeds the tag until the condition holds (the scan starts a moment after the tap).</summary>
+        static async Task HearUntil(string mac, string uniqueId, Func<bool> found)
+        {
+            var end = DateTime.UtcNow + Ui.Patience;
+            while (!await Ui.Main(found))
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("The tag " + uniqueId + " was not listed.");
+                Hear(mac, uniqueId);
+                await Task.Delay(200);
+            }
+        }
+
+        // J28: a new scan at Main Warehouse hears the drill's tag; the drill moves from NOT FOUND to
+        // SCANNED, and stopping the scan saves it as a wireless scan of the location.
+        [Fact]
+        public async Task ANewScanFindsTheTaggedItemAndSavesTheScan()
+        {
+            await Begin();
+            var page = (NewScanPage)await Open("New Scan");
+
+            await Ui.Main(() => page.LocationSelected(page, new ItemSelectedEventArgs { Id = Store.MainWarehouseId, Value = "Main Warehouse" }));
+            var start = await Ui.Main(() => Ui.All<Button>(page).First(b => b.Text == "Start Scan"));
+            await Ui.Page(p => start.IsEnabled);
+            Assert.Equal(new[] { "Hammer Drill" }, await Ui.Main(() => page.ViewModel.UnScannedItems.Select(i => i.Title).ToArray()));
+
+            await Ui.Tap(start);
+            await HearUntil("AA:00:00:00:00:01", Store.DrillTagUniqueId, () => page.ViewModel.ScannedItems.Any());
+            await Ui.Tap(start);
+
+            Assert.Equal(new[] { "Hammer Drill" }, await Ui.Main(() => page.ViewModel.ScannedItems.Select(i => i.Title).ToArray()));
+            Assert.Empty(await Ui.Main(() => page.ViewModel.UnScannedItems.ToArray()));
+            await Ui.Page(p => { lock (Store.Current.Lock) return Store.Current.ScanHistory.Any(h => h.ItemId == Store.Id(8, 1)); });
+            lock (Store.Current.Lock)
+            {
+                var scan = Store.Current.ScanHistory.Single(h => h.ItemId == Store.Id(8, 1));
+                Assert.Equal(Store.MainWarehouseId, scan.ScannedAt);
+                Assert.Equal(TrackingSourceType.MobileWirelessScan, scan.SourceType);
+            }
+        }
+
+        // J29: a new tag is heard, ADD opens Create New Tag, and Save registers it with its serial number.
+        [Fact]
+        public async Task ANewTagIsAddedWithItsSerialNumber()
+        {
+            await Begin();
+            await Open("Add New Tags");
+            var filters = await Ui.Page(p => p is AddNewTagsFilterPage);
+            await Ui.Tap(await Ui.Main(() => Ui.All<Button>(filters).First(b => b.Text == "Find New Tags")));
+            var scan = await Ui.Page(p => p is AddNewTagsScanPage);
+            var list = await Ui.Main(() => Ui.All<ListView>(scan).First());
+            var viewModel = await Ui.Main(() => (ScanNewTagViewModel)scan.BindingContext);
+
+            await HearUntil("AA:00:00:00:00:09", "0F0E0D0C", () => viewModel.ScannedTags.Any(t => t.UniqueId == "0F0E0D0C"));
+            var add = await Ui.Main(() =>
+            {
+                var tag = viewModel.ScannedTags.First(t => t.UniqueId == "0F0E0D0C");
+                var cell = (ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[viewModel.ScannedTags.IndexOf(tag)];
+                return Ui.All<Button>(cell.View).First(b => b.Text == "ADD");
+            });
+            await Ui.Tap(add);
+
+            var create = await Ui.Page(p => p is CreateNewTagPage);
+            await Ui.Main(() => Ui.All<Editor>(create).First().Text = "SN-778");
+            await Ui.TapToolbar(create, "Save");
+            var dialog = await Ui.Dialog();
+            HeadlessPlatform.Answer(dialog.Buttons[0]);
+
+            Assert.Equal("Tag Saved!", dialog.Message);
+            lock (Store.Current.Lock)
+            {
+                var tag = Store.Current.BleTags.Single(t => t.UniqueId == "0F0E0D0C");
+                Assert.Equal("SN-778", tag.SerialNumber);
+                Assert.Equal(Store.WirelessTagModelId, tag.TagModelId);
+                Assert.Null(tag.ItemId);
+            }
+        }
+
+        // J30: the history lists the user's wireless scans by location; a scan opens with its items.
+        [Fact]
+        public async Task ScanHistoryOpensAScanWithItsItems()
+        {
+            await Begin();
+            await Open("View Scan History");
+            var history = await Ui.Page(p => p is ScanHistoryPage);
+            var list = await Ui.Main(() => Ui.All<ListView>(history).First());
+            var viewModel = await Ui.Main(() => (ScanHistoryViewModel)history.BindingContext);
+            await Ui.Page(p => viewModel.ScanGroupings?.Any(g => g.LocationDescription == "North Job Site") == true);
+            var north = await Ui.Main(() => viewModel.ScanGroupings.First(g => g.LocationDescription == "North Job Site"));
+
+            await Ui.Main(() => list.SelectedItem = north);
+
+            var items = await Ui.Page(p => p is ScanHistoryItemListPage);
+            Assert.Equal(new[] { "Angle Grinder" }, await Ui.Main(() => ((ScanHistoryItemListViewModel)items.BindingContext).Items.Select(i => i.Title).ToArray()));
+        }
+    }
+}

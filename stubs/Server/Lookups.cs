@@ -196,7 +196,7 @@ namespace Stubs.Server
         /// A unique tool or kit is suggested by its own id; quantity tools and materials once per
         /// model, by the model id.
         /// </summary>
-        static IEnumerable<SuggestionDetailDto> ItemSuggestions(Store store, IEnumerable<Item> items)
+        internal static IEnumerable<SuggestionDetailDto> ItemSuggestions(Store store, IEnumerable<Item> items)
         {
             var typeNames = new Dictionary<string, string> { { "T", "Tool" }, { "Q", "QuantityTool" }, { "M", "Material" }, { "K", "Kit" } };
             var seen = new HashSet<Guid>();

@@ -475,7 +475,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             var searchTerms = new List<string> { code };
 
             var scannedItems =
-                await ViewModel.GetScannedItems(searchTerms, _id, fromCamera, null);
+                await ViewModel.GetScannedItems(searchTerms, ViewModel.TicketId, fromCamera, null);
 
             if (scannedItems.Count == 0)
             {

@@ -53,7 +53,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         protected override void InitBindings()
         {
             // Each card is an IconCardViewCellModel, and GotoItem matches on its Title text.
-            _listView.SetBinding(ItemsView.ItemsSourceProperty, nameof(ViewModel.CardCells));
+            _listView.SetBinding(ListView.ItemsSourceProperty, nameof(ViewModel.CardCells));
 
             _listView.ItemSelected += (sender, args) =>
             {

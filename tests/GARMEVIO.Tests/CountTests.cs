@@ -1,0 +1,85 @@
+using System.Linq;
+using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core.DataModels;
+using GARMEVIO.Mobile.Core.Pages;
+using GARMEVIO.Mobile.Core.Services;
+using GARMEVIO.Mobile.Core.ViewModels;
+using Stubs.Server;
+using Xamarin.Forms;
+using Xunit;
+
+namespace GARMEVIO.Tests
+{
+    [Collection("app")]
+    public class CountTests
+    {
+        public CountTests(AppFixture app) { }
+
+        /// <summary>Behind the licence check, with the core RPC client holding the token too.</summary>
+        static async Task<Page> Begin(Page first)
+        {
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await await Ui.Main(() => new UserService().ValidateSession());
+            await Ui.Show(() => new NavPage(first));
+            return await Ui.Page(p => p == first);
+        }
+
+        /// <summary>Taps the list's row the way a tap selects it.</summary>
+        static Task TapRow<T>(Page page, System.Func<T, bool> which) where T : class => Ui.Main(() =>
+        {
+            var list = Ui.All<ListView>(page).First();
+            list.SelectedItem = list.ItemsSource.Cast<object>().OfType<T>().First(which);
+        });
+
+        // J21: Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it.
+        [Fact]
+        public async Task VerifyMyToolsVerifiesTheTappedTool()
+        {
+            var home = await Begin(await Ui.Main(() => new VerifyHomePage()));
+            await TapRow<IconCardViewCellModel>(home, c => c.Title == "Verify My Tools");
+            var page = await Ui.Page(p => p is VerifyTicketContentPage);
+            var vm = (VerifyTicketContentViewModel)page.BindingContext;
+            await Ui.Until(() => vm.Items.Any(i => i.Title == "Hammer Drill"), "the user's tools");
+
+            await TapRow<CardViewCellModel>(page, i => i.Title == "Hammer Drill");
+            await Ui.Until(() => vm.Items.First(i => i.Title == "Hammer Drill").IsVerified, "the drill verified");
+
+            lock (Store.Current.Lock)
+            {
+                var ticket = Store.Current.CountTickets.Last(t => t.EntityId == Store.DemoUserId);
+                var drill = ticket.Summaries.Single(s => s.ItemId == Store.Id(8, 2));
+                Assert.True(drill.Verified);
+                Assert.Equal(1, drill.Counted);
+            }
+        }
+
+        // J22: counting a location: its ticket lists what it holds; a code typed in the scan box is
+        // counted on that ticket.
+        [Fact]
+        public async Task CountingALocationCountsTheScannedItem()
+        {
+            var home = await Begin(await Ui.Main(() => new CountInventoryHomePage()));
+            await TapRow<IconCardViewCellModel>(home, c => c.Title == "Count Location or Employee");
+            var search = await Ui.Page(p => p is LocationSearchPage && ((BaseListingViewModel)p.BindingContext).Items.Any());
+            await TapRow<CardViewCellModel>(search, i => i.Title == "North Job Site");
+            var page = await Ui.Page(p => p is CountInventoryContentPage);
+            var vm = (CountInventoryContentViewModel)page.BindingContext;
+            await Ui.Until(() => vm.Items.Any(i => i.Title == "Angle Grinder"), "the location's items");
+
+            await Ui.Main(() =>
+            {
+                var scanBox = Ui.All<Entry>(page).First();
+                scanBox.Text = "100003";
+                scanBox.SendCompleted();
+            });
+
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Last().Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Counted == 1; }, "the grinder counted");
+            lock (Store.Current.Lock)
+            {
+                var ticket = Store.Current.CountTickets.Last();
+                Assert.Equal(Store.NorthJobId, ticket.EntityId);
+                Assert.Equal(1, ticket.Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Expected);
+            }
+        }
+    }
+}

@@ -1,6 +1,7 @@
 // Stand-in for TechnologySolutions.Rfid.AsciiProtocol (+ .Commands, .Extensions, .Connections; the TSL RFID reader
 // library, not served here), as TslScannerService, its monitors and the reader pages call it.
-// A plain stand-in device: the connection manager lists one stand-in reader, which can be connected. The reader sends
+// A plain stand-in device: the connection manager lists one stand-in reader, which can be connected; a SleepCommand puts
+// it to sleep, which closes its connection. The reader sends
 // nothing by itself; lines fed to it (StandInReader.Feed, by a test or the host) in the reader's ASCII form reach the
 // commander's responders: "SW: single" / "SW: off" (trigger pulled / released), "EP: <epc>" (a transponder),
 // "BC: <barcode>" (a barcode).
@@ -132,6 +133,8 @@ namespace TechnologySolutions.Rfid.AsciiProtocol
         {
             var reader = Transport as StandInReader;
             command.Response = new AsciiCommandResponse(reader != null);
+            if (reader != null && command is SleepCommand)
+                reader.Sleep();
             if (reader != null && command is VersionInformationCommand version)
             {
                 version.SerialNumber = reader.SerialNumber;
@@ -346,16 +349,30 @@ namespace TechnologySolutions.Rfid.AsciiProtocol.Extensions
         public Task<IEnumerable<INamedReader>> ListAvailableReadersAsync()
             => Task.FromResult<IEnumerable<INamedReader>>(Readers.ToList());
 
-        public Task ConnectAsync(INamedReader reader)
+        /// <summary>As over Bluetooth, the connection completes later, not within the call.</summary>
+        public async Task ConnectAsync(INamedReader reader)
         {
             if (!(reader is StandInReader standInReader) || !Readers.Contains(standInReader))
                 throw new InvalidOperationException("Reader not available: " + reader?.DisplayName);
 
+            await Task.Yield();
+
+            standInReader.Slept -= OnSlept;
+            standInReader.Slept += OnSlept;
             ConnectedReader = standInReader;
             ConnectionTransport = standInReader;
             ConnectionState = ReaderConnectionState.Connected;
             ConnectionStateChanged?.Invoke(this, EventArgs.Empty);
-            return Task.CompletedTask;
+        }
+
+        private void OnSlept(object sender, EventArgs e)
+        {
+            if (sender != ConnectedReader)
+                return;
+            ConnectedReader = null;
+            ConnectionTransport = null;
+            ConnectionState = ReaderConnectionState.Closed;
+            ConnectionStateChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }
@@ -375,6 +392,11 @@ namespace TechnologySolutions.Rfid.AsciiProtocol.Connections
         public string FirmwareVersion { get; set; } = "1.0.0";
 
         public event EventHandler<string> ReceivedLine;
+
+        /// <summary>Raised when a SleepCommand reaches the reader; its connection closes.</summary>
+        public event EventHandler Slept;
+
+        internal void Sleep() => Slept?.Invoke(this, EventArgs.Empty);
 
         /// <summary>Sends one line as the reader would, e.g. "SW: single", "EP: 3000A1", "SW: off", "BC: 12345".</summary>
         public void Feed(string line)

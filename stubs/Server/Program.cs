@@ -56,6 +56,7 @@ namespace Stubs.Server
             Picks.Map(api);
             Requisitions.Map(api);
             Returns.Map(api);
+            Settings.Map(api);
             Counts.Map(api);
             SignInPage.Map(app.MapGroup("").RequireHost($"*:{SignInPort}"));
 

@@ -25,9 +25,19 @@ namespace Stubs.Server
             // match case-insensitively, so one route serves both.
             MapRest(api, "POST", "/sessions", SignIn, anonymous: true);
 
-            // A swap moves the session to another licence, which no user holds here.
+            // A swap moves the session to the new source, answered as a login is: a new token and
+            // no licences. The old token is no longer accepted.
             MapRest(api, "POST", "/Sessions/Swap", c =>
-                c.Store.SessionOf(c.Body<SessionSwapDto>()?.CurrentToken) == null ? Unauthorised() : Error(403, NoLicence, true));
+            {
+                var swap = c.Body<SessionSwapDto>();
+                var old = c.Store.SessionOf(swap?.CurrentToken);
+                if (old == null) return Unauthorised();
+                c.Store.Sessions.Remove(old.Token);
+                var user = c.Store.UserOf(old);
+                var session = c.Store.NewSession(user, swap.NewSourceId, old.DeviceId);
+                session.TimeOffset = old.TimeOffset;
+                return new UserPermissionsDto { Id = session.SessionId, Token = session.Token, User = UserAnswer(user), Licenses = NoLicences() };
+            });
 
             MapRest(api, "POST", "/sessions/userinfobytoken", c =>
             {

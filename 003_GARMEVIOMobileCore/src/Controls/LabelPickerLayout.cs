@@ -61,12 +61,12 @@ namespace GARMEVIO.Mobile.Core.Controls
         /// <summary>
         /// Label font size property
         /// </summary>
-        public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create(propertyName: nameof(LabelFontSize), typeof(double), typeof(MultipleLabelLayout), defaultValue: AppInfo.Material.Font.Medium);
+        public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create(propertyName: nameof(LabelFontSize), typeof(double), typeof(MultipleLabelLayout), defaultValue: (double)AppInfo.Material.Font.Medium);
 
         /// <summary>
         /// Detail font size property
         /// </summary>
-        public static readonly BindableProperty DetailFontSizeProperty = BindableProperty.Create(propertyName: nameof(DetailFontSize), typeof(double), typeof(MultipleLabelLayout), defaultValue: AppInfo.Material.Font.Medium);
+        public static readonly BindableProperty DetailFontSizeProperty = BindableProperty.Create(propertyName: nameof(DetailFontSize), typeof(double), typeof(MultipleLabelLayout), defaultValue: (double)AppInfo.Material.Font.Medium);
         #endregion
 
         private ELabel _label;

@@ -99,7 +99,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
             var connectionManager = _scannerService.GetConnectionManager();
             var savedBluetoothDevice = _appService.GetAppSetting().SavedBluetoothDevice;
-            if (!string.IsNullOrEmpty(savedBluetoothDevice) && connectionManager.ConnectionState != ReaderConnectionState.Connected)
+            if (!string.IsNullOrEmpty(savedBluetoothDevice) && connectionManager != null && connectionManager.ConnectionState != ReaderConnectionState.Connected)
             {
                 var connectPage = new AutoConnectionPage();
                 await Navigation.PushModalAsync(connectPage);

@@ -185,11 +185,11 @@ namespace GARMEVIO.Mobile.Droid.Platform
         }
 
         /// <summary>
-        /// This returns null rather than a task, so awaiting it throws a NullReferenceException.
+        /// No Bluetooth RFID reader is reached through EMDK, so the list is empty.
         /// </summary>
         public Task<ObservableCollection<INamedReader>> UpdateDevices()
         {
-            return null;
+            return Task.FromResult(new ObservableCollection<INamedReader>());
         }
 
         private void scanner_Data(object sender, Scanner.DataEventArgs e)

@@ -30,8 +30,9 @@ namespace Stubs.Server
 
         /// <summary>
         /// Moves a line from fromId to toId: a unique item or kit (by ItemId) changes holder; a
-        /// quantity row (by InvKeyHash, its row id as "N", or by ItemId as a row id or model id held by fromId) gives
-        /// its quantity to the row of the same model held by toId, made when there is none.
+        /// quantity row (by InvKeyHash, its row id as "N", or by ItemId as a row id or a model id
+        /// held by fromId) gives its quantity to the row of the same model held by toId, made when
+        /// there is none.
         /// </summary>
         public string MoveLine(Guid fromId, Guid toId, Guid? itemId, string invKeyHash, int quantity)
         {

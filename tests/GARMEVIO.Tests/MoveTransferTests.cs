@@ -18,11 +18,12 @@ namespace GARMEVIO.Tests
     {
         public MoveTransferTests(AppFixture app) { }
 
-        /// <summary>The cards a list of the page shows once it has at least one that fits.</summary>
+        /// <summary>The first card that fits in the list (any list when listId is null), once it shows.</summary>
         internal static async Task<CardViewCellModel> Card(Page page, string listId, Func<CardViewCellModel, bool> fits)
         {
             CardViewCellModel card = null;
-            await Ui.Until(() => (card = Cards(Ui.Find<ListView>(page, listId)).FirstOrDefault(fits)) != null, "a card on " + page.GetType().Name);
+            await Ui.Until(() => (card = (listId == null ? Ui.All<ListView>(page) : new[] { Ui.Find<ListView>(page, listId) })
+                .SelectMany(Cards).FirstOrDefault(fits)) != null, "a card on " + page.GetType().Name);
             return card;
         }
 
@@ -38,6 +39,24 @@ namespace GARMEVIO.Tests
             var card = await Card(search, "ItemListingListView", c => c.Title == title);
             await Ui.Main(() => Ui.Find<ListView>(search, "ItemListingListView").SelectedItem = card);
             await Ui.Page(p => !(p is TSearch));
+        }
+
+        internal static View ByAutomationId(Page page, string id) => Ui.All<View>(page).First(v => v.AutomationId == id);
+
+        /// <summary>Signs on the signature page reached by choosing the employee who signs.</summary>
+        internal static async Task SignAs(string employee)
+        {
+            var employees = await Ui.Page(p => p is EmployeeSearchSelectionPage);
+            var card = await Card(employees, "ItemListingListView", c => c.Title.Contains(employee));
+            await Ui.Main(() => Ui.Find<ListView>(employees, "ItemListingListView").SelectedItem = card);
+            var signature = await Ui.Page(p => p is SignaturePage);
+            await Ui.TapToolbar(signature, "Done");
+        }
+
+        internal static TransferRecord LastTransfer()
+        {
+            lock (Store.Current.Lock)
+                return Store.Current.Transfers.LastOrDefault();
         }
 
         static Guid HolderOf(Guid itemId)
@@ -71,6 +90,40 @@ namespace GARMEVIO.Tests
             HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
             await Ui.Until(() => !viewModel.CanClear, "the ticket submitted and cleared");
             Assert.Equal(Store.NorthJobId, HolderOf(drill));
+        }
+    
+        // J14: a transfer ticket from the north job site to the south one, delivered by Bea, its
+        // grinder entered in the scan box, confirmed and signed for by Bea.
+        [Fact]
+        public async Task ATransferredToolIsHeldByTheNewHolder()
+        {
+            var grinder = Store.Id(8, 3);
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await Ui.Show(() => new NavPage(new TransferTicketPage(true)));
+            var ticket = await Ui.Page(p => p is TransferTicketPage);
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_From"), "North Job Site");
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "South Job Site");
+            await Choose<EmployeeSearchSelectionPage>(ByAutomationId(ticket, "TransferTicket_DeliveredBy"), "Brown, Bea");
+            var viewModel = await Ui.Main(() => (TransferTicketViewModel)ticket.BindingContext);
+            await Ui.Until(() => viewModel.SelectedToName == "South Job Site" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
+
+            await Ui.TapToolbar(ticket, "NEXT");
+            var items = await Ui.Page(p => p is TransferItemListingPage);
+            var scanBox = Ui.All<EntryClickableImageLayout>(items).First();
+            await Ui.Main(() => { scanBox.Entry.Text = "100003"; scanBox.Entry.SendCompleted(); });
+            await Card(items, null, c => c.Id == grinder);
+            await Ui.TapToolbar(items, "");
+            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
+
+            var confirm = await Ui.Page(p => p is TransferConfirmPage);
+            await Card(confirm, null, c => c.Id == grinder);
+            await Ui.Tap((Button)ByAutomationId(confirm, "TransferConfirm_Transfer"));
+            await SignAs("Bea");
+
+            await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == grinder) == true, "the transfer");
+            Assert.Equal(Store.SouthJobId, HolderOf(grinder));
+            Assert.Equal(Store.BeaEmployeeId, LastTransfer().Request.DeliveredById);
+            Assert.NotEmpty(LastTransfer().Signature);
         }
     }
 }

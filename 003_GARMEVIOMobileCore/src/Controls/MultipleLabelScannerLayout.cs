@@ -50,10 +50,10 @@ namespace GARMEVIO.Mobile.Core.Controls
 			typeof(StackOrientation), typeof(MultipleLabelScannerLayout), StackOrientation.Horizontal, BindingMode.TwoWay);
 
 		public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create("LabelFontSize", typeof(double),
-			typeof(MultipleLabelScannerLayout), AppInfo.Material.Font.Medium, BindingMode.TwoWay);
+			typeof(MultipleLabelScannerLayout), (double)AppInfo.Material.Font.Medium, BindingMode.TwoWay);
 
 		public static readonly BindableProperty DetailFontSizeProperty = BindableProperty.Create("DetailFontSize", typeof(double),
-			typeof(MultipleLabelScannerLayout), AppInfo.Material.Font.Medium, BindingMode.TwoWay);
+			typeof(MultipleLabelScannerLayout), (double)AppInfo.Material.Font.Medium, BindingMode.TwoWay);
 
 		public static readonly BindableProperty BoldLabelProperty = BindableProperty.Create("BoldLabel",
 			typeof(FontAttributes), typeof(MultipleLabelFrameLayout), FontAttributes.Bold, BindingMode.TwoWay);

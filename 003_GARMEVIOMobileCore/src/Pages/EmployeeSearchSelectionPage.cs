@@ -11,8 +11,8 @@ namespace GARMEVIO.Mobile.Core.Pages
 {
     /// <summary>
     /// Picks an employee from a search list or by barcode scan. The listing type decides the
-    /// result: sign-off goes to a SignaturePage, and clock-in raises SelectedEmployee and closes
-    /// the modal.
+    /// result: sign-off goes to a SignaturePage, and clock-in and ticket selection raise
+    /// SelectedEmployee and close the modal.
     /// </summary>
     public class EmployeeSearchSelectionPage : BaseListingPage
     {
@@ -84,7 +84,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                 }
             }
-            else if (_listingType == EmployeeListingType.ClockInSelection)
+            else if (_listingType == EmployeeListingType.ClockInSelection || _listingType == EmployeeListingType.TicketSelection)
             {
                 if (AppInfo.IsNavigationAvailable())
                 {

@@ -163,7 +163,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 };
             }
 
-            _listView.SetBinding(ItemsView.ItemsSourceProperty, "Items");
+            _listView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Items");
 
             ToolbarItemPressed += (sender, args) => GotoConfirmationPage();
             _listView.ItemSelected += (sender, args) =>

@@ -147,7 +147,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 		{
 			_fromLayout.SetBinding(MultipleLabelLayout.DetailLabelTextProperty, nameof(ViewModel.SelectedFromName));
 			_toLayout.SetBinding(MultipleLabelLayout.DetailLabelTextProperty, nameof(ViewModel.SelectedToName));
-			_moveListView.SetBinding(ItemsView.ItemsSourceProperty, nameof(ViewModel.Items));
+			_moveListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, nameof(ViewModel.Items));
 			_moveListView.SetBinding(HeightRequestProperty, nameof(ViewModel.ListHeight));
 			_fromCenterLayout.SetBinding(IsVisibleProperty, nameof(ViewModel.FromCostCenterIsVisible));
 			_fromCodeLayout.SetBinding(IsVisibleProperty, nameof(ViewModel.FromCostCodeIsVisible));

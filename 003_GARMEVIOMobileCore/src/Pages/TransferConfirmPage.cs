@@ -437,7 +437,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     // the page stays open.
                     if (await ViewModel.CanIgnoreCertIssues(this.PromptIgnoreCertificationIssues))
                     {
-                        await NavigateTo(new EmployeeSearchSelectionPage(_isExpress ? EmployeeListingType.CheckInSignatureSelection : EmployeeListingType.TransferTicketSignatureSelection, null, null, ViewModel.ChosenItems.Count), false, true);
+                        await NavigateTo(new EmployeeSearchSelectionPage(_isExpress ? EmployeeListingType.Express : EmployeeListingType.TransferSignatureSelection, null, null, ViewModel.ChosenItems.Count), false, true);
                     }
                 }
                 else

@@ -203,7 +203,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 ShowAlert("This transaction will create a negative stock value.");
             };
 
-            _transferTicketListView.SetBinding(ItemsView.ItemsSourceProperty, nameof(ViewModel.Items));
+            _transferTicketListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, nameof(ViewModel.Items));
             _transferTicketListView.SetBinding(HeightRequestProperty, nameof(TransferItemListingViewModel.ListHeight));
             _transferTicketListView.ItemSelected += OnTransferItemSelected;
 

@@ -1,5 +1,6 @@
 // Stand-in for Plugin.Media (not served here), as the attachment and item pages call it.
-// A plain stand-in: there is no camera and no gallery, so the pages report them unavailable.
+// A plain device stand-in: a rear camera whose photo is what a test feeds it (CrossMedia.FeedPhoto);
+// taking a photo with nothing fed is the user cancelling the camera. There is no gallery.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -65,15 +66,28 @@ namespace Plugin.Media
 {
     public static class CrossMedia
     {
-        public static IMedia Current { get; } = new NoMedia();
+        public static IMedia Current { get; } = new StandInMedia();
 
-        private sealed class NoMedia : IMedia
+        static readonly System.Collections.Concurrent.ConcurrentQueue<byte[]> Photos = new System.Collections.Concurrent.ConcurrentQueue<byte[]>();
+
+        /// <summary>The picture the camera takes next (e.g. JPEG bytes).</summary>
+        public static void FeedPhoto(byte[] photo) => Photos.Enqueue(photo);
+
+        private sealed class StandInMedia : IMedia
         {
             public Task<bool> Initialize() => Task.FromResult(true);
-            public bool IsCameraAvailable => false;
-            public bool IsTakePhotoSupported => false;
+            public bool IsCameraAvailable => true;
+            public bool IsTakePhotoSupported => true;
             public bool IsPickPhotoSupported => false;
-            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => Task.FromResult<MediaFile>(null);
+
+            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
+            {
+                if (!Photos.TryDequeue(out var photo))
+                    return Task.FromResult<MediaFile>(null);
+                var path = Path.Combine(Path.GetTempPath(), options?.Name ?? "photo.jpg");
+                return Task.FromResult(new MediaFile(path, () => new MemoryStream(photo, false)));
+            }
+
             public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null) => Task.FromResult<MediaFile>(null);
         }
     }

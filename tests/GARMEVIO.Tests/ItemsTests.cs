@@ -5,6 +5,7 @@ using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Core.Pages.Tools;
+using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels.ItemDetail;
 using Xamarin.Forms.Platform.Android;
 using GARMEVIO.Mobile.Core.ViewModels;
@@ -18,6 +19,13 @@ namespace GARMEVIO.Tests
     public class ItemsTests
     {
         public ItemsTests(AppFixture app) { }
+
+        /// <summary>Behind the licence check as the demo user, with the permissions the session validation stores.</summary>
+        static async Task SignedIn()
+        {
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await await Ui.Main(() => new UserService().ValidateSession());
+        }
 
         /// <summary>The cards a listing page shows once its list has them.</summary>
         static async Task<CardViewCellModel[]> Cards(Page page, int atLeast = 1)
@@ -37,7 +45,7 @@ namespace GARMEVIO.Tests
         [Fact]
         public async Task SearchingADescriptionListsItsItems()
         {
-            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await SignedIn();
             var home = await Ui.Show(() => new NavPage(new HomeSearchPage()));
             await Ui.Main(() => Ui.Find<EFloatingButton>(home, "SearchFAB").Clicked(null, null));
 
@@ -51,14 +59,18 @@ namespace GARMEVIO.Tests
             Assert.Equal(new[] { "DRL-001", "DRL-002" }, cards.Select(c => c.Detail.Split('\n')[1].Substring(0, 7)).OrderBy(n => n));
         }
 
-        /// <summary>Opens an item's detail page and chooses one of its actions (the toolbar's action sheet).</summary>
-        static async Task<Page> ItemAction(System.Guid itemId, ItemType type, string action)
+        /// <summary>Shows a detail page and chooses one of its actions (the toolbar's action sheet).</summary>
+        static async Task<Page> DetailAction(System.Func<Page> create, string action)
         {
-            var page = await Ui.Show(() => new NavPage(new ItemDetailPage(itemId, type)));
+            var page = await Ui.Show(() => new NavPage(create()));
             var detail = await Ui.Main(() => ((NavigationPage)page).RootPage);
-            await Ui.Until(() => detail.ToolbarItems.Any(i => i.AutomationId == "MoreToolbarIcon"), "the actions");
+            await Ui.Until(() => detail.ToolbarItems.Any(i => i.AutomationId == "MoreToolbarIcon")
+                && ((IEnumerable)detail.BindingContext.GetType().GetProperty("Actions").GetValue(detail.BindingContext)).Cast<object>()
+                    .Any(a => a.ToString() == action.Replace(" ", "")), "the actions");
             await Ui.Main(() => ((IMenuItemController)detail.ToolbarItems.First(i => i.AutomationId == "MoreToolbarIcon")).Activate());
-            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == action));
+            var sheet = await Ui.Dialog();
+            Assert.True(sheet.Buttons.Contains(action), sheet.Title + " " + sheet.Message + ": " + string.Join(", ", sheet.Buttons));
+            HeadlessPlatform.Answer(action);
             return detail;
         }
 
@@ -66,9 +78,9 @@ namespace GARMEVIO.Tests
         [Fact]
         public async Task ChangingAnItemsStatusIsSaved()
         {
-            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await SignedIn();
             var drill = Store.Id(8, 2);
-            var detail = await ItemAction(drill, ItemType.UniqueItem, "Edit Item");
+            var detail = await DetailAction(() => new ItemDetailPage(drill, ItemType.UniqueItem), "Edit Item");
             await Ui.Until(() => ((ItemDetailViewModel)detail.BindingContext).IsEditing, "edit mode");
             await Ui.Main(() =>
             {
@@ -84,6 +96,44 @@ namespace GARMEVIO.Tests
 
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Items.First(i => i.Id == drill).StatusCodeId == Store.Id(5, 2); }, "the status saved");
             await Ui.Page(p => p == detail);
+        }
+
+        // J12: a photo from the camera, with its summary, is attached to the item and listed.
+        [Fact]
+        public async Task APhotoTakenIsAttachedToTheItem()
+        {
+            await SignedIn();
+            var drill = Store.Id(8, 1);
+            var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 0xFF, 0xD9 };
+            Plugin.Media.CrossMedia.FeedPhoto(photo);
+            var page = await Ui.Show(() => new NavPage(new AttachmentListingPage(drill, true)));
+
+            var prompt = (Acr.UserDialogs.PromptPage)await Ui.Page(p => p is Acr.UserDialogs.PromptPage);
+            await Ui.Type(prompt.Entry, "Scratched casing");
+            await Ui.Tap(prompt.OkButton);
+
+            await Ui.Until(() => ((AttachmentsViewModel)((NavigationPage)page).RootPage.BindingContext).Items.Any(a => a.Summary == "Scratched casing"), "the attachment listed");
+            lock (Store.Current.Lock)
+                Assert.Equal(photo, Store.Current.Attachments.Single(a => a.RecordId == drill).Content);
+        }
+
+        // J11: edit a model's category through the category list; the server holds the new one.
+        [Fact]
+        public async Task EditingAModelsCategoryIsSaved()
+        {
+            await SignedIn();
+            var grinder = Store.Id(4, 2);
+            var detail = await DetailAction(() => new ModelDetailPage(grinder), "Edit Model Details");
+            await Ui.Until(() => ((ModelDetailViewModel)detail.BindingContext).IsEditing, "edit mode");
+            await Ui.Main(() => Ui.All<ListView>(detail).First().SelectedItem = ((ModelDetailViewModel)detail.BindingContext).Sections
+                .SelectMany(s => s).OfType<FormRowViewCellModel>().First(r => r.ItemCellType == ItemDetailCellType.Category));
+
+            var categories = await Ui.Page(p => p is CreateToolStageListingPage);
+            await Select(categories, (await Cards(categories)).First(c => c.Title == "Access Equipment"));
+            await Ui.Page(p => p == detail);
+            await Ui.TapToolbar(detail, "Save");
+
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Model(grinder).Category == "Access Equipment"; }, "the category saved");
         }
     }
 }

@@ -272,15 +272,15 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             // through the property change.
             InitDraftEmployees();
             // A locally stored return ticket, if there is one, pre-fills the from and to
-            // locations.
+            // locations; the first run stores one with neither set.
             var ticket = _returnsService.GetReturnTicket();
 
             if (ticket != null)
             {
                 ReturnFrom = ticket.FromName;
-                ReturnFromId = ticket.FromId.Value;
+                ReturnFromId = ticket.FromId.GetValueOrDefault();
                 ReturnTo = ticket.ToName;
-                ReturnToId = ticket.ToId.Value;
+                ReturnToId = ticket.ToId.GetValueOrDefault();
             }
         }
 

@@ -203,7 +203,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
         public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
         {
-            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.Type.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.ItemTypeName.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
         }
 
         public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, bool isSearchByBarcode = false)

@@ -46,7 +46,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             if (fromCamera && result.Count == 1)
             {
-                var type = result[0].Type;
+                var type = result[0].ItemTypeName;
                 if (!string.IsNullOrWhiteSpace(type) && type.ToItemType() == ItemType.UniqueItem)
                 {
                     await trackingService.TrackItemCameraScan(result[0].Id);

@@ -572,7 +572,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		/// </summary>
 		public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
 		{
-			return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.Type.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+			return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.ItemTypeName.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
 		}
 
 		/// <summary>
@@ -606,7 +606,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 					});
 			}
 
-			if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].Type) && result[0].Type.ToItemType() == ItemType.UniqueItem)
+			if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].ItemTypeName) && result[0].ItemTypeName.ToItemType() == ItemType.UniqueItem)
 			{
 				await Resolver.Resolve<TrackingService>().TrackItemCameraScan(result[0].Id);
 			}

@@ -36,7 +36,8 @@ namespace Stubs.Server
                 var codes = request.Barcodes ?? new List<string>();
                 var items = c.Store.Items.Where(i => codes.Any(code => Same(code, i.Barcode) || Same(code, i.Number)));
                 return Paged(c, ItemSuggestions(c.Store, items)
-                    .Where(s => string.IsNullOrEmpty(request.ItemType) || Same(request.ItemType, s.Type) || Same(request.ItemType, s.ItemTypeName)));
+                    .Where(s => string.IsNullOrEmpty(request.ItemType) || Same(request.ItemType, s.Type) || Same(request.ItemType, s.ItemTypeName)
+                        || (Same(request.ItemType, "UniqueTools") && s.ItemTypeName == "UniqueItem")));
             });
 
             // The list type numbers the callers send (users of the org) are not told apart: every

@@ -50,6 +50,8 @@ namespace Stubs.Server
             Sessions.Map(api);
             Lookups.Map(api);
             Rpc.Map(api);
+            ServiceRequests.Map(api);
+            Catalog.Map(api);
             Tracking.Map(api);
             Items.Map(api);
             Transfers.Map(api);

@@ -447,7 +447,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         void AssignmentSelected(object sender, ItemSelectedEventArgs args)
         {
-            ViewModel.UpdateAssignmentSelected(args.Id, args.Value);
+            ViewModel.UpdateAssignmentSelected(args.Id, args.Name);
         }
         
         async Task ShowPrompt(PromptCategory promptType)

@@ -175,11 +175,12 @@ namespace GARMEVIO.Mobile.Core.ViewModels.EquipmentUsageLog
         }
 
         /// <summary>
-        /// One choice per scanned item, quantity 1.
+        /// One choice per scanned item, quantity 1, typed by its item type name (a suggestion's
+        /// Type may read "Tool", which ItemTypeName turns into "UniqueItem").
         /// </summary>
         public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
         {
-            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.Type.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.ItemTypeName.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
         }
 
         /// <summary>
@@ -213,7 +214,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels.EquipmentUsageLog
                     });
             }
 
-            if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].Type) && result[0].Type.ToItemType() == ItemType.UniqueItem)
+            if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].ItemTypeName) && result[0].ItemTypeName.ToItemType() == ItemType.UniqueItem)
             {
                 await Resolver.Resolve<TrackingService>().TrackItemCameraScan(result[0].Id);
             }

@@ -181,9 +181,10 @@ namespace GARMEVIO.Mobile.Helpers
 
         /// <summary>
         /// WizardLayout
-        /// Layout for wizard type screens
+        /// Layout for wizard type screens; its title is clickable unless isClicable is false (the
+        /// create-item steps subscribe to its Clicked)
         /// </summary>
-        public static EStackLayout WizardLayout(string titleText, string detailText, double height, bool isClicable = false)
+        public static EStackLayout WizardLayout(string titleText, string detailText, double height, bool isClicable = true)
         {
             // The image and title take 10% and 60% of the screen width and the detail 90%. The
             // height argument is not applied to any view in this layout.

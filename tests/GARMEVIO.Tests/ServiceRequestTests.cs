@@ -29,8 +29,9 @@ namespace GARMEVIO.Tests
         static Task EnterCode(Page page, string code) =>
             Ui.Main(() => { var entry = Ui.All<Entry>(page).First(); entry.Text = code; entry.SendCompleted(); });
 
-        // J24/J25: from the list of requests, "+" opens a new request: an item by its code, the
-        // service and urgency picked from their lists; once submitted it is listed as pending.
+        // J24/J25: from the list of requests, "+" opens a new request: an item by its code, a photo
+        // of it, the service and urgency picked from their lists; once submitted it is listed as
+        // pending.
         [Fact]
         public async Task ASubmittedServiceRequestIsListedAsPending()
         {
@@ -44,6 +45,11 @@ namespace GARMEVIO.Tests
             var form = (AddServiceRequestViewModel)add.BindingContext;
             await EnterCode(add, "100003");
             await Ui.Until(() => form.SelectedItemId == Store.Id(8, 3), "the item entered");
+            Plugin.Media.CrossMedia.FeedPhoto(new byte[] { 0xFF, 0xD8, 1, 2, 0xFF, 0xD9 });
+            await Ui.Tap(Ui.Find<Button>(add, "AttachmentButton"));
+            HeadlessPlatform.Answer("Take Photo");
+            await Ui.AnswerPrompt("Worn brushes");
+            await Ui.Until(() => form.AttachemntItems.Any(a => a.Title == "Worn brushes") && HeadlessPlatform.CurrentPage == add, "the photo attached");
             await Ui.TapView(Row(add, "AddService_Requested"));
             await Ui.PickCard(await Ui.Page(p => p is ServiceRequestKVPListSelectionPage), "Repair");
             await Ui.Until(() => form.SelectedServiceName == "Repair" && HeadlessPlatform.CurrentPage == add, "the service");

@@ -199,7 +199,8 @@ namespace Stubs.Server
         /// </summary>
         internal static IEnumerable<SuggestionDetailDto> ItemSuggestions(Store store, IEnumerable<Item> items)
         {
-            var typeNames = new Dictionary<string, string> { { "T", "Tool" }, { "Q", "QuantityTool" }, { "M", "Material" }, { "K", "Kit" } };
+            // Type in the ItemType spelling: the scanner listeners parse it (ToItemType).
+            var typeNames = new Dictionary<string, string> { { "T", "UniqueItem" }, { "Q", "QuantityItem" }, { "M", "MaterialItem" }, { "K", "Kit" } };
             var seen = new HashSet<Guid>();
             foreach (var item in items)
             {

@@ -135,5 +135,32 @@ namespace GARMEVIO.Tests
 
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Model(grinder).Category == "Access Equipment"; }, "the category saved");
         }
+
+        // J31: a barcode from the scanner on the search home lists the item it names; the scan is tracked.
+        [Fact]
+        public async Task AScannedBarcodeListsItsItem()
+        {
+            await SignedIn();
+            await Ui.Show(() => new NavPage(new HomeSearchPage()));
+            await Ui.Page(p => p is HomeSearchPage);
+            Ui.ScanBarcode("100003");
+
+            var found = await Ui.Page(p => p is ItemSearchPage);
+            Assert.Equal("Angle Grinder", (await Cards(found)).Single().Title);
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("barcode", Store.Id(8, 3), Store.DemoUserId)); }, "the scan tracked");
+        }
+
+        [Fact]
+        public async Task AnUnknownBarcodeShowsNoItemsFound()
+        {
+            await SignedIn();
+            await Ui.Show(() => new NavPage(new HomeSearchPage()));
+            await Ui.Page(p => p is HomeSearchPage);
+            Ui.ScanBarcode("999999");
+
+            var alert = await Ui.Dialog();
+            HeadlessPlatform.Answer(alert.Buttons[0]);
+            Assert.Equal("No items found for '999999'.", alert.Message);
+        }
     }
 }

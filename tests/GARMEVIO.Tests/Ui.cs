@@ -68,6 +68,11 @@ namespace GARMEVIO.Tests
 
         public static Task Type(Entry entry, string text) => Main(() => entry.Text = text);
 
+        /// <summary>A barcode read by the Bluebird scanner, broadcast the way it sends one (ScannerService_Droid's receiver).</summary>
+        public static void ScanBarcode(string barcode) =>
+            Android.App.Application.Context.SendBroadcast(new Android.Content.Intent(GARMEVIO.Mobile.Droid.Platform.ScannerService_Droid.Constants.ACTION_BARCODE_CALLBACK_DECODING_DATA)
+                .PutExtra(GARMEVIO.Mobile.Droid.Platform.ScannerService_Droid.Constants.EXTRA_BARCODE_DECODING_DATA, System.Text.Encoding.Default.GetBytes(barcode)));
+
         public static Task Tap(Button button) => Main(() => ((IButtonController)button).SendClicked());
 
         /// <summary>

@@ -1,13 +1,14 @@
 // Part of the stand-in server (stubs/Server) for the app's two back-ends: submitting a move ticket
 // (MoveService, `POST Move`) and a transfer (TransferService: the transfer ticket, a picked pick
 // ticket and express check in / check out, `POST Transfer` with the request and the signature in
-// one multipart form). Each line changes who holds the item, so later look-ups show it with the
-// new holder.
+// one multipart form), and the items an express check-in takes (`Item/Item/GetItemsById`). Each
+// line changes who holds the item, so later look-ups show it with the new holder.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GARMEVIO.Mobile.Shared.Dto;
+using GARMEVIO.Mobile.Shared.Model;
 using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json;
 using static Stubs.Server.StubServer;
@@ -97,6 +98,14 @@ namespace Stubs.Server
                 return new MoveResponseDto { Id = request.RecordId ?? Guid.NewGuid(), FromId = request.FromId, ToId = request.ToId };
             });
 
+            // The items an express check-in takes from the employee, named by a comma-separated
+            // list of their ids.
+            MapRest(api, "POST", "/Item/Item/GetItemsById", c =>
+            {
+                var ids = (c.Body<string>() ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(Guid.Parse).ToList();
+                return c.Store.Items.Where(i => ids.Contains(i.Id)).Select(i => ItemDetail(c.Store, i)).ToList();
+            });
+
             MapRest(api, "POST", "/Transfer", c =>
             {
                 var form = c.Http.Request.ReadFormAsync().GetAwaiter().GetResult();
@@ -118,6 +127,20 @@ namespace Stubs.Server
                 c.Store.PickedTransferred(request);
                 return new TransferResponseDto { Id = record.Id, FromId = request.FromId, ToId = request.ToId };
             });
+        }
+
+        static UniqueItemDto ItemDetail(Store store, Item item)
+        {
+            var model = store.Model(item.ModelId);
+            return new UniqueItemDto
+            {
+                Id = item.Id, OrgId = Store.OrgId, Number = item.Number, Barcode = item.Barcode, ItemType = item.ItemType,
+                ModelId = item.ModelId, ModelName = model?.Model, ModelDescription = model?.Description, DescriptionId = model?.DescriptionId,
+                ManufacturerName = model?.Manufacturer, CategoryId = model?.CategoryId, CategoryName = model?.Category,
+                InvKeyHash = item.Id.ToString("N"), StatusCodeId = item.StatusCodeId, Quantity = item.Quantity,
+                IsTransferable = item.IsTransferable, AssignedToId = item.AssignedToId, AssignedToName = store.NameOf(item.AssignedToId),
+                Links = new Dictionary<string, Link>()
+            };
         }
     }
 }

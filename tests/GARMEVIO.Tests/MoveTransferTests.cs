@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
@@ -124,6 +125,41 @@ namespace GARMEVIO.Tests
             Assert.Equal(Store.SouthJobId, HolderOf(grinder));
             Assert.Equal(Store.BeaEmployeeId, LastTransfer().Request.DeliveredById);
             Assert.NotEmpty(LastTransfer().Signature);
+        }
+    
+        // J15: an express check in of Alex's grinder to the main warehouse: the items Alex holds
+        // are listed, the grinder ticked, sent on with the host's submit press and signed for.
+        [Fact]
+        public async Task ACheckedInToolIsBackAtTheLocation()
+        {
+            var grinder = Store.Id(8, 4);
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await Ui.Show(() => new NavPage(new ExpressSetupPage()));
+            var setup = await Ui.Page(p => p is ExpressSetupPage);
+            var viewModel = await Ui.Main(() => (ExpressSetupViewModel)setup.BindingContext);
+            Assert.True(viewModel.IsExpressCheckIn);
+            var rows = Ui.All<MultipleLabelScannerLayout>(setup).ToList();
+            await Choose<StockpointSearchPage>(rows[0], "Main Warehouse");
+            await Ui.TapView(rows[1]);
+            var employees = await Ui.Page(p => p is LocationSearchPage);
+            await Ui.Tap(Ui.All<Button>(employees).First(b => b.Text == "Employee"));
+            var alex = await Card(employees, "ItemListingListView", c => c.Title == "Ames, Alex");
+            await Ui.Main(() => Ui.Find<ListView>(employees, "ItemListingListView").SelectedItem = alex);
+            await Ui.Until(() => viewModel.EmployeeId == Store.AlexUserId && viewModel.LocationId == Store.MainWarehouseId, "the check in set up");
+
+            await Ui.TapToolbar(setup, "NEXT");
+            var content = await Ui.Page(p => p is ExpressContentPage);
+            var line = (CheckableCardViewCellModel)await Card(content, null, c => c.Id == grinder);
+            if (!line.Checked)
+                await Ui.Main(() => Ui.All<ListView>(content).First().SelectedItem = line);
+            await Ui.Main(() => ((App)Application.Current).TransferSubmitCommand());
+            var confirm = await Ui.Page(p => p is TransferConfirmPage);
+            await Card(confirm, null, c => c.Id == grinder);
+            await Ui.Tap((Button)ByAutomationId(confirm, "TransferConfirm_Transfer"));
+            await SignAs("Bea");
+
+            await Ui.Until(() => HolderOf(grinder) == Store.MainWarehouseId, "the grinder checked in");
+            Assert.Equal(Store.AlexUserId, LastTransfer().Request.FromId);
         }
     }
 }

@@ -41,9 +41,22 @@ namespace GARMEVIO.Mobile.Core.Pages
         public event EventHandler<CameraScannedBarcodeEventArgs> CameraScannedBarcode;
 
         /// <summary>
-        /// For pages that submit from a toolbar press; BasePage itself does not raise it.
+        /// For pages that submit from a toolbar press: the host's submit press
+        /// (App.TransferSubmitCommand's "SubmitTransfer" message) reaches the page shown.
         /// </summary>
         public event EventHandler ToolbarItemPressed;
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            MessagingCenter.Subscribe<App>(this, "SubmitTransfer", app => ToolbarItemPressed?.Invoke(this, EventArgs.Empty));
+        }
+
+        protected override void OnDisappearing()
+        {
+            MessagingCenter.Unsubscribe<App>(this, "SubmitTransfer");
+            base.OnDisappearing();
+        }
 
         /// <summary>
         /// Holds the first barcode of a camera session until the camera page has closed.

@@ -7,7 +7,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 {
     /// <summary>
     /// Searches locations to choose one (or to start a count at it), filtered by location type and
-    /// optionally to transferable locations only.
+    /// optionally to transferable locations only; the Employee filter lists employees, for the
+    /// destinations and the express check's employee that may be one.
     /// </summary>
     public class LocationSearchViewModel : BaseListingViewModel
     {
@@ -15,7 +16,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         private readonly bool _transferrableOnly;
         private readonly bool _isStockLocationOnly;
 
-        public List<EntityFilterType> Filters => new List<EntityFilterType> { EntityFilterType.AllLocations, EntityFilterType.Project, EntityFilterType.StockLocation };
+        public List<EntityFilterType> Filters => new List<EntityFilterType> { EntityFilterType.AllLocations, EntityFilterType.Project, EntityFilterType.StockLocation, EntityFilterType.Employee };
 
         EntityFilterType _entityFilterType;
         public EntityFilterType CurrentFilter

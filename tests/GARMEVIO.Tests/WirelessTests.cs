@@ -73,7 +73,9 @@ namespace GARMEVIO.Tests
             await Begin();
             var page = (NewScanPage)await Open("New Scan");
 
-            await Ui.Main(() => page.LocationSelected(page, new ItemSelectedEventArgs { Id = Store.MainWarehouseId, Value = "Main Warehouse" }));
+            await Ui.TapView(await Ui.Main(() => Ui.All<GARMEVIO.Mobile.Core.Controls.MultipleLabelLayout>(page).First()));
+            await Ui.PickCard(await Ui.Page(p => p is LocationSearchPage), "Main Warehouse");
+            await Ui.Page(p => p == page);
             var start = await Ui.Main(() => Ui.All<Button>(page).First(b => b.Text == "Start Scan"));
             await Ui.Page(p => start.IsEnabled);
             Assert.Equal(new[] { "Hammer Drill" }, await Ui.Main(() => page.ViewModel.UnScannedItems.Select(i => i.Title).ToArray()));
@@ -93,11 +95,9 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J29: a new tag is heard, ADD opens Create New Tag, and Save registers it with its serial number.
-        [Fact]
-        public async Task ANewTagIsAddedWithItsSerialNumber()
+        /// <summary>Add New Tags, Find New Tags, hears a new tag and taps its ADD: the Create New Tag page.</summary>
+        static async Task<CreateNewTagPage> AddNewTag(string mac, string uniqueId)
         {
-            await Begin();
             await Open("Add New Tags");
             var filters = await Ui.Page(p => p is AddNewTagsFilterPage);
             await Ui.Tap(await Ui.Main(() => Ui.All<Button>(filters).First(b => b.Text == "Find New Tags")));
@@ -105,16 +105,23 @@ namespace GARMEVIO.Tests
             var list = await Ui.Main(() => Ui.All<ListView>(scan).First());
             var viewModel = await Ui.Main(() => (ScanNewTagViewModel)scan.BindingContext);
 
-            await HearUntil("AA:00:00:00:00:09", "0F0E0D0C", () => viewModel.ScannedTags.Any(t => t.UniqueId == "0F0E0D0C"));
+            await HearUntil(mac, uniqueId, () => viewModel.ScannedTags.Any(t => t.UniqueId == uniqueId));
             var add = await Ui.Main(() =>
             {
-                var tag = viewModel.ScannedTags.First(t => t.UniqueId == "0F0E0D0C");
+                var tag = viewModel.ScannedTags.First(t => t.UniqueId == uniqueId);
                 var cell = (ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[viewModel.ScannedTags.IndexOf(tag)];
                 return Ui.All<Button>(cell.View).First(b => b.Text == "ADD");
             });
             await Ui.Tap(add);
+            return (CreateNewTagPage)await Ui.Page(p => p is CreateNewTagPage);
+        }
 
-            var create = await Ui.Page(p => p is CreateNewTagPage);
+        // J29: a new tag is heard, ADD opens Create New Tag, and Save registers it with its serial number.
+        [Fact]
+        public async Task ANewTagIsAddedWithItsSerialNumber()
+        {
+            await Begin();
+            var create = await AddNewTag("AA:00:00:00:00:09", "0F0E0D0C");
             await Ui.Main(() => Ui.All<Editor>(create).First().Text = "SN-778");
             await Ui.TapToolbar(create, "Save");
             var dialog = await Ui.Dialog();
@@ -127,6 +134,32 @@ namespace GARMEVIO.Tests
                 Assert.Equal("SN-778", tag.SerialNumber);
                 Assert.Equal(Store.WirelessTagModelId, tag.TagModelId);
                 Assert.Null(tag.ItemId);
+            }
+        }
+
+        // J29: linking the new tag to an item that has a tag asks first; Link moves the item to the new tag.
+        [Fact]
+        public async Task LinkingToATaggedItemAsksAndMovesTheLink()
+        {
+            await Begin();
+            var create = await AddNewTag("AA:00:00:00:00:0A", "0A0B0C0D");
+            var grinder = Store.Id(8, 3);
+            // What the item search's "Link Tag" action calls back with the chosen item.
+            await Ui.Main(() => { _ = create.LinkExistingItem(grinder); });
+
+            var ask = await Ui.Dialog();
+            HeadlessPlatform.Answer("Link");
+            await Ui.Until(() => !ask.IsOpen, "the question to close");
+            var done = await Ui.Dialog();
+            HeadlessPlatform.Answer(done.Buttons[0]);
+
+            Assert.Equal("Item Linked", ask.Title);
+            Assert.Contains(Store.GrinderTagUniqueId, ask.Message);
+            Assert.Equal("Tag Linked to Angle Grinder!", done.Message);
+            lock (Store.Current.Lock)
+            {
+                Assert.Equal(grinder, Store.Current.BleTags.Single(t => t.UniqueId == "0A0B0C0D").ItemId);
+                Assert.Null(Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId);
             }
         }
 

@@ -25,6 +25,7 @@ namespace Stubs.Server
     public partial class Store
     {
         public static readonly Guid SeededRequestId = Id(11, 1);
+        public static readonly Guid SeededRequisitionId = Id(11, 2);
 
         public List<Requisition> Requisitions { get; } = new List<Requisition>
         {
@@ -44,6 +45,25 @@ namespace Stubs.Server
                     {
                         Id = Id(12, 1).ToString(), RequisitionId = SeededRequestId, ModelId = Id(4, 3), DescriptionId = Id(6, 3), ItemType = "Q",
                         Description = "Step Ladder 8ft", Model = "SL-8", Manufacturer = "Climbco", OrgId = OrgId, RequestedQuantity = 2, FulfilledQuantity = 1
+                    }
+                }
+            },
+            // A requisition the demo user submitted from the app.
+            new Requisition
+            {
+                CreatedById = DemoUserId,
+                Header = new RequisitionDto
+                {
+                    Id = SeededRequisitionId, Number = "2", Status = "Submitted",
+                    DeliverToEntityId = SouthJobId, DeliverToEntityName = "South Job Site",
+                    DeliverFromEntityId = MainWarehouseId, DeliverFromEntityName = "Main Warehouse", Note = "Week two"
+                },
+                Items =
+                {
+                    new RequisitionItemDto
+                    {
+                        Id = Id(12, 2).ToString(), RequisitionId = SeededRequisitionId, ModelId = Id(4, 2), DescriptionId = Id(6, 2), ItemType = "T",
+                        Description = "Angle Grinder", Model = "AG-115", Manufacturer = "Acme", OrgId = OrgId, RequestedQuantity = 1, Generic = true
                     }
                 }
             }

@@ -52,5 +52,58 @@ namespace GARMEVIO.Tests
                 Assert.Equal(Store.Id(4, 1), saved.Items.Single().ModelId);
             }
         }
+        /// <summary>Opens the seeded submitted requisition from the list's Submitted tab.</summary>
+        static async Task<(RequisitionTicketDetailPage, RequisitionsTicketViewModel)> OpenSubmitted()
+        {
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await await Ui.Main(() => new GARMEVIO.Mobile.Core.Services.UserService().ValidateSession());
+            // The list stands in the master page's navigation, as the menu opens it.
+            var listing = ((NavigationPage)await Ui.Show(() => new NavigationPage(new RequisitionsListingPage()))).RootPage;
+            var listingVm = await Ui.Main(() => (RequisitionsListingViewModel)listing.BindingContext);
+            await Ui.Until(() => !listingVm.IsLoading, "the requisitions");
+            await Ui.Main(() => Ui.All<GARMEVIO.Mobile.Core.Controls.Segment.ESegmentControl>(listing).First().SelectedSegment = 1);
+            await Ui.Until(() => listingVm.Items.Any(i => i.LeftText == "2"), "the submitted requisition in the list");
+            await Ui.Main(() => Ui.All<ListView>(listing).First().SelectedItem = listingVm.Items.First(i => i.LeftText == "2"));
+            var detail = (RequisitionTicketDetailPage)await Ui.Page(p => p is RequisitionTicketDetailPage);
+            var vm = await Ui.Main(() => (RequisitionsTicketViewModel)detail.BindingContext);
+            await Ui.Until(() => vm.Items.Count == 1 && vm.Employees != null, "the requisition's items");
+            return (detail, vm);
+        }
+
+        // J18: a submitted requisition shows its parties and items; a comment made on its header
+        // and Submit Changes save it (PUT) and post the comment on the requisition.
+        [Fact]
+        public async Task ASubmittedRequisitionIsViewedAndEdited()
+        {
+            var (detail, vm) = await OpenSubmitted();
+            Assert.Equal("South Job Site", vm.RequestFor);
+            await Ui.TapView(Ui.All<View>(detail).First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
+            var edit = await Ui.Page(p => p is EditRequisitionPage);
+            await Ui.Main(() => Ui.All<Editor>(edit).First().Text = "Please bring a spare disc");
+            await Ui.TapToolbar(edit, "Actions");
+            var sheet = await Ui.Dialog();
+            HeadlessPlatform.Answer("Submit Changes");
+            await Ui.Until(() => HeadlessPlatform.OpenDialog != sheet, "the action sheet closed");
+            var done = await Ui.Dialog();
+            HeadlessPlatform.Answer(done.Buttons[0]);
+            Assert.Equal("Success, Requisition Saved", done.Title + done.Message);
+            lock (Store.Current.Lock)
+            {
+                Assert.Equal("Submitted", Store.Current.FindRequisition(Store.SeededRequisitionId).Header.Status);
+                Assert.Contains(Store.Current.Messages, m => m.RecordId == Store.SeededRequisitionId && m.Message == "Please bring a spare disc");
+            }
+        }
+
+        // J19: a message posted from the requisition's collaboration page is then shown there.
+        [Fact]
+        public async Task AMessageIsPostedOnARequisition()
+        {
+            var (detail, vm) = await OpenSubmitted();
+            await Ui.Main(() => ((IMenuItemController)detail.ToolbarItems.First()).Activate());
+            var page = await Ui.Page(p => p is RequisitionCollaborationPage);
+            await Ui.Main(() => Ui.All<Editor>(page).First().Text = "Ready on Monday?");
+            await Ui.TapToolbar(page, "Submit");
+            await Ui.Until(() => vm.CollaborationMessages.Any(m => m.CollaborationMessage == "Ready on Monday?" && m.AuthorName == "Demo, Dana"), "the message on the page");
+        }
     }
 }

@@ -256,11 +256,19 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_refreshQueued = false;
 			var shown = new List<Page>();
-			var page = _application?.NavigationProxy.ModalStack.LastOrDefault() ?? _application?.MainPage;
-			while (page != null)
+			// A popup (Rg.Plugins.Popup's PopupPage) is drawn over the page beneath it, which stays shown.
+			var modals = _application?.NavigationProxy.ModalStack.ToList() ?? new List<Page>();
+			var top = modals.Count;
+			while (top > 0 && IsPopup(modals[top - 1]))
+				top--;
+			foreach (var root in new[] { top == 0 ? _application?.MainPage : modals[top - 1] }.Concat(modals.Skip(top)))
 			{
-				shown.Add(page);
-				page = page is FlyoutPage flyout ? flyout.Detail : (page as IPageContainer<Page>)?.CurrentPage;
+				var page = root;
+				while (page != null)
+				{
+					shown.Add(page);
+					page = page is FlyoutPage flyout ? flyout.Detail : (page as IPageContainer<Page>)?.CurrentPage;
+				}
 			}
 			var old = _shown;
 			_shown = shown;
@@ -268,6 +276,14 @@ namespace Xamarin.Forms.Platform.Android
 				gone.SendDisappearing();
 			foreach (var appearing in shown.Where(p => !old.Contains(p)))
 				appearing.SendAppearing();
+		}
+
+		static bool IsPopup(Page page)
+		{
+			for (var type = page.GetType(); type != null; type = type.BaseType)
+				if (type.FullName == "Rg.Plugins.Popup.Pages.PopupPage")
+					return true;
+			return false;
 		}
 
 		static void RunMainThread()

@@ -60,6 +60,7 @@ namespace Stubs.Server
             Returns.Map(api);
             Settings.Map(api);
             Counts.Map(api);
+            Receiving.Map(api);
             SignInPage.Map(app.MapGroup("").RequireHost($"*:{SignInPort}"));
 
             app.StartAsync().GetAwaiter().GetResult();

@@ -31,10 +31,18 @@ namespace GARMEVIO.Tests
             list.SelectedItem = list.ItemsSource.Cast<object>().OfType<T>().First(which);
         });
 
+        /// <summary>The tool is with the holder again, as seeded (other tests move it).</summary>
+        static void Holds(System.Guid holder, System.Guid item)
+        {
+            lock (Store.Current.Lock)
+                Store.Current.Items.Single(i => i.Id == item).AssignedToId = holder;
+        }
+
         // J21: Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it.
         [Fact]
         public async Task VerifyMyToolsVerifiesTheTappedTool()
         {
+            Holds(Store.DemoUserId, Store.Id(8, 2));
             var home = await Begin(await Ui.Main(() => new VerifyHomePage()));
             await TapRow<IconCardViewCellModel>(home, c => c.Title == "Verify My Tools");
             var page = await Ui.Page(p => p is VerifyTicketContentPage);
@@ -58,6 +66,7 @@ namespace GARMEVIO.Tests
         [Fact]
         public async Task CountingALocationCountsTheScannedItem()
         {
+            Holds(Store.NorthJobId, Store.Id(8, 3));
             var home = await Begin(await Ui.Main(() => new CountInventoryHomePage()));
             await TapRow<IconCardViewCellModel>(home, c => c.Title == "Count Location or Employee");
             var search = await Ui.Page(p => p is LocationSearchPage && ((BaseListingViewModel)p.BindingContext).Items.Any());

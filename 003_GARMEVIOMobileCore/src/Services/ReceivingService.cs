@@ -177,7 +177,7 @@ namespace GARMEVIO.Mobile.Core.Services
         /// A null signature is skipped silently and no request is made. Otherwise it posts the same
         /// multipart shape as an image attachment, under a different file name.
         /// </summary>
-        public async Task SaveSignature(byte[] sigImage, Guid receiptId)
+        public async Task<bool> SaveSignature(byte[] sigImage, Guid receiptId)
         {
             if (sigImage != null)
             {
@@ -188,8 +188,9 @@ namespace GARMEVIO.Mobile.Core.Services
                 streamContent.Headers.Add("Content-Disposition", @"form-data; name=""file""; filename=""signature.jpg""");
                 multiPartContent.Add(streamContent, "file", "signature.jpg");
 
-                await PostHttp<object>(string.Format("Receipts/SaveSignature/{0}", receiptId), null, multiPartContent);
+                return (await PostHttp<object>(string.Format("Receipts/SaveSignature/{0}", receiptId), null, multiPartContent)).IsSuccess;
             }
+            return false;
         }
 
         public async Task<PagedResultSet<ReceiptLineModel>> SearchReceiptLines(Guid purchaseOrderLineId, string searchText, int page, int pageSize)

@@ -152,11 +152,14 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         internal async Task SubmitReceipt(byte[] image, Guid receiptId)
         {
             IsBusy = true;
-            // An empty image or an empty receipt id skips saving silently; no ReceiptSubmitted or
-            // ReceiptFailed event is raised on either path. A null image throws here.
+            // An empty image or an empty receipt id skips saving silently, raising no event. A
+            // null image throws here.
             if (image.Length > 0 && receiptId != Guid.Empty)
             {
-                await _receivingService.SaveSignature(image, receiptId);
+                if (await _receivingService.SaveSignature(image, receiptId))
+                    ReceiptSubmitted?.Invoke(this, null);
+                else
+                    ReceiptFailed?.Invoke(this, null);
                 IsBusy = false;
 
             }

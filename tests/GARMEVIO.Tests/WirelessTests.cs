@@ -47,9 +47,11 @@ namespace GARMEVIO.Tests
 
         static async Task<Page> Open(string button)
         {
-            var home = await Ui.Show(() => new NavigationPage(new WirelessScanHomePage()));
+            await Ui.Show(() => new NavigationPage(new WirelessScanHomePage()));
             var top = await Ui.Page(p => p is WirelessScanHomePage);
-            await Ui.Tap(await Ui.Main(() => Ui.All<Button>(top).First(b => b.Text == button)));
+            var tap = await Ui.Main(() => Ui.All<Button>(top).First(b => b.Text == button));
+            await Ui.Until(() => tap.IsVisible && tap.IsEnabled, button + " to be shown and enabled");
+            await Ui.Tap(tap);
             return await Ui.Page(p => p != top);
         }
 

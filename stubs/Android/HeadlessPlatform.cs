@@ -234,7 +234,18 @@ namespace Xamarin.Forms.Platform.Android
 				page.PropertyChanged -= OnPagePropertyChanged;
 				page.PropertyChanged += OnPagePropertyChanged;
 			}
+			// A scroll request finishes at once, as the renderer reports when its scroll is done.
+			foreach (var scrollView in new[] { element }.Concat(element.Descendants()).OfType<ScrollView>())
+			{
+				scrollView.ScrollToRequested -= OnScrollToRequested;
+				scrollView.ScrollToRequested += OnScrollToRequested;
+			}
 			QueueRefresh();
+		}
+
+		static void OnScrollToRequested(object sender, ScrollToRequestedEventArgs e)
+		{
+			BeginInvokeOnMainThread(((IScrollViewController)sender).SendScrollFinished);
 		}
 
 		static void OnPagePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

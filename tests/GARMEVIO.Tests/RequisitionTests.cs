@@ -103,6 +103,9 @@ namespace GARMEVIO.Tests
             var page = await Ui.Page(p => p is RequisitionCollaborationPage);
             await Ui.Main(() => Ui.All<Editor>(page).First().Text = "Ready on Monday?");
             await Ui.TapToolbar(page, "Submit");
+            var posted = await Ui.Dialog();
+            HeadlessPlatform.Answer(posted.Buttons[0]);
+            Assert.Equal("Collaboration posted", posted.Title);
             await Ui.Until(() => vm.CollaborationMessages.Any(m => m.CollaborationMessage == "Ready on Monday?" && m.AuthorName == "Demo, Dana"), "the message on the page");
         }
     }

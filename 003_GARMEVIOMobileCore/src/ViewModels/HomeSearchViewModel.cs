@@ -78,30 +78,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, Guid? countTicketId = null, bool fromCamera = false)
         {
-            var result = new List<ScannedItemModel>();
-
-            IsBusy = true;
-            var searchResult = await _searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId);
-            IsBusy = false;
-
-            if (searchResult != null)
-            {
-                foreach (var suggestion in searchResult.Results)
-                    result.Add(new ScannedItemModel
-                    {
-                        Id = suggestion.Id,
-                        Description = suggestion.Value,
-                        Type = suggestion.Type,
-                        ItemTypeName = suggestion.ItemTypeName,
-                        Number = suggestion.Number,
-                        ManufacturerName = suggestion.ManufacturerName,
-                        ModelName = suggestion.ModelName,
-                        CategoryName = suggestion.CategoryName,
-                        Image = suggestion.Image,
-                        IsTransferable = suggestion.IsTransferable,
-                        AssignedToName = suggestion.AssignedToName
-                    });
-            }
+            var result = await ItemScanSearch.Search(this, _searchService, codes, countTicketId);
 
             if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].Type) && result[0].Type.ToItemType() == ItemType.UniqueItem)
             {

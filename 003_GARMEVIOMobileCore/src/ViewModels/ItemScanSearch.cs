@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Scanner;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Helpers;
+using GARMEVIO.Mobile.Shared.Model;
+using XLabs.Ioc;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
@@ -20,11 +23,55 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public static async Task<List<ScannedItemModel>> GetScannedItems(SearchService searchService, TrackingService trackingService, List<string> codes, bool fromCamera)
         {
-            var result = new List<ScannedItemModel>();
             if (!codes.Any())
-                return result;
+                return new List<ScannedItemModel>();
 
-            var searchResult = await searchService.GetBarcodeRfidSuggestions(codes, 1, 25);
+            var result = ToScannedItems(await searchService.GetBarcodeRfidSuggestions(codes, 1, 25));
+
+            if (IsCameraScanOfOneUniqueItem(result, fromCamera))
+            {
+                await trackingService.TrackItemCameraScan(result[0].Id);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// The scan lookup of the forms that take scanned items (pick, service request, usage log):
+        /// the view model is busy during the search, and a camera scan that matches exactly one
+        /// unique item is tracked.
+        /// </summary>
+        public static async Task<List<ScannedItemModel>> GetScannedItems(BaseViewModel viewModel, SearchService searchService, List<string> codes, Guid? countTicketId, bool fromCamera, string itemType)
+        {
+            var result = await Search(viewModel, searchService, codes, countTicketId, itemType);
+
+            if (IsCameraScanOfOneUniqueItem(result, fromCamera))
+            {
+                await Resolver.Resolve<TrackingService>().TrackItemCameraScan(result[0].Id);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// The first page of 25 suggestions for the codes, as scanned item models; the view model
+        /// is busy while the server is asked.
+        /// </summary>
+        public static async Task<List<ScannedItemModel>> Search(BaseViewModel viewModel, SearchService searchService, List<string> codes, Guid? countTicketId = null, string itemType = null)
+        {
+            viewModel.IsBusy = true;
+            var searchResult = await searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId, itemType);
+            viewModel.IsBusy = false;
+
+            return ToScannedItems(searchResult);
+        }
+
+        /// <summary>
+        /// One scanned item model per suggestion; none when the search returned null.
+        /// </summary>
+        private static List<ScannedItemModel> ToScannedItems(PagedResultSet<SuggestionModel> searchResult)
+        {
+            var result = new List<ScannedItemModel>();
             if (searchResult != null)
             {
                 foreach (var suggestion in searchResult.Results)
@@ -43,17 +90,15 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                         AssignedToName = suggestion.AssignedToName
                     });
             }
-
-            if (fromCamera && result.Count == 1)
-            {
-                var type = result[0].ItemTypeName;
-                if (!string.IsNullOrWhiteSpace(type) && type.ToItemType() == ItemType.UniqueItem)
-                {
-                    await trackingService.TrackItemCameraScan(result[0].Id);
-                }
-            }
-
             return result;
+        }
+
+        /// <summary>
+        /// A camera scan that found exactly one item whose item type name is a unique item.
+        /// </summary>
+        private static bool IsCameraScanOfOneUniqueItem(List<ScannedItemModel> result, bool fromCamera)
+        {
+            return fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].ItemTypeName) && result[0].ItemTypeName.ToItemType() == ItemType.UniqueItem;
         }
     }
 }

@@ -189,37 +189,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels.EquipmentUsageLog
         /// </summary>
         public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, Guid? countTicketId = null, bool fromCamera = false, string toolCodes = null)
         {
-            var result = new List<ScannedItemModel>();
-
-            IsBusy = true;
-            var searchResult = await _searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId, toolCodes);
-            IsBusy = false;
-
-            if (searchResult != null)
-            {
-                foreach (var suggestion in searchResult.Results)
-                    result.Add(new ScannedItemModel
-                    {
-                        Id = suggestion.Id,
-                        Description = suggestion.Value,
-                        Type = suggestion.Type,
-                        ItemTypeName = suggestion.ItemTypeName,
-                        Number = suggestion.Number,
-                        ManufacturerName = suggestion.ManufacturerName,
-                        ModelName = suggestion.ModelName,
-                        CategoryName = suggestion.CategoryName,
-                        Image = suggestion.Image,
-                        IsTransferable = suggestion.IsTransferable,
-                        AssignedToName = suggestion.AssignedToName
-                    });
-            }
-
-            if (fromCamera && result.Count == 1 && !string.IsNullOrWhiteSpace(result[0].ItemTypeName) && result[0].ItemTypeName.ToItemType() == ItemType.UniqueItem)
-            {
-                await Resolver.Resolve<TrackingService>().TrackItemCameraScan(result[0].Id);
-            }
-
-            return result;
+            return await ItemScanSearch.GetScannedItems(this, _searchService, codes, countTicketId, fromCamera, toolCodes);
         }
 
         /// <summary>

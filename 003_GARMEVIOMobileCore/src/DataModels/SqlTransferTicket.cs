@@ -1,33 +1,15 @@
 using System;
-using SQLite;
 
 namespace GARMEVIO.Mobile.Core.DataModels
 {
     /// <summary>
-    /// The single pending transfer ticket.
+    /// The single pending transfer ticket: the move ticket's columns plus the responsible party,
+    /// who delivers, the return date and the document number.
     /// </summary>
-    public class SqlTransferTicket : ITransferToEntity
+    public class SqlTransferTicket : SqlMoveTicket
     {
-        [PrimaryKey, AutoIncrement]
-        public int Id { get; set; }
-        public Guid RecordId { get; set; }
-        public Guid FromId { get; set; }
-        public string FromName { get; set; }
-        public Guid FromCostCenterId { get; set; }
-        public string FromCostCenterName { get; set; }
-        public Guid FromCostCodeId { get; set; }
-        public string FromCostCodeName { get; set; }
-        public bool HasExplicitFrom { get; set; }
-        public Guid ToId { get; set; }
-        public string ToName { get; set; }
-        public EntityType? ToType { get; set; }
-        public Guid ToCostCenterId { get; set; }
-        public string ToCostCenterName { get; set; }
-        public Guid ToCostCodeId { get; set; }
-        public string ToCostCodeName { get; set; }
         public Guid? ToResponsiblePartyId { get; set; }
         public string ToResponsiblePartyName { get; set; }
-        public string Notes { get; set; }
         public Guid? DeliveredById { get; set; }
         public string DeliveredByName { get; set; }
         public DateTime? ReturnDate { get; set; }

@@ -54,6 +54,15 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         }
 
         /// <summary>
+        /// One choice per scanned item, quantity 1, typed by its item type name (a suggestion's
+        /// Type may read "Tool", which ItemTypeName turns into "UniqueItem").
+        /// </summary>
+        public static List<TransferItemChoice> ToTransferItemChoices(IEnumerable<ScannedItemModel> items)
+        {
+            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.ItemTypeName.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+        }
+
+        /// <summary>
         /// The first page of 25 suggestions for the codes, as scanned item models; the view model
         /// is busy while the server is asked.
         /// </summary>

@@ -180,7 +180,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels.EquipmentUsageLog
         /// </summary>
         public List<TransferItemChoice> GetTransferItemChoices(IEnumerable<ScannedItemModel> items)
         {
-            return items.Select(x => new TransferItemChoice { ItemId = x.Id, ItemType = x.ItemTypeName.ToItemType(), Quantity = 1, AssetID = x.AssetID, Model = x.ModelName }).ToList();
+            return ItemScanSearch.ToTransferItemChoices(items);
         }
 
         /// <summary>

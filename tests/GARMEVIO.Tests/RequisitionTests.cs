@@ -22,24 +22,7 @@ namespace GARMEVIO.Tests
         [Fact]
         public async Task ANewRequisitionIsSavedAsADraftAndListed()
         {
-            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
-            var listing = await Ui.Show(() => new RequisitionsListingPage());
-            var listingVm = await Ui.Main(() => (RequisitionsListingViewModel)listing.BindingContext);
-            await Ui.TapView(Ui.Find<View>(listing, "FloatingButton"));
-
-            var header = (DraftRequisitionPage)await Ui.Page(p => p is DraftRequisitionPage);
-            var draft = await Ui.Main(() => (DraftRequisitionViewModel)header.BindingContext);
-            await Ui.Until(() => draft.SubmitTo == "Main Warehouse", "the default from location");
-            // What the Requesting For location search hands the page when the user picks a location.
-            await await Ui.Main(() => draft.UpdateRequestFor(new ItemSelectedEventArgs { Id = Store.NorthJobId, Name = "North Job Site", Value = "L" }));
-            await Ui.Tap(Ui.All<Button>(header).First(b => b.Text == "Next"));
-
-            var details = await Ui.Page(p => p is DraftRequisitionDetailsPage);
-            var scanBox = Ui.All<EntryClickableImageLayout>(details).First().Entry;
-            await Ui.Type(scanBox, "100001");
-            await Ui.Main(() => scanBox.SendCompleted());
-            await Ui.Until(() => draft.TicketItemList.Count == 1, "the scanned drill on the ticket");
-
+            var (_, listingVm, details) = await NewDraft(Store.NorthJobId, "North Job Site");
             await Ui.Main(() => ((IMenuItemController)details.ToolbarItems.First()).Activate());
             HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Save Draft"));
 
@@ -52,6 +35,75 @@ namespace GARMEVIO.Tests
                 Assert.Equal(Store.Id(4, 1), saved.Items.Single().ModelId);
             }
         }
+        /// <summary>
+        /// From the list, + opens a draft from the user's stockpoint; its For location, Next and the drill
+        /// typed into the scan box give the details page with one item.
+        /// </summary>
+        static async Task<(Page, RequisitionsListingViewModel, Page)> NewDraft(System.Guid forId, string forName)
+        {
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            var listing = await Ui.Show(() => new RequisitionsListingPage());
+            var listingVm = await Ui.Main(() => (RequisitionsListingViewModel)listing.BindingContext);
+            await Ui.TapView(Ui.Find<View>(listing, "FloatingButton"));
+
+            var header = (DraftRequisitionPage)await Ui.Page(p => p is DraftRequisitionPage);
+            var draft = await Ui.Main(() => (DraftRequisitionViewModel)header.BindingContext);
+            await Ui.Until(() => draft.SubmitTo == "Main Warehouse", "the default from location");
+            // What the Requesting For location search hands the page when the user picks a location.
+            await await Ui.Main(() => draft.UpdateRequestFor(new ItemSelectedEventArgs { Id = forId, Name = forName, Value = "L" }));
+            await Ui.Tap(Ui.All<Button>(header).First(b => b.Text == "Next"));
+
+            var details = await Ui.Page(p => p is DraftRequisitionDetailsPage);
+            var scanBox = Ui.All<EntryClickableImageLayout>(details).First().Entry;
+            await Ui.Type(scanBox, "100001");
+            await Ui.Main(() => scanBox.SendCompleted());
+            await Ui.Until(() => draft.TicketItemList.Count == 1, "the scanned drill on the ticket");
+            return (listing, listingVm, details);
+        }
+
+        // J17: a new requisition's Submit saves it as Submitted; the list then shows it under Submitted.
+        [Fact]
+        public async Task ANewRequisitionIsSubmittedAndListedAsSubmitted()
+        {
+            var (listing, listingVm, details) = await NewDraft(Store.YardStockId, "Yard Stock");
+            await Ui.Main(() => ((IMenuItemController)details.ToolbarItems.First()).Activate());
+            var sheet = await Ui.Dialog();
+            HeadlessPlatform.Answer("Submit");
+            await Ui.Until(() => HeadlessPlatform.OpenDialog != sheet, "the action sheet closed");
+            var done = await Ui.Dialog();
+            HeadlessPlatform.Answer(done.Buttons[0]);
+            Assert.Equal("Success, Requisition Submitted", done.Title);
+            lock (Store.Current.Lock)
+                Assert.Equal("Submitted", Store.Current.Requisitions.Single(r => r.Header.DeliverToEntityId == Store.YardStockId).Header.Status);
+
+            await Ui.Until(() => !listingVm.IsLoading, "the requisitions");
+            await Ui.Main(() => Ui.All<GARMEVIO.Mobile.Core.Controls.Segment.ESegmentControl>(listing).First().SelectedSegment = 1);
+            await Ui.Until(() => listingVm.Items.Any(i => i.Title == "Yard Stock"), "the submitted requisition under Submitted");
+        }
+
+        // J17: Delete Draft on a listed draft, once discarded, deletes it on the server and drops its row.
+        [Fact]
+        public async Task ADraftIsDeletedFromTheList()
+        {
+            var id = System.Guid.NewGuid();
+            lock (Store.Current.Lock)
+                Store.Current.Requisitions.Add(new Requisition { CreatedById = Store.DemoUserId, Header = new GARMEVIO.Mobile.Shared.Dto.RequisitionDto
+                    { Id = id, Number = "90", Status = "Draft", DeliverToEntityId = Store.SouthJobId, DeliverToEntityName = "South Job Site" } });
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            var listing = await Ui.Show(() => new RequisitionsListingPage());
+            var listingVm = await Ui.Main(() => (RequisitionsListingViewModel)listing.BindingContext);
+            await Ui.Until(() => listingVm.Items.Any(i => i.LeftText == "90"), "the draft in the list");
+            await Ui.Main(() => Ui.All<ListView>(listing).First().SelectedItem = listingVm.Items.First(i => i.LeftText == "90"));
+            var sheet = await Ui.Dialog();
+            HeadlessPlatform.Answer("Delete Draft");
+            await Ui.Until(() => HeadlessPlatform.OpenDialog != sheet, "the action sheet closed");
+            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Discard"));
+
+            await Ui.Until(() => !listingVm.Items.Any(i => i.LeftText == "90"), "the draft gone from the list");
+            lock (Store.Current.Lock)
+                Assert.Null(Store.Current.FindRequisition(id));
+        }
+
         /// <summary>Opens the seeded submitted requisition from the list's Submitted tab.</summary>
         static async Task<(RequisitionTicketDetailPage, RequisitionsTicketViewModel)> OpenSubmitted()
         {

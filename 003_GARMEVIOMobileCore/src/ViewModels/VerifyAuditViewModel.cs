@@ -1,11 +1,7 @@
 using System;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
-using GARMEVIO.Mobile.Core.Services;
-using XLabs.Ioc;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
@@ -14,256 +10,62 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// and counted amounts and its count lines, which can be added, changed and removed; the item
     /// is marked verified or unverified as a whole.
     /// </summary>
-    public class VerifyAuditViewModel : BaseViewModel
+    public class VerifyAuditViewModel : TicketItemAuditViewModel
     {
-        private TicketService _ticketService;
-        private readonly Guid _ticketId;
-        private readonly string _hash;
-        private Guid _itemId;
-
-        public event EventHandler ItemStatusChanged;
-        public event EventHandler ItemWasCounted;
-        public event EventHandler ItemWasUncounted;
         public event EventHandler QuantityVerifiedWasAdjusted;
 
         public bool UserCanCreateVerifyTicket { get; private set; }
 
-        public ItemType ItemType { get; private set; }
-
-        /// <summary>
-        /// Text of the toast shown after a count is added.
-        /// </summary>
-        public string CountedToast { get; private set; }
-
-        string _itemName;
-        public string ItemName { get => _itemName; set { _itemName = value; OnPropertyChanged(nameof(ItemName)); } }
-
-        string _manufacturerName;
-        public string ManufacturerName { get => _manufacturerName; set { _manufacturerName = value; OnPropertyChanged(nameof(ManufacturerName)); } }
-
-        string _binNumber;
-        public string BinNumber { get => _binNumber; set { _binNumber = value; OnPropertyChanged(nameof(BinNumber)); } }
-
-        string _itemNumber;
-        public string ItemNumber { get => _itemNumber; set { _itemNumber = value; OnPropertyChanged(nameof(ItemNumber)); } }
-
-        string _barcode;
-        public string Barcode { get => _barcode; set { _barcode = value; OnPropertyChanged(nameof(Barcode)); } }
-
-        string _serialNumber;
-        public string SerialNumber { get => _serialNumber; set { _serialNumber = value; OnPropertyChanged(nameof(SerialNumber)); } }
-
-        string _imageUrl;
-        public string ImageUrl { get => _imageUrl; set { _imageUrl = value; OnPropertyChanged(nameof(ImageUrl)); } }
-
-        string _expectedAmount;
-        public string ExpectedAmount { get => _expectedAmount; set { _expectedAmount = value; OnPropertyChanged(nameof(ExpectedAmount)); } }
-
-        string _countedAmount;
-        public string CountedAmount { get => _countedAmount; set { _countedAmount = value; OnPropertyChanged(nameof(CountedAmount)); } }
-
-        bool _itemVerified;
         public bool ItemVerified
         {
-            get => _itemVerified;
-            set
-            {
-                _itemVerified = value;
-                OnPropertyChanged(nameof(ItemVerified));
-                OnPropertyChanged(nameof(VerifyButtonText));
-            }
+            get => ItemMarked;
+            set => ItemMarked = value;
         }
 
         public string VerifyButtonText => ItemVerified ? "UNVERIFY" : "VERIFY";
 
-        public ObservableCollection<DeletableCardViewCellModel> AuditItems { get; } = new ObservableCollection<DeletableCardViewCellModel>();
-
         public VerifyAuditViewModel(Guid ticketId, string hash, string assignedTo)
+            : base(ticketId, hash, "Verify Item")
         {
-            _ticketId = ticketId;
-            _hash = hash;
             SubTitle = assignedTo;
             InitBase();
         }
 
-        internal override async void Init()
+        protected override void OnItemMarkedChanged()
         {
-            _ticketService = Resolver.Resolve<TicketService>();
-            _ticketService.OnApiErrorMessage += VmOnApiErrorMessage;
-
-            var permissions = _appService.GetPermissions();
-            if (permissions != null)
-            {
-                UserCanCreateVerifyTicket = permissions.CreateVerifyTicket;
-            }
-
-            Title = "Verify Item";
-            await Reload();
+            OnPropertyChanged(nameof(ItemVerified));
+            OnPropertyChanged(nameof(VerifyButtonText));
         }
 
-        /// <summary>
-        /// Reads the item and its count lines from the ticket.
-        /// </summary>
-        private async Task Reload()
+        protected override void ReadPermissions(SqlUserPermission permissions)
         {
-            IsBusy = true;
-            var item = await _ticketService.GetVerifyTicketItem(_ticketId, _hash);
-            IsBusy = false;
-
-            if (item == null)
-            {
-                return;
-            }
-
-            _itemId = item.Id;
-            ItemType = item.ItemType;
-            ItemName = item.Description;
-            ManufacturerName = $"{item.ManufacturerName} {item.Model}".Trim();
-            ItemNumber = item.ItemNumber;
-            ImageUrl = item.ImagePath;
-            ExpectedAmount = item.ExpectedCount.ToString();
-            CountedAmount = item.VerifiedCount.ToString();
-            ItemVerified = item.Verified;
-
-            AuditItems.Clear();
-            foreach (var line in item.Lines ?? Enumerable.Empty<VerifyTicketItemLineModel>())
-            {
-                AuditItems.Add(ToCell(line));
-            }
+            UserCanCreateVerifyTicket = permissions.CreateVerifyTicket;
         }
 
-        private DeletableCardViewCellModel ToCell(VerifyTicketItemLineModel line)
+        protected override Task<VerifyTicketItemLineModel> AddLine(int quantity, string notes)
         {
-            var detail = $"{line.VerifiedBy}, {line.VerifiedOn?.LocalDateTime:g}";
-            if (!string.IsNullOrWhiteSpace(line.Notes))
-            {
-                detail += "\n" + line.Notes;
-            }
-
-            return new DeletableCardViewCellModel
-            {
-                Id = line.Id,
-                Type = ItemType,
-                Title = ItemType == ItemType.UniqueItem ? ItemName : $"Qty: {line.Count}",
-                Detail = detail,
-                Value = line.Notes,
-                QuantityValue = line.Count,
-                ShowBadge = ItemType != ItemType.UniqueItem,
-                ImageUrl = ImageUrl,
-                ImageOpacity = 1
-            };
+            return _ticketService.VerifyItem(_ticketId, _itemId, _hash, notes, quantity);
         }
 
-        public bool HasCountLines()
+        protected override void OnQuantityAdjusted()
         {
-            return AuditItems.Any();
-        }
-
-        /// <summary>
-        /// Saves the note of a unique item's line.
-        /// </summary>
-        public async void UpdateUniqueNotes(DeletableCardViewCellModel item)
-        {
-            IsBusy = true;
-            await _ticketService.UpdateVerifyLineItem(item.Id, _ticketId, _hash, item.Value, item.QuantityValue ?? 1);
-            IsBusy = false;
-        }
-
-        /// <summary>
-        /// Saves a count line with its new quantity and its note.
-        /// </summary>
-        public async Task UpdateQuantityNotes(int quantity, CardViewCellModel item)
-        {
-            IsBusy = true;
-            var line = await _ticketService.UpdateVerifyLineItem(item.Id, _ticketId, _hash, item.Value, quantity);
-            IsBusy = false;
-
-            if (line != null)
-            {
-                await Reload();
-                QuantityVerifiedWasAdjusted?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public async Task TryUpdateItemQuantity(string quantityText, CardViewCellModel item)
-        {
-            if (int.TryParse(quantityText, out var quantity))
-            {
-                await UpdateQuantityNotes(quantity, item);
-            }
-        }
-
-        /// <summary>
-        /// Adds a count line of quantity with its note.
-        /// </summary>
-        public async Task AddQuantityValue(int quantity, string notes = null)
-        {
-            IsBusy = true;
-            var line = await _ticketService.VerifyItem(_ticketId, _itemId, _hash, notes, quantity);
-            IsBusy = false;
-
-            if (line != null)
-            {
-                await Reload();
-                CountedToast = $"{quantity} of {ItemName} counted";
-                ItemWasCounted?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public async Task TryParseQuantityValue(string quantityText, string notes)
-        {
-            if (int.TryParse(quantityText, out var quantity))
-            {
-                await AddQuantityValue(quantity, notes);
-            }
-        }
-
-        /// <summary>
-        /// Removes a count line.
-        /// </summary>
-        public async void DeleteAuditLineAndroid(DeletableCardViewCellModel item)
-        {
-            IsBusy = true;
-            var removed = await _ticketService.UnVerifyQuantityLine(_ticketId, item.Id);
-            IsBusy = false;
-
-            if (removed)
-            {
-                await Reload();
-                ItemWasUncounted?.Invoke(this, EventArgs.Empty);
-            }
+            QuantityVerifiedWasAdjusted?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
         /// Marks the item verified when it is not, else unverified.
         /// </summary>
-        public async Task ToggleVerified()
+        public Task ToggleVerified()
         {
-            await MarkVerified(!ItemVerified);
+            return ToggleMarked();
         }
 
         /// <summary>
         /// Marks the item verified.
         /// </summary>
-        public async Task ToolbarVerifyItem()
+        public Task ToolbarVerifyItem()
         {
-            if (!ItemVerified)
-            {
-                await MarkVerified(true);
-            }
-        }
-
-        private async Task MarkVerified(bool verified)
-        {
-            IsBusy = true;
-            var result = await _ticketService.MarkItemState(_ticketId, _hash, verified);
-            IsBusy = false;
-
-            if (result != null)
-            {
-                ItemVerified = verified;
-                ItemStatusChanged?.Invoke(this, EventArgs.Empty);
-            }
+            return MarkIfUnmarked();
         }
 
         internal override void LogAction(LogActionType type = LogActionType.Open, string message = null)

@@ -34,7 +34,7 @@ namespace Stubs.Server
             {
                 var request = c.Body<SuggestBarcodeRequestDto>() ?? new SuggestBarcodeRequestDto();
                 var codes = request.Barcodes ?? new List<string>();
-                var items = c.Store.Items.Where(i => codes.Any(code => Same(code, i.Barcode) || Same(code, i.Number)));
+                var items = c.Store.Items.Where(i => codes.Any(code => Same(code, i.Barcode) || Same(code, i.Number) || Same(code, i.Rfid)));
                 return Paged(c, ItemSuggestions(c.Store, items)
                     .Where(s => string.IsNullOrEmpty(request.ItemType) || Same(request.ItemType, s.Type) || Same(request.ItemType, s.ItemTypeName)
                         || (Same(request.ItemType, "UniqueTools") && s.ItemTypeName == "UniqueItem")));

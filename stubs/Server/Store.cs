@@ -282,6 +282,7 @@ namespace Stubs.Server
             s.Items.Add(It(2, 1, "T", "DRL-002", "100002", DemoUserId));
             s.Items.Add(It(3, 2, "T", "GRD-001", "100003", NorthJobId));
             s.Items.Add(It(4, 2, "T", "GRD-002", "100004", AlexUserId));
+            s.Items.Last().Rfid = "E28011606000020A4B2C0D31";
             s.Items.Add(It(5, 3, "Q", "LAD", "200001", MainWarehouseId, 4));
             s.Items.Add(It(6, 3, "Q", "LAD", "200001", NorthJobId, 1));
             s.Items.Add(It(7, 4, "M", "GLS", "300001", MainWarehouseId, 50));

@@ -150,6 +150,34 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("barcode", Store.Id(8, 3), Store.DemoUserId)); }, "the scan tracked");
         }
 
+        // J31: an RFID tag read by the TSL reader on the search home lists its item; the scan is tracked.
+        [Fact]
+        public async Task AnRfidReadListsItsItem()
+        {
+            await SignedIn();
+            await Ui.Show(() => new NavPage(new HomeSearchPage()));
+            await Ui.Page(p => p is HomeSearchPage);
+            await Ui.ReadRfids("E28011606000020A4B2C0D31");
+
+            var found = await Ui.Page(p => p is ItemSearchPage);
+            Assert.Equal("Angle Grinder", (await Cards(found)).Single().Title);
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("rfid", Store.Id(8, 4), Store.DemoUserId)); }, "the scan tracked");
+        }
+
+        // J31: a barcode read by the camera on the search home opens its item; the camera scan is tracked.
+        [Fact]
+        public async Task ACameraScanOpensItsItem()
+        {
+            await SignedIn();
+            await Ui.Show(() => new NavPage(new HomeSearchPage()));
+            var search = await Ui.Page(p => p is HomeSearchPage);
+            await Ui.Main(() => ((IMenuItemController)search.ToolbarItems.First(i => i.AutomationId == "BarcodeScanIcon")).Activate());
+            await Ui.CameraFrame("100001");
+
+            await Ui.Page(p => p is ItemDetailPage);
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("camera", Store.Id(8, 1), Store.DemoUserId)); }, "the scan tracked");
+        }
+
         [Fact]
         public async Task AnUnknownBarcodeShowsNoItemsFound()
         {

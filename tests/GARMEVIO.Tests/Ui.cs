@@ -73,6 +73,27 @@ namespace GARMEVIO.Tests
             Android.App.Application.Context.SendBroadcast(new Android.Content.Intent(GARMEVIO.Mobile.Droid.Platform.ScannerService_Droid.Constants.ACTION_BARCODE_CALLBACK_DECODING_DATA)
                 .PutExtra(GARMEVIO.Mobile.Droid.Platform.ScannerService_Droid.Constants.EXTRA_BARCODE_DECODING_DATA, System.Text.Encoding.Default.GetBytes(barcode)));
 
+        /// <summary>Tags read by the TSL reader (connected first, as its Bluetooth page does): trigger pulled, the tags, released.</summary>
+        public static async Task ReadRfids(params string[] epcs)
+        {
+            var manager = XLabs.Ioc.Resolver.Resolve<GARMEVIO.Mobile.Core.Interfaces.IScannerService>().GetConnectionManager();
+            var reader = TechnologySolutions.Rfid.AsciiProtocol.Extensions.ReaderConnectionManager.Readers[0];
+            if (manager.ConnectionState != TechnologySolutions.Rfid.AsciiProtocol.Extensions.ReaderConnectionState.Connected)
+                await manager.ConnectAsync(reader);
+            reader.Feed("SW: single");
+            foreach (var epc in epcs)
+                reader.Feed("EP: " + epc);
+            reader.Feed("SW: off");
+        }
+
+        /// <summary>The camera scan page shown sees a frame holding the barcode (drawn with ZXing.Net's writer).</summary>
+        public static async Task CameraFrame(string barcode)
+        {
+            var scanPage = (ZXing.Net.Mobile.Forms.ZXingScannerPage)await Page(p => p is ZXing.Net.Mobile.Forms.ZXingScannerPage);
+            var image = new ZXing.BarcodeWriterPixelData { Format = ZXing.BarcodeFormat.CODE_128, Options = { Width = 300, Height = 100 } }.Write(barcode);
+            await Main(() => scanPage.Feed(new ZXing.RGBLuminanceSource(image.Pixels, image.Width, image.Height, ZXing.RGBLuminanceSource.BitmapFormat.BGRA32)));
+        }
+
         public static Task Tap(Button button) => Main(() => ((IButtonController)button).SendClicked());
 
         /// <summary>

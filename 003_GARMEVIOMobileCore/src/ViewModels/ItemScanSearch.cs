@@ -12,8 +12,9 @@ using XLabs.Ioc;
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
     /// <summary>
-    /// The item search behind the scan boxes of the move, transfer and express pages: the same
-    /// barcode suggestions the hardware scanner listener uses, as scanned item models.
+    /// The item search behind the scan boxes of the move, transfer, express, pick, service request,
+    /// usage log and search home pages: the same barcode suggestions the hardware scanner listener
+    /// uses, as scanned item models.
     /// </summary>
     internal static class ItemScanSearch
     {

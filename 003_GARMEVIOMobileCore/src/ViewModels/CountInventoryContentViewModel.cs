@@ -19,25 +19,17 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// CurrentSortingType. Scanned or chosen items (and a kit's contents) are added as count
     /// lines. With createTicket the ticket is created first for the entity with the id given.
     /// </summary>
-    public class CountInventoryContentViewModel : BaseListingViewModel
+    public class CountInventoryContentViewModel : TicketContentViewModel
     {
-        private TicketService _ticketService;
         private KitService _kitService;
         private TrackingService _trackingService;
-        private readonly Guid _entityId;
         private List<VerifyTicketItemModel> _allItems = new List<VerifyTicketItemModel>();
 
         public event EventHandler FinishedRefreshing;
         public event EventHandler ItemCounted;
         public event EventHandler ItemUncounted;
-        public event EventHandler<CardViewCellModel> UniqueItemInfoClicked;
-        public event EventHandler<CardViewCellModel> QuantityItemInfoClicked;
 
-        public Guid TicketId { get; private set; }
-        public string TicketNumber { get; private set; }
-        public string AssignedTo { get; private set; }
         public bool IsStockpoint { get; private set; }
-        public bool NewTicket { get; private set; }
 
         /// <summary>
         /// The ticket as the count service holds it (its count location).
@@ -56,32 +48,19 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public string CountedToast { get; private set; }
 
-        /// <summary>
-        /// The item whose audit page was opened last, so the list can return to it.
-        /// </summary>
-        public Guid? LastDetailItemId { get; set; }
+        protected override string TicketName => "Count Ticket";
+        protected override string DoneLabel => "Counted";
 
         public CountInventoryContentViewModel(Guid id, bool createTicket, bool isStockpoint, string number = null, string assignedTo = null)
+            : base(id, createTicket, number, assignedTo)
         {
-            NewTicket = createTicket;
-            if (createTicket)
-            {
-                _entityId = id;
-            }
-            else
-            {
-                TicketId = id;
-            }
             IsStockpoint = isStockpoint;
-            TicketNumber = number;
-            AssignedTo = assignedTo;
             InitBase();
         }
 
         internal override void Init()
         {
-            _ticketService = Resolver.Resolve<TicketService>();
-            _ticketService.OnApiErrorMessage += VmOnApiErrorMessage;
+            base.Init();
             _kitService = Resolver.Resolve<KitService>();
             _trackingService = Resolver.Resolve<TrackingService>();
 
@@ -91,62 +70,27 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             UpdateTitle();
         }
 
-        private void UpdateTitle()
-        {
-            Title = string.IsNullOrEmpty(TicketNumber) ? "Count Ticket" : $"Count Ticket #{TicketNumber}";
-            SubTitle = AssignedTo;
-        }
-
         public CountTicket GetTicket(Guid countTicketId)
         {
             return _ticketService.GetTicket(countTicketId);
         }
 
         /// <summary>
-        /// Creates the ticket, filled with the entity's items, and loads them.
+        /// Creates the ticket, filled with the entity's items.
         /// </summary>
-        public async Task CreateTicket()
+        protected override Task<VerifyTicketModel> CreateTicketFor(Guid entityId)
         {
-            IsBusy = true;
-            var ticket = await _ticketService.CreateVerifyTicket(_entityId);
-            IsBusy = false;
-
-            if (ticket == null)
-            {
-                return;
-            }
-
-            NewTicket = false;
-            TicketId = ticket.Id;
-            TicketNumber = ticket.Number;
-            AssignedTo = ticket.AssignedTo;
-            UpdateTitle();
-
-            await Refresh();
+            return _ticketService.CreateVerifyTicket(entityId);
         }
 
-        public override async Task Refresh()
+        protected override Task ListItems(IEnumerable<VerifyTicketItemModel> results)
         {
-            if (TicketId == Guid.Empty)
-            {
-                return;
-            }
+            _allItems = results.ToList();
+            return ShowItems();
+        }
 
-            RefreshCalls++;
-            IsBusy = true;
-            IsLoading = true;
-
-            var results = await _ticketService.GetVerifyTicketItems(TicketId);
-
-            if (RefreshCalls == 1 && results?.Results != null)
-            {
-                _allItems = results.Results.ToList();
-                await ShowItems();
-            }
-
-            IsLoading = false;
-            IsBusy = false;
-            RefreshCalls--;
+        protected override void OnRefreshed()
+        {
             FinishedRefreshing?.Invoke(this, EventArgs.Empty);
         }
 
@@ -195,79 +139,30 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             await ItemsAdd(cells);
         }
 
-        private CardViewCellModel ToCell(VerifyTicketItemModel item)
+        protected override bool IsMarked(CardViewCellModel cell)
         {
-            CardViewCellModel cell;
-            if (item.IsUniqueItem)
-            {
-                cell = new CardViewCellModel
-                {
-                    Detail = $"{item.ManufacturerName} {item.Model}, Item #{item.ItemNumber}",
-                };
-            }
-            else
-            {
-                cell = new ExpandedCardViewCellModel
-                {
-                    Detail = $"Item #:{item.ItemNumber}",
-                    LeftLabelTag = "Expected",
-                    LeftAmount = item.ExpectedCount.ToString(),
-                    RightLabelTag = "Counted",
-                    RightAmount = item.VerifiedCount.ToString(),
-                };
-            }
-
-            cell.Id = item.Id;
-            cell.Value = item.InventoryHash;
-            cell.Title = item.Description;
-            cell.Type = item.ItemType;
-            cell.GroupedBy = item.GroupedBy;
-            cell.ImageUrl = item.ImagePath;
-            cell.IsCounted = item.Verified;
-            cell.IconUrl = AppInfo.Material.Icons.Info;
-            cell.ShowIcon = true;
-            cell.IconClickable = true;
-            cell.OnClicked += (s, e) =>
-            {
-                var model = (CardViewCellModel)s;
-                LastDetailItemId = model.Id;
-                if (model is ExpandedCardViewCellModel)
-                {
-                    QuantityItemInfoClicked?.Invoke(this, model);
-                }
-                else
-                {
-                    UniqueItemInfoClicked?.Invoke(this, model);
-                }
-            };
-            return cell;
+            return cell.IsCounted;
         }
 
-        /// <summary>
-        /// A tap on a unique item counts it, or uncounts it when it already is.
-        /// </summary>
-        public async Task UniqueItemOnTapped(CardViewCellModel item)
+        protected override void SetMarked(CardViewCellModel cell, bool marked)
         {
-            IsBusy = true;
-            if (item.IsCounted)
-            {
-                if (await _ticketService.UnVerifyUniqueItem(TicketId, item.Value))
-                {
-                    item.IsCounted = false;
-                    ItemUncounted?.Invoke(this, EventArgs.Empty);
-                }
-            }
-            else
-            {
-                var line = await _ticketService.AddItemToCountTicket(item.Id, TicketId, item.Value, 1);
-                if (line != null && await _ticketService.MarkItemState(TicketId, item.Value, true) != null)
-                {
-                    item.IsCounted = true;
-                    CountedToast = $"{item.Title} has been successfully counted";
-                    ItemCounted?.Invoke(this, EventArgs.Empty);
-                }
-            }
-            IsBusy = false;
+            cell.IsCounted = marked;
+        }
+
+        protected override Task<VerifyTicketItemLineModel> AddLine(Guid itemId, string hash, int quantity)
+        {
+            return _ticketService.AddItemToCountTicket(itemId, TicketId, hash, quantity);
+        }
+
+        protected override void OnItemMarked(string title)
+        {
+            CountedToast = $"{title} has been successfully counted";
+            ItemCounted?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnItemUnmarked()
+        {
+            ItemUncounted?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -276,7 +171,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public async Task UpdateQuantityItem(int quantity, ExpandedCardViewCellModel model)
         {
             IsBusy = true;
-            await _ticketService.AddItemToCountTicket(model.Id, TicketId, model.Value, quantity);
+            await AddLine(model.Id, model.Value, quantity);
             IsBusy = false;
         }
 
@@ -286,7 +181,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public async Task UpdateQuantityItemAndMarkItemCounted(int quantity, Guid itemId, string hash)
         {
             IsBusy = true;
-            var line = await _ticketService.AddItemToCountTicket(itemId, TicketId, hash, quantity);
+            var line = await AddLine(itemId, hash, quantity);
             IsBusy = false;
 
             if (line != null)
@@ -307,8 +202,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             if (result != null)
             {
                 var cell = Items.FirstOrDefault(x => x.Value == hash);
-                CountedToast = $"{cell?.Title} has been successfully counted";
-                ItemCounted?.Invoke(this, EventArgs.Empty);
+                OnItemMarked(cell?.Title);
             }
         }
 

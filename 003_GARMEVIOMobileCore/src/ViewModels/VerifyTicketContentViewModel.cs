@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Enums;
-using GARMEVIO.Mobile.Core.Services;
-using XLabs.Ioc;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
@@ -14,20 +12,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// with their expected and verified counts. With createTicket the ticket is created first:
     /// for the user's own tools when the id is empty, else for the entity with that id.
     /// </summary>
-    public class VerifyTicketContentViewModel : BaseListingViewModel
+    public class VerifyTicketContentViewModel : TicketContentViewModel
     {
-        private TicketService _ticketService;
-        private readonly Guid _entityId;
-
         public event EventHandler ItemVerified;
         public event EventHandler ItemUnverified;
-        public event EventHandler<CardViewCellModel> UniqueItemInfoClicked;
-        public event EventHandler<CardViewCellModel> QuantityItemInfoClicked;
-
-        public Guid TicketId { get; private set; }
-        public string TicketNumber { get; private set; }
-        public string AssignedTo { get; private set; }
-        public bool NewTicket { get; private set; }
 
         /// <summary>
         /// When set, verified items are left out of the list.
@@ -39,169 +27,68 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public string VerifiedToast { get; private set; }
 
-        /// <summary>
-        /// The item whose audit page was opened last, so the list can return to it.
-        /// </summary>
-        public Guid? LastDetailItemId { get; set; }
+        protected override string TicketName => "Verify Ticket";
+        protected override string DoneLabel => "Verified";
 
         public VerifyTicketContentViewModel(Guid id, bool createTicket, string number = null, string assignedTo = null)
+            : base(id, createTicket, number, assignedTo)
         {
-            NewTicket = createTicket;
-            if (createTicket)
-            {
-                _entityId = id;
-            }
-            else
-            {
-                TicketId = id;
-            }
-            TicketNumber = number;
-            AssignedTo = assignedTo;
             InitBase();
         }
 
         internal override void Init()
         {
-            _ticketService = Resolver.Resolve<TicketService>();
-            _ticketService.OnApiErrorMessage += VmOnApiErrorMessage;
+            base.Init();
 
             IsSearchable = false;
             EmptyTypeText = "Items";
             UpdateTitle();
         }
 
-        private void UpdateTitle()
-        {
-            Title = string.IsNullOrEmpty(TicketNumber) ? "Verify Ticket" : $"Verify Ticket #{TicketNumber}";
-            SubTitle = AssignedTo;
-        }
-
         /// <summary>
-        /// Creates the ticket and loads its items.
+        /// Creates the ticket: for the user's own tools when the id is empty.
         /// </summary>
-        public async Task CreateTicket()
+        protected override Task<VerifyTicketModel> CreateTicketFor(Guid entityId)
         {
-            IsBusy = true;
-            var ticket = _entityId == Guid.Empty
-                ? await _ticketService.CreateSelfVerifyTicket()
-                : await _ticketService.CreateVerifyTicket(_entityId);
-            IsBusy = false;
-
-            if (ticket == null)
-            {
-                return;
-            }
-
-            NewTicket = false;
-            TicketId = ticket.Id;
-            TicketNumber = ticket.Number;
-            AssignedTo = ticket.AssignedTo;
-            UpdateTitle();
-
-            await Refresh();
+            return entityId == Guid.Empty
+                ? _ticketService.CreateSelfVerifyTicket()
+                : _ticketService.CreateVerifyTicket(entityId);
         }
 
-        public override async Task Refresh()
+        protected override async Task ListItems(IEnumerable<VerifyTicketItemModel> results)
         {
-            if (TicketId == Guid.Empty)
-            {
-                return;
-            }
-
-            RefreshCalls++;
-            IsBusy = true;
-            IsLoading = true;
-
-            var results = await _ticketService.GetVerifyTicketItems(TicketId);
-
-            if (RefreshCalls == 1 && results?.Results != null)
-            {
-                var items = results.Results
-                    .Where(x => !FilterHideVerified || !x.Verified)
-                    .Select(ToCell)
-                    .ToList();
-                Items.Clear();
-                await ItemsAdd(items);
-            }
-
-            IsLoading = false;
-            IsBusy = false;
-            RefreshCalls--;
+            var items = results
+                .Where(x => !FilterHideVerified || !x.Verified)
+                .Select(ToCell)
+                .ToList();
+            Items.Clear();
+            await ItemsAdd(items);
         }
 
-        private CardViewCellModel ToCell(VerifyTicketItemModel item)
+        protected override bool IsMarked(CardViewCellModel cell)
         {
-            CardViewCellModel cell;
-            if (item.IsUniqueItem)
-            {
-                cell = new CardViewCellModel
-                {
-                    Detail = $"{item.ManufacturerName} {item.Model}, Item #{item.ItemNumber}",
-                };
-            }
-            else
-            {
-                cell = new ExpandedCardViewCellModel
-                {
-                    Detail = $"Item #:{item.ItemNumber}",
-                    LeftLabelTag = "Expected",
-                    LeftAmount = item.ExpectedCount.ToString(),
-                    RightLabelTag = "Verified",
-                    RightAmount = item.VerifiedCount.ToString(),
-                };
-            }
-
-            cell.Id = item.Id;
-            cell.Value = item.InventoryHash;
-            cell.Title = item.Description;
-            cell.Type = item.ItemType;
-            cell.GroupedBy = item.GroupedBy;
-            cell.ImageUrl = item.ImagePath;
-            cell.IsVerified = item.Verified;
-            cell.IconUrl = AppInfo.Material.Icons.Info;
-            cell.ShowIcon = true;
-            cell.IconClickable = true;
-            cell.OnClicked += (s, e) =>
-            {
-                var model = (CardViewCellModel)s;
-                LastDetailItemId = model.Id;
-                if (model is ExpandedCardViewCellModel)
-                {
-                    QuantityItemInfoClicked?.Invoke(this, model);
-                }
-                else
-                {
-                    UniqueItemInfoClicked?.Invoke(this, model);
-                }
-            };
-            return cell;
+            return cell.IsVerified;
         }
 
-        /// <summary>
-        /// A tap on a unique item verifies it, or unverifies it when it already is.
-        /// </summary>
-        public async Task UniqueItemOnTapped(CardViewCellModel item)
+        protected override void SetMarked(CardViewCellModel cell, bool marked)
         {
-            IsBusy = true;
-            if (item.IsVerified)
-            {
-                if (await _ticketService.UnVerifyUniqueItem(TicketId, item.Value))
-                {
-                    item.IsVerified = false;
-                    ItemUnverified?.Invoke(this, EventArgs.Empty);
-                }
-            }
-            else
-            {
-                var line = await _ticketService.VerifyItem(TicketId, item.Id, item.Value);
-                if (line != null && await _ticketService.MarkItemState(TicketId, item.Value, true) != null)
-                {
-                    item.IsVerified = true;
-                    VerifiedToast = $"{item.Title} has been successfully verified";
-                    ItemVerified?.Invoke(this, EventArgs.Empty);
-                }
-            }
-            IsBusy = false;
+            cell.IsVerified = marked;
+        }
+
+        protected override Task<VerifyTicketItemLineModel> AddLine(Guid itemId, string hash, int quantity)
+        {
+            return _ticketService.VerifyItem(TicketId, itemId, hash, count: quantity);
+        }
+
+        protected override void OnItemMarked(string title)
+        {
+            VerifiedToast = $"{title} has been successfully verified";
+            ItemVerified?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnItemUnmarked()
+        {
+            ItemUnverified?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -210,7 +97,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public async Task UpdateQuantityItem(int quantity, ExpandedCardViewCellModel model, bool isVerified)
         {
             IsBusy = true;
-            var line = await _ticketService.VerifyItem(TicketId, model.Id, model.Value, count: quantity);
+            var line = await AddLine(model.Id, model.Value, quantity);
             IsBusy = false;
 
             if (line != null && isVerified)
@@ -231,8 +118,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             if (result != null)
             {
                 model.IsVerified = true;
-                VerifiedToast = $"{model.Title} has been successfully verified";
-                ItemVerified?.Invoke(this, EventArgs.Empty);
+                OnItemMarked(model.Title);
             }
         }
 

@@ -1,14 +1,13 @@
 using System;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Scanner;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
     /// <summary>
     /// Lists employees for browsing or verifying their tools, or for picking one (selection).
     /// </summary>
-    public class EmployeeListingViewModel : BaseListingViewModel
+    public class EmployeeListingViewModel : EntitySearchListingViewModel
     {
         private readonly bool _isSelection;
 
@@ -46,47 +45,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             await Refresh();
         }
 
-        public override async Task Refresh()
+        public override Task Refresh()
         {
-            RefreshCalls++;
-            IsLoading = true;
-            var search = new EntitySearch(_searchService, SearchBarText, EntityFilterType.Employee, Page, PageSize);
-            await search.Search();
-
-            Page = search.Page;
-            PageSize = search.PageSize;
-            TotalRecordCount = search.TotalRecordCount;
-            if (RefreshCalls == 1)
-            {
-                foreach (var model in search.Results)
-                {
-                    Items.Add(model);
-                }
-            }
-            IsLoading = false;
-            RefreshCalls--;
-        }
-
-        /// <summary>
-        /// Replaces the list with the employees a scan found.
-        /// </summary>
-        public void RefreshFromBarCode(EntitiesScannedEventArgs e)
-        {
-            RefreshCalls++;
-            IsLoading = true;
-            Page = e.Page;
-            PageSize = e.PageSize;
-            TotalRecordCount = e.TotalResults;
-            if (RefreshCalls == 1)
-            {
-                Items.Clear();
-                foreach (var model in e.Entities)
-                {
-                    Items.Add(model);
-                }
-            }
-            IsLoading = false;
-            RefreshCalls--;
+            return SearchEntities(EntityFilterType.Employee);
         }
     }
 }

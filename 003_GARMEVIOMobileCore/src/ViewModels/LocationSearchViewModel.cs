@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
-using GARMEVIO.Mobile.Core.Scanner;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
@@ -10,7 +9,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// optionally to transferable locations only; the Employee filter lists employees, for the
     /// destinations and the express check's employee that may be one.
     /// </summary>
-    public class LocationSearchViewModel : BaseListingViewModel
+    public class LocationSearchViewModel : EntitySearchListingViewModel
     {
         private readonly bool _isCount;
         private readonly bool _transferrableOnly;
@@ -50,47 +49,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             await Refresh();
         }
 
-        public override async Task Refresh()
+        public override Task Refresh()
         {
-            RefreshCalls++;
-            IsLoading = true;
-            var search = new EntitySearch(_searchService, SearchBarText, CurrentFilter, Page, PageSize, _transferrableOnly);
-            await search.Search();
-
-            Page = search.Page;
-            PageSize = search.PageSize;
-            TotalRecordCount = search.TotalRecordCount;
-            if (RefreshCalls == 1)
-            {
-                foreach (var model in search.Results)
-                {
-                    Items.Add(model);
-                }
-            }
-            IsLoading = false;
-            RefreshCalls--;
-        }
-
-        /// <summary>
-        /// Replaces the list with the locations a scan found.
-        /// </summary>
-        public void RefreshFromBarCode(EntitiesScannedEventArgs e)
-        {
-            RefreshCalls++;
-            IsLoading = true;
-            Page = e.Page;
-            PageSize = e.PageSize;
-            TotalRecordCount = e.TotalResults;
-            if (RefreshCalls == 1)
-            {
-                Items.Clear();
-                foreach (var model in e.Entities)
-                {
-                    Items.Add(model);
-                }
-            }
-            IsLoading = false;
-            RefreshCalls--;
+            return SearchEntities(CurrentFilter, _transferrableOnly);
         }
     }
 }

@@ -211,30 +211,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public async Task<List<ScannedItemModel>> GetScannedItems(List<string> codes, Guid? countTicketId, bool fromCamera, string itemType)
         {
-            var result = new List<ScannedItemModel>();
-
-            IsBusy = true;
-            var searchResult = await _searchService.GetBarcodeRfidSuggestions(codes, 1, 25, countTicketId, itemType);
-            IsBusy = false;
-
-            if (searchResult?.Results != null)
-            {
-                foreach (var suggestion in searchResult.Results)
-                    result.Add(new ScannedItemModel
-                    {
-                        Id = suggestion.Id,
-                        Description = suggestion.Value,
-                        Type = suggestion.Type,
-                        ItemTypeName = suggestion.ItemTypeName,
-                        Number = suggestion.Number,
-                        ManufacturerName = suggestion.ManufacturerName,
-                        ModelName = suggestion.ModelName,
-                        CategoryName = suggestion.CategoryName,
-                        Image = suggestion.Image,
-                        IsTransferable = suggestion.IsTransferable,
-                        AssignedToName = suggestion.AssignedToName
-                    });
-            }
+            var result = await ItemScanSearch.Search(this, _searchService, codes, countTicketId, itemType);
 
             // A camera scan is tracked only when it finds exactly one unique item.
             if (fromCamera && result.Count == 1)

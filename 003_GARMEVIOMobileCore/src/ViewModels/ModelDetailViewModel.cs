@@ -8,7 +8,6 @@ using GARMEVIO.Mobile.Core.Enums;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Helpers;
-using Plugin.Media;
 using Plugin.Media.Abstractions;
 using XLabs.Ioc;
 
@@ -346,22 +345,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// Takes a photo with the rear camera; null when the camera is unavailable or the user
         /// cancels.
         /// </summary>
-        public async Task<MediaFile> TakePicture()
+        public Task<MediaFile> TakePicture()
         {
-            if (!await CrossMedia.Current.Initialize() ||
-                !CrossMedia.Current.IsCameraAvailable ||
-                !CrossMedia.Current.IsTakePhotoSupported)
-            {
-                return null;
-            }
-
-            return await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
-            {
-                SaveToAlbum = false,
-                Name = "model.jpg",
-                PhotoSize = PhotoSize.Full,
-                DefaultCamera = CameraDevice.Rear
-            });
+            return RearCameraPhoto.Take("model.jpg");
         }
 
         #endregion

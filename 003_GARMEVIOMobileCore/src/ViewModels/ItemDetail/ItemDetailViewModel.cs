@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Interfaces;
 using GARMEVIO.Mobile.Helpers;
-using Plugin.Media;
 using Plugin.Media.Abstractions;
 using XLabs.Ioc;
 
@@ -436,22 +435,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
         /// Takes a photo with the rear camera; null when the camera is unavailable or the user
         /// cancels.
         /// </summary>
-        public async Task<MediaFile> TakePicture()
+        public Task<MediaFile> TakePicture()
         {
-            if (!await CrossMedia.Current.Initialize() ||
-                !CrossMedia.Current.IsCameraAvailable ||
-                !CrossMedia.Current.IsTakePhotoSupported)
-            {
-                return null;
-            }
-
-            return await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
-            {
-                SaveToAlbum = false,
-                Name = "item.jpg",
-                PhotoSize = PhotoSize.Full,
-                DefaultCamera = CameraDevice.Rear
-            });
+            return RearCameraPhoto.Take("item.jpg");
         }
 
         #endregion

@@ -36,6 +36,10 @@ namespace GARMEVIO.Tests
             var scanBox = Ui.All<EntryClickableImageLayout>(pick).First();
             await Ui.Main(() => { scanBox.Entry.Text = "100002"; scanBox.Entry.SendCompleted(); });
             await Card(pick, null, c => c.SelectedToolItemId == drill);
+            // The line, now fully picked, is saved as picked while the app holds its navigation
+            // guard (AppInfo.IsNavigationAvailable); a submit before that save ends does nothing.
+            var line = await Ui.Main(() => (GARMEVIO.Mobile.Core.ViewModels.PickTicketModelViewModel)pick.BindingContext);
+            await Ui.Until(() => line.IsPicked, "the line saved as picked");
 
             await Ui.TapToolbar(pick, "");
             HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));

@@ -61,10 +61,8 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J22: counting a location: its ticket lists what it holds; a code typed in the scan box is
-        // counted on that ticket.
-        [Fact]
-        public async Task CountingALocationCountsTheScannedItem()
+        /// <summary>Count Location or Employee → North Job Site: the ticket made for it, listing the grinder it holds.</summary>
+        static async Task<Page> CountNorthJobSite()
         {
             Holds(Store.NorthJobId, Store.Id(8, 3));
             var home = await Begin(await Ui.Main(() => new CountInventoryHomePage()));
@@ -74,6 +72,15 @@ namespace GARMEVIO.Tests
             var page = await Ui.Page(p => p is CountInventoryContentPage);
             var vm = (CountInventoryContentViewModel)page.BindingContext;
             await Ui.Until(() => vm.Items.Any(i => i.Title == "Angle Grinder"), "the location's items");
+            return page;
+        }
+
+        // J22: counting a location: its ticket lists what it holds; a code typed in the scan box is
+        // counted on that ticket.
+        [Fact]
+        public async Task CountingALocationCountsTheScannedItem()
+        {
+            var page = await CountNorthJobSite();
 
             await Ui.Main(() =>
             {
@@ -89,6 +96,19 @@ namespace GARMEVIO.Tests
                 Assert.Equal(Store.NorthJobId, ticket.EntityId);
                 Assert.Equal(1, ticket.Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Expected);
             }
+        }
+
+        // J22: on the ticket just made for a location, a barcode from the device's scanner is
+        // counted on that ticket.
+        [Fact]
+        public async Task ScanningOnANewCountTicketCountsTheItem()
+        {
+            var page = await CountNorthJobSite();
+            var ticketId = ((CountInventoryContentViewModel)page.BindingContext).TicketId;
+
+            Ui.ScanBarcode("100003");
+
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Counted == 1; }, "the grinder counted");
         }
     }
 }

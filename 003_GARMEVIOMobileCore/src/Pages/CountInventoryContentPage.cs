@@ -337,6 +337,8 @@ namespace GARMEVIO.Mobile.Core.Pages
         private async void SetupTicket()
         {
             await ViewModel.CreateTicket();
+            _scannerListener.CountTicketId = ViewModel.TicketId;
+            _scannerListener.Start();
             ShowToast("Created Ticket #" + ViewModel.TicketNumber, "You can return to this ticket via Browse Tickets",
                 5);
         }
@@ -344,8 +346,8 @@ namespace GARMEVIO.Mobile.Core.Pages
         private void OnPageAppearing(object sender, EventArgs e)
         {
             // On the first appearance of a page that creates its ticket, this step is skipped
-            // because SetupTicket is still creating the ticket. The scanner listener is therefore
-            // not started until the next appearance.
+            // because SetupTicket is still creating the ticket. SetupTicket keys the scanner
+            // listener to the ticket it made and starts it.
             Device.BeginInvokeOnMainThread(async () =>
             {
                 if (_createTicket && _firstAppearCreating)

@@ -20,8 +20,13 @@ namespace GARMEVIO.Mobile.Core.Scanner
         /// <summary>
         /// Passed to every suggestion search to narrow the results.
         /// </summary>
-        private readonly Guid? _countTicketId;
+        private Guid? _countTicketId;
         private readonly string _itemType;
+
+        /// <summary>
+        /// The count ticket the suggestions are narrowed to; a page that creates its ticket sets it once the ticket is made.
+        /// </summary>
+        public Guid? CountTicketId { get => _countTicketId; set => _countTicketId = value; }
 
         public ItemScannerListener(Guid? countTicketId = null, bool onlyTransferrable = false, bool allowSerialTransfer = false, bool listenForRfids = true, string itemType = null) : base(listenForRfids: listenForRfids)
         {

@@ -338,13 +338,18 @@ namespace GARMEVIO.Mobile.Core.Pages
         {
             await ViewModel.CreateTicket();
             _scannerListener.CountTicketId = ViewModel.TicketId;
-            _scannerListener.Start();
+            // Only a page still shown listens; a page left meanwhile starts it on its next appearance.
+            if (_shown)
+                _scannerListener.Start();
             ShowToast("Created Ticket #" + ViewModel.TicketNumber, "You can return to this ticket via Browse Tickets",
                 5);
         }
 
+        private bool _shown;
+
         private void OnPageAppearing(object sender, EventArgs e)
         {
+            _shown = true;
             // On the first appearance of a page that creates its ticket, this step is skipped
             // because SetupTicket is still creating the ticket. SetupTicket keys the scanner
             // listener to the ticket it made and starts it.
@@ -381,6 +386,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            _shown = false;
             _scannerListener.Stop();
         }
 

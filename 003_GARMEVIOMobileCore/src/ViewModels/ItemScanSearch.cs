@@ -64,6 +64,34 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         }
 
         /// <summary>
+        /// The forms for one item (service request, usage log) take the last item chosen: its tool,
+        /// whose card becomes the only one in the list. Null, with the list left as it was, when
+        /// nothing was chosen or the tool is not found.
+        /// </summary>
+        public static async Task<ToolModel> ShowLastChosenItem(ToolService toolService, List<TransferItemChoice> items, ICollection<CardViewCellModel> cards)
+        {
+            var choice = items?.LastOrDefault();
+            if (choice == null)
+                return null;
+
+            var tool = await toolService.GetToolById(choice.ItemId, choice.ItemType);
+            if (tool == null)
+                return null;
+
+            cards.Clear();
+            cards.Add(new CardViewCellModel
+            {
+                Id = tool.Id,
+                Title = tool.ModelDescription,
+                Detail = tool.ToolDescription,
+                LeftText = tool.Number,
+                ImageUrl = tool.Image,
+                Type = choice.ItemType
+            });
+            return tool;
+        }
+
+        /// <summary>
         /// The first page of 25 suggestions for the codes, as scanned item models; the view model
         /// is busy while the server is asked.
         /// </summary>

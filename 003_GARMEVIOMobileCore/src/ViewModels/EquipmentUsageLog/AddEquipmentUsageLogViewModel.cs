@@ -197,24 +197,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels.EquipmentUsageLog
         /// </summary>
         public async Task AddItemsToEquipmentLog(List<TransferItemChoice> items)
         {
-            var choice = items?.LastOrDefault();
-            if (choice == null)
-                return;
-
-            var tool = await _toolService.GetToolById(choice.ItemId, choice.ItemType);
+            var tool = await ItemScanSearch.ShowLastChosenItem(_toolService, items, Items);
             if (tool == null)
                 return;
 
-            Items.Clear();
-            Items.Add(new CardViewCellModel
-            {
-                Id = tool.Id,
-                Title = tool.ModelDescription,
-                Detail = tool.ToolDescription,
-                LeftText = tool.Number,
-                ImageUrl = tool.Image,
-                Type = choice.ItemType
-            });
             OnPropertyChanged(nameof(ListHeight));
 
             SelectedItemId = tool.Id;

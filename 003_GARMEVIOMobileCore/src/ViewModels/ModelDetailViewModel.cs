@@ -264,10 +264,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public void SetCellsEditMode(bool editMode)
         {
-            foreach (var row in Sections.SelectMany(s => s).OfType<FormRowViewCellModel>())
-            {
-                row.EditingCell = editMode;
-            }
+            ItemDetail.ItemDetailViewModel.SetCellsEditMode(Sections, editMode);
         }
 
         /// <summary>

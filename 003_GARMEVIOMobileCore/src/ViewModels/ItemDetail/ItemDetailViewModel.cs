@@ -330,7 +330,16 @@ namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
         /// </summary>
         public void SetCellsEditMode(bool editMode)
         {
-            foreach (var row in Sections.SelectMany(s => s).OfType<FormRowViewCellModel>())
+            SetCellsEditMode(Sections, editMode);
+        }
+
+        /// <summary>
+        /// Puts every form row of the sections into (or out of) edit mode; the model detail page's
+        /// rows too.
+        /// </summary>
+        internal static void SetCellsEditMode(IEnumerable<BaseCellModelCollection> sections, bool editMode)
+        {
+            foreach (var row in sections.SelectMany(s => s).OfType<FormRowViewCellModel>())
             {
                 row.EditingCell = editMode;
             }

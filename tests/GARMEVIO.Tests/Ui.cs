@@ -100,7 +100,18 @@ namespace GARMEVIO.Tests
         /// Shows a page as the app's only page, the way the login pages are shown; as Android does
         /// when the main page changes, the modal pages still open go.
         /// </summary>
-        public static Task<Page> Show(Func<Page> create) => Main(() =>
+        public static async Task<Page> Show(Func<Page> create)
+        {
+            // A test begins from its own state: a dialog an earlier test left open is closed first.
+            for (var left = HeadlessPlatform.OpenDialog; left != null; left = HeadlessPlatform.OpenDialog)
+            {
+                HeadlessPlatform.Answer(left.Buttons[0]);
+                await Until(() => !left.IsOpen, "the left dialog to close");
+            }
+            return await ShowPage(create);
+        }
+
+        static Task<Page> ShowPage(Func<Page> create) => Main(() =>
         {
             var navigation = Application.Current.MainPage?.Navigation;
             while (navigation?.ModalStack.Count > 0)

@@ -122,8 +122,8 @@ namespace GARMEVIO.Tests
             return (detail, vm);
         }
 
-        // J18: a submitted requisition shows its parties and items; a comment made on its header
-        // and Submit Changes save it (PUT) and post the comment on the requisition.
+        // J18: a submitted requisition shows its parties and items; its note edited, a comment made
+        // on its header and Submit Changes save it (PUT) with the note and post the comment on the requisition.
         [Fact]
         public async Task ASubmittedRequisitionIsViewedAndEdited()
         {
@@ -131,7 +131,8 @@ namespace GARMEVIO.Tests
             Assert.Equal("South Job Site", vm.RequestFor);
             await Ui.TapView(Ui.All<View>(detail).First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
             var edit = await Ui.Page(p => p is EditRequisitionPage);
-            await Ui.Main(() => Ui.All<Editor>(edit).First().Text = "Please bring a spare disc");
+            await Ui.Main(() => Ui.All<Editor>(edit).First(e => e.Text == "Week two").Text = "Week two, gate 3");
+            await Ui.Main(() => edit.FindByName<Editor>("Comment").Text = "Please bring a spare disc");
             await Ui.TapToolbar(edit, "Actions");
             var sheet = await Ui.Dialog();
             HeadlessPlatform.Answer("Submit Changes");
@@ -142,6 +143,7 @@ namespace GARMEVIO.Tests
             lock (Store.Current.Lock)
             {
                 Assert.Equal("Submitted", Store.Current.FindRequisition(Store.SeededRequisitionId).Header.Status);
+                Assert.Equal("Week two, gate 3", Store.Current.FindRequisition(Store.SeededRequisitionId).Header.Note);
                 Assert.Contains(Store.Current.Messages, m => m.RecordId == Store.SeededRequisitionId && m.Message == "Please bring a spare disc");
             }
         }

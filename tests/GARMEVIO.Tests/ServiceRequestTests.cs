@@ -70,7 +70,8 @@ namespace GARMEVIO.Tests
         }
 
         // J26: "+" on the usage list logs hours of an item entered by its code, charged to a cost
-        // center picked from the list; the entry is then listed.
+        // center picked from the list, its times picked before its dates; the entry is saved with
+        // the times shown and then listed.
         [Fact]
         public async Task ALoggedEquipmentUsageIsListed()
         {
@@ -90,11 +91,23 @@ namespace GARMEVIO.Tests
             await Ui.TapView(Row(add, "AddEquipmetUsage_HoursUsed"));
             await Ui.AnswerPrompt("2.5");
             await Ui.Until(() => form.HoursUsed == 2.5m && HeadlessPlatform.CurrentPage == add, "the hours");
+            // As the pickers set them: first the times, then only the dates.
+            var start = Ui.Find<LabelDateTimePickerLayout>(add, "startDate").DatePicker;
+            var end = Ui.Find<LabelDateTimePickerLayout>(add, "endDate").DatePicker;
+            var day = System.DateTime.Now.Date.AddDays(-1);
+            await Ui.Main(() => { start._timePicker.Time = new System.TimeSpan(7, 0, 0); end._timePicker.Time = new System.TimeSpan(10, 30, 0); });
+            await Ui.Main(() => { start._datePicker.Date = day; end._datePicker.Date = day; });
+            Assert.Equal((day.ToString("MM/dd/yyyy") + " 07:00 AM", day.ToString("MM/dd/yyyy") + " 10:30 AM"), (start.Text, end.Text));
 
             await Ui.Tap(Ui.Find<Button>(add, "Submit"));
             var dialog = await Ui.Dialog();
             HeadlessPlatform.Answer(dialog.Buttons[0]);
             Assert.Equal("Equipment Usage Log Created Successfully.", dialog.Message);
+            lock (Store.Current.Lock)
+            {
+                var saved = Store.Current.EquipmentUsages.Single(u => u.ItemId == Store.Id(8, 4));
+                Assert.Equal((day.AddHours(7), day.AddHours(10.5)), (saved.StartDate, saved.EndDate));
+            }
 
             var listed = await Ui.Page(p => p is EquipmentUsageLogPage && p != list);
             var rows = ((EquipmentUsageLogListViewModel)listed.BindingContext).Items;

@@ -343,9 +343,8 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
 
             _startDateLayout.DatePicker._datePicker.DateSelected += ( object sender, DateChangedEventArgs args) => 
             {
-                // Only the date part is stored here, with midnight as the time. A time picked
-                // earlier is lost until the time picker raises PropertyChanged again.
-                ViewModel.StartDate = DateTime.SpecifyKind(_startDateLayout.DatePicker._datePicker.Date,DateTimeKind.Utc);
+                // The new date is stored with the time the time picker holds.
+                ViewModel.StartDate = DateTime.SpecifyKind(_startDateLayout.DatePicker._datePicker.Date + _startDateLayout.DatePicker._timePicker.Time,DateTimeKind.Utc);
             };
 
             _startDateLayout.DatePicker._timePicker.PropertyChanged += delegate (object sender, System.ComponentModel.PropertyChangedEventArgs args)
@@ -361,9 +360,8 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
 
             _endDateLayout.DatePicker._datePicker.DateSelected += (object sender, DateChangedEventArgs args) =>
             {
-                // Selecting a new end date resets the stored end to midnight of that day. Any
-                // earlier time choice no longer counts until the time picker changes again.
-                ViewModel.EndDate = DateTime.SpecifyKind(_endDateLayout.DatePicker._datePicker.Date, DateTimeKind.Utc);
+                // Selecting a new end date keeps the time the time picker holds.
+                ViewModel.EndDate = DateTime.SpecifyKind(_endDateLayout.DatePicker._datePicker.Date + _endDateLayout.DatePicker._timePicker.Time, DateTimeKind.Utc);
             };
 
             _endDateLayout.DatePicker._timePicker.PropertyChanged += delegate (object sender, System.ComponentModel.PropertyChangedEventArgs args)

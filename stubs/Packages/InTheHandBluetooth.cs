@@ -1,6 +1,7 @@
 // Stand-in for InTheHand.Bluetooth (not served here): Bluetooth LE scanning, as the wireless tag scan calls it.
 // A plain stand-in: the radio is on, and an advertisement is raised only when fed (Bluetooth.Feed, by a test or the host)
-// while a scan runs.
+// while a scan runs. A tag fed advertises as a real one does: its manufacturer data keyed by its maker's Bluetooth SIG
+// company identifier (a Milwaukee Tool tag: 0x0165, 357), then the tag's id.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -14,7 +14,7 @@ namespace Stubs.Server
 {
     public partial class Store
     {
-        /// <summary>The tag model of the seeded tags (the tests register a scannable model under this id).</summary>
+        /// <summary>The tag model of the seeded tags: the wireless library's Milwaukee Tool model (company identifier 0x0165).</summary>
         public static readonly Guid WirelessTagModelId = Id(20, 1);
         /// <summary>The seeded tag on DRL-001 (Main Warehouse) and the one on GRD-001 (North Job Site).</summary>
         public const string DrillTagUniqueId = "A1B2C3D4";

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using GARMEVIO.Library.Wireless;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Core.Services;
@@ -23,19 +22,13 @@ namespace GARMEVIO.Tests
         public WirelessTests(AppFixture app) { }
 
         /// <summary>
-        /// Bluetooth SIG's company identifier for tests (0xFFFF, no maker's): the tests' host adds a
-        /// scannable tag model under it, with the seeded tags' model id.
+        /// Milwaukee Tool's Bluetooth SIG company identifier (357): the stand-in tags advertise as the
+        /// wireless library's Milwaukee model, the seeded tags' model.
         /// </summary>
-        const ushort TestCompanyId = 0xFFFF;
+        const ushort MilwaukeeCompanyId = 0x0165;
 
         static async Task Begin()
         {
-            lock (TagDetectionService.AllScannableTags)
-                if (!TagDetectionService.AllScannableTags.Any(t => t.TagModelId == Store.WirelessTagModelId))
-                    TagDetectionService.AllScannableTags.Add(new TagModel
-                    {
-                        TagModelId = Store.WirelessTagModelId, Manufacturer = TagManufacturer.Align, Model = "Test Tag", CompanyId = TestCompanyId
-                    });
             await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
             await await Ui.Main(() => new UserService().ValidateSession());
         }
@@ -43,7 +36,7 @@ namespace GARMEVIO.Tests
         /// <summary>A tag heard by the radio: its manufacturer data carries the tag's id (hex) after the company identifier.</summary>
         static void Hear(string mac, string uniqueId) =>
             Bluetooth.Feed(new BluetoothAdvertisingEvent(new BluetoothDevice(mac, null, false), -50,
-                new Dictionary<ushort, byte[]> { { TestCompanyId, Convert.FromHexString(uniqueId) } }));
+                new Dictionary<ushort, byte[]> { { MilwaukeeCompanyId, Convert.FromHexString(uniqueId) } }));
 
         static async Task<Page> Open(string button)
         {

@@ -11,10 +11,18 @@ namespace GARMEVIO.Library.Wireless
     public class TagDetectionService
     {
         /// <summary>
-        /// The tag models a scan can recognise. None are listed here: the makers' identifiers are
-        /// not part of this code, so the host adds the models it supports.
+        /// The tag models a scan can recognise, one per maker whose Bluetooth SIG company identifier
+        /// is public: Milwaukee Tool (357, 0x0165). Align and Dewalt are not listed, as no public
+        /// company identifier of theirs is known here.
         /// </summary>
-        public static List<TagModel> AllScannableTags { get; } = new List<TagModel>();
+        public static List<TagModel> AllScannableTags { get; } = new List<TagModel>
+        {
+            new TagModel
+            {
+                TagModelId = new Guid("00000020-0000-0000-0000-000000000001"), Manufacturer = TagManufacturer.Milwaukee,
+                Model = "Tick", CompanyId = 0x0165
+            }
+        };
 
         /// <summary>
         /// The first manufacturer data record, or null when there is none or it is too short to

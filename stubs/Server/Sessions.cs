@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using GARMEVIO.Mobile.Shared.Dto;
 using GARMEVIO.Users.Contracts;
 using Microsoft.AspNetCore.Routing;
+using Newtonsoft.Json.Linq;
 using static Stubs.Server.StubServer;
 
 namespace Stubs.Server
@@ -18,8 +19,16 @@ namespace Stubs.Server
 
         public static void Map(IEndpointRouteBuilder api)
         {
-            // No seeded user signs in through single sign-on.
-            MapRest(api, "POST", "/sessions/identityproviderinformation", c => new IdentityProviderInformationDto(), anonymous: true);
+            // A user whose org signs in through an identity provider is redirected to the sign-in
+            // page's single sign-on form (on the sign-in port of the host asked); others are not.
+            MapRest(api, "POST", "/sessions/identityproviderinformation", c =>
+            {
+                var user = c.Store.FindUser((string)c.Body<JObject>()?["email"]);
+                return new IdentityProviderInformationDto
+                {
+                    SamlRedirectUrl = user?.SignsInThroughIdentityProvider == true ? $"{c.Http.Request.Scheme}://{c.Http.Request.Host.Host}:{SignInPort}/authorize?sso=true" : null
+                };
+            }, anonymous: true);
 
             // "sessions" (licence look-up) and "Sessions" (session for the chosen source): routes
             // match case-insensitively, so one route serves both.

@@ -4,10 +4,12 @@
 // is a plain user name and password form; its POST checks the credentials against the seeded
 // users, opens a session and produces the field data that UserService.LoginSuccessCallback reads:
 // a JSON object {"clusterName":"local","token":...,"assetEmployeeId":...,"tokenMessage":...}.
-// The HTML answer hands that string to the web view's bridge (invokeTWLoadMobileSessionToken, the
-// name JSBridge exports) and shows it in <pre id="fieldData">; a POST that accepts
-// application/json gets the string itself as the body (401 when the credentials are wrong, with
-// token null and the message in tokenMessage).
+// It is also the identity provider's page that single sign-on redirects to ("/authorize?sso=true",
+// see Sessions): there the data is the session data LoginPage's SSO callback reads,
+// "orgId;userId;token". The HTML answer shows the data in <pre id="fieldData">, and its script,
+// which holds the data as a string (the stand-in web view runs script without a DOM), hands it to
+// the web view's bridge (jsBridge.invokeTWLoadMobileSessionToken, the name JSBridge exports); a POST that accepts application/json gets the string itself as the body (401 when the
+// credentials are wrong, with token null and the message in tokenMessage).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +38,7 @@ namespace Stubs.Server
             var form = http.Request.HasFormContentType ? await http.Request.ReadFormAsync() : null;
             string user = form?["username"], password = form?["password"];
             int.TryParse(http.Request.Query["source_id"].FirstOrDefault(), out var sourceId);
+            var sso = http.Request.Query["sso"].FirstOrDefault() == "true";
             var wantsJson = http.Request.Headers.Accept.Any(a => a != null && a.Contains("application/json"));
 
             var store = Store.Current;
@@ -52,7 +55,7 @@ namespace Stubs.Server
                     { "tokenMessage", found == null ? Sessions.WrongCredentials : null }
                 };
             }
-            var data = JsonConvert.SerializeObject(fields);
+            var data = sso && fields["token"] != null ? $"{Store.OrgId};{fields["assetEmployeeId"]};{fields["token"]}" : JsonConvert.SerializeObject(fields);
 
             if (wantsJson) return Results.Text(data, "application/json", Encoding.UTF8, fields["token"] == null ? 401 : 200);
             if (fields["token"] == null) return Form(http, Sessions.WrongCredentials, 401);
@@ -61,7 +64,7 @@ namespace Stubs.Server
                        "<p>Signed in.</p>\n" +
                        $"<pre id=\"fieldData\">{WebUtility.HtmlEncode(data)}</pre>\n" +
                        "<script>\n" +
-                       "var fieldData = document.getElementById('fieldData').textContent;\n" +
+                       $"var fieldData = {JsonConvert.SerializeObject(data, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeHtml })};\n" +
                        "if (window.invokeTWLoadMobileSessionToken) { window.invokeTWLoadMobileSessionToken(fieldData); }\n" +
                        "else if (window.jsBridge && window.jsBridge.invokeTWLoadMobileSessionToken) { window.jsBridge.invokeTWLoadMobileSessionToken(fieldData); }\n" +
                        "</script>\n</body></html>\n";

@@ -17,6 +17,8 @@ namespace Stubs.Server
         public string UserName { get; set; }
         public string Email { get; set; }
         public string Password { get; set; }
+        /// <summary>The user's org signs in through an identity provider (single sign-on).</summary>
+        public bool SignsInThroughIdentityProvider { get; set; }
         /// <summary>The stockpoint the user is assigned to (SelfDto.AssignedToId).</summary>
         public Guid AssignedToId { get; set; }
         /// <summary>Permission id to its view, edit and execute flags.</summary>
@@ -74,6 +76,7 @@ namespace Stubs.Server
         public static readonly Guid ViewerUserId = Id(1, 3);
         public static readonly Guid BeaEmployeeId = Id(1, 4);
         public static readonly Guid CarlEmployeeId = Id(1, 5);
+        public static readonly Guid SamUserId = Id(1, 6);
 
         public List<User> Users { get; } = new List<User>();
         public List<EmployeeDetailDto> Employees { get; } = new List<EmployeeDetailDto>();
@@ -251,6 +254,7 @@ namespace Stubs.Server
             s.Users.Add(new User { Id = DemoUserId, UserName = "demo", Email = "demo@example.com", Password = "demo123", AssignedToId = MainWarehouseId, Permissions = Permissions(true) });
             s.Users.Add(new User { Id = AlexUserId, UserName = "alex", Email = "alex@example.com", Password = "alex123", AssignedToId = YardStockId, Permissions = Permissions(true) });
             s.Users.Add(new User { Id = ViewerUserId, UserName = "viewer", Email = "viewer@example.com", Password = "viewer123", AssignedToId = MainWarehouseId, Permissions = Permissions(false) });
+            s.Users.Add(new User { Id = SamUserId, UserName = "sam", Email = "sam@example.com", Password = "sam123", SignsInThroughIdentityProvider = true, AssignedToId = MainWarehouseId, Permissions = Permissions(true) });
 
             s.StatusCodes.Add(new StatusCodeDto { Id = Id(5, 1), Number = "AV", Description = "Available", IsTransferrable = true, Links = new Dictionary<string, Link>() });
             s.StatusCodes.Add(new StatusCodeDto { Id = Id(5, 2), Number = "NR", Description = "Needs Repair", IsTransferrable = true, NeedsService = true, Links = new Dictionary<string, Link>() });

@@ -1,9 +1,11 @@
 // Stand-in for Xamarin.Forms.Platform.Android (and Xamarin.Forms.Material.Android's FormsMaterial):
 // the members that 004 calls. Forms.Init puts in the headless platform (HeadlessPlatform.cs) in
-// place of Android's; renderers are the base classes 004's renderers derive from, and nothing
-// creates them, since the headless platform draws nothing.
+// place of Android's; renderers are the base classes 004's renderers derive from. The headless
+// platform draws nothing, so the only renderers it makes are those exported for the web views of a
+// page shown (Platform), whose Android WebView loads the page and runs its script.
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.Content;
@@ -37,11 +39,12 @@ namespace Xamarin.Forms
 				return;
 			_initialized = true;
 			DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResourcesProvider>();
+			Xamarin.Forms.Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
 			HeadlessPlatform.SubscribeToPageDialogs();
 		}
 	}
 
-	/// <summary>Names the renderer of an element type; the headless platform creates no renderers.</summary>
+	/// <summary>Names the renderer of an element type; Forms.Init registers them all.</summary>
 	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 	public sealed class ExportRendererAttribute : HandlerAttribute
 	{
@@ -84,6 +87,7 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_application = application ?? throw new ArgumentNullException(nameof(application));
 			Application.SetCurrentApplication(application);
+			Platform.ActivityContext = this;
 			HeadlessPlatform.Attach(application);
 			application.SendStart();
 		}
@@ -142,7 +146,46 @@ namespace Xamarin.Forms.Platform.Android
 		public TElement NewElement { get; }
 	}
 
-	public abstract class VisualElementRenderer<TElement> : AViewGroup where TElement : VisualElement
+	public interface IVisualElementRenderer : IRegisterable
+	{
+		VisualElement Element { get; }
+
+		void SetElement(VisualElement element);
+	}
+
+	/// <summary>
+	/// The part of Xamarin.Forms' Android platform that makes renderers: a page shown gets the
+	/// renderers exported for the web views it holds (no other renderer runs on the headless
+	/// platform), each made with the activity as its context and given its element.
+	/// </summary>
+	public class Platform
+	{
+		internal static Context ActivityContext;
+
+		public static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
+
+		public static IVisualElementRenderer GetRenderer(VisualElement bindable) => (IVisualElementRenderer)bindable.GetValue(RendererProperty);
+
+		public static void SetRenderer(VisualElement bindable, IVisualElementRenderer value) => bindable.SetValue(RendererProperty, value);
+
+		/// <summary>The renderer exported for the element's type, given the element; null when none is.</summary>
+		public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
+		{
+			var renderer = Xamarin.Forms.Internals.Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
+			renderer?.SetElement(element);
+			return renderer;
+		}
+
+		internal static void CreateWebViewRenderers(Page page)
+		{
+			if (!(page is ContentPage))
+				return;
+			foreach (var webView in page.Descendants().OfType<WebView>().Where(v => GetRenderer(v) == null))
+				SetRenderer(webView, CreateRendererWithContext(webView, ActivityContext));
+		}
+	}
+
+	public abstract class VisualElementRenderer<TElement> : AViewGroup, IVisualElementRenderer where TElement : VisualElement
 	{
 		protected VisualElementRenderer(Context context) : base(context)
 		{
@@ -160,6 +203,10 @@ namespace Xamarin.Forms.Platform.Android
 		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
 		{
 		}
+
+		VisualElement IVisualElementRenderer.Element => Element;
+
+		void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TElement)element);
 	}
 
 	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
@@ -223,6 +270,9 @@ namespace Xamarin.Forms.Platform.Android
 			base.OnElementChanged(e);
 			if (Control == null)
 				SetNativeControl(new global::Android.Webkit.WebView(Context));
+			// The element's source is loaded, as Android's renderer does.
+			if (e.NewElement?.Source is UrlWebViewSource source)
+				Control.LoadUrl(source.Url);
 		}
 	}
 

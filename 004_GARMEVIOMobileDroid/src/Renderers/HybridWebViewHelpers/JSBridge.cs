@@ -2,6 +2,8 @@ using Android.Webkit;
 using Java.Interop;
 using System;
 using GARMEVIO.Mobile.Core.Pages.Base;
+using Quararel.Xamarin.Controls;
+using Xamarin.Forms.Platform.Android;
 
 namespace GARMEVIO.Mobile.Droid.Renderers.HybridWebViewHelpers
 {
@@ -15,11 +17,11 @@ namespace GARMEVIO.Mobile.Droid.Renderers.HybridWebViewHelpers
         /// <summary>
         /// A weak reference, so the bridge held by the web view does not keep the renderer alive.
         /// </summary>
-        private readonly WeakReference<HybridWebViewRenderer> hybridWebViewRenderer;
+        private readonly WeakReference<WebViewRenderer> hybridWebViewRenderer;
 
-        public JSBridge(HybridWebViewRenderer hybridRenderer)
+        public JSBridge(WebViewRenderer hybridRenderer)
         {
-            hybridWebViewRenderer = new WeakReference<HybridWebViewRenderer>(hybridRenderer);
+            hybridWebViewRenderer = new WeakReference<WebViewRenderer>(hybridRenderer);
 
         }
 
@@ -31,12 +33,12 @@ namespace GARMEVIO.Mobile.Droid.Renderers.HybridWebViewHelpers
         [Export("invokeTWLoadMobileSessionToken")]
         public async void InvokeAction(string data)
         {
-            HybridWebViewRenderer hybridRenderer;
+            WebViewRenderer hybridRenderer;
 
             if (hybridWebViewRenderer != null && hybridWebViewRenderer.TryGetTarget(out hybridRenderer))
             {
                 await Xamarin.Forms.Device.InvokeOnMainThreadAsync(async () =>
-                  await (hybridRenderer.Element as HybridWebView).InvokeAction(data));
+                  await ((hybridRenderer.Element as HybridWebView)?.InvokeAction(data) ?? (hybridRenderer.Element as PlatformLoginWebView).InvokeLoginSuccess(data)));
             }
         }
     }

@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
 using GARMEVIO.Mobile.Droid;
-using Quararel.Xamarin.Controls;
 using Stubs.Server;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -48,22 +45,28 @@ namespace GARMEVIO.Tests
             Assert.Contains("The email or password you entered is incorrect.", dialog.Title + dialog.Message);
         }
 
-        // J2: the platform sign-in page answers with the field data that its web view hands on.
+        // J2: the platform sign-in page, signed in on in its web view, hands its answer to the app
+        // through the jsBridge that 004's renderer exposes on the Android web view.
         [Fact]
         public async Task PlatformSignInEndsAtTheLicenceCheck()
         {
             var page = await Ui.Show(() => new PlatformLoginPage());
-            await Ui.Page(p => p is PlatformLoginPage);
-            string fieldData;
-            using (var http = new HttpClient())
-            {
-                http.DefaultRequestHeaders.Add("Accept", "application/json");
-                var answer = await http.PostAsync("http://127.0.0.1:3003/authorize?source_id=7",
-                    new FormUrlEncodedContent(new Dictionary<string, string> { { "username", "demo" }, { "password", "demo123" } }));
-                fieldData = await answer.Content.ReadAsStringAsync();
-            }
-            var webView = Ui.Find<PlatformLoginWebView>(page, "platformLoginWebView") ?? await Ui.Main(() => (PlatformLoginWebView)((ContentPage)page).Content);
-            await Ui.Main(() => { _ = webView.InvokeLoginSuccess(fieldData); });
+            await Ui.SignInOnWebPage(page, "demo", "demo123");
+
+            var dialog = await Ui.Dialog();
+            HeadlessPlatform.Answer(dialog.Buttons[0]);
+            Assert.Contains("No Licenses Detected", dialog.Title + dialog.Message);
+        }
+
+        // J2: a user whose org signs in through an identity provider is sent from the user name to
+        // its sign-in page, whose answer reaches the app through the jsBridge of the SSO web view.
+        [Fact]
+        public async Task SingleSignOnEndsAtTheLicenceCheck()
+        {
+            var page = await Ui.Show(() => new NavPage(new LoginPage()));
+            await Ui.Type(Ui.Find<Entry>(page, "UserNameEntry"), "sam");
+            await Ui.Tap(Ui.Find<Button>(page, "LogInButton"));
+            await Ui.SignInOnWebPage(page, "sam", "sam123");
 
             var dialog = await Ui.Dialog();
             HeadlessPlatform.Answer(dialog.Buttons[0]);

@@ -152,6 +152,19 @@ namespace GARMEVIO.Tests
             await Main(() => { prompt.Entry.Text = text; ((IButtonController)prompt.OkButton).SendClicked(); });
         }
 
+        /// <summary>
+        /// Signs in on the web page a web view below root shows, as the user does there: once the
+        /// Android WebView (made by the renderer 004 exports for the view) shows the sign-in form,
+        /// fills in the user name and password and submits it.
+        /// </summary>
+        public static async Task SignInOnWebPage(Element root, string user, string password)
+        {
+            Android.Webkit.WebView web = null;
+            await Until(() => (web = All<WebView>(root).Select(v => (Platform.GetRenderer(v) as WebViewRenderer)?.Control).FirstOrDefault(w => w != null))?.Html?.Contains("<form") == true,
+                "the web view's sign-in form");
+            await web.SubmitForm(new Dictionary<string, string> { { "username", user }, { "password", password } });
+        }
+
         /// <summary>Waits until the condition, read on the main thread, holds.</summary>
         public static async Task Until(Func<bool> condition, string what = "condition")
         {

@@ -169,8 +169,19 @@ namespace Stubs.Server
                 return ticket == null ? null : new CountTicket { CountLocationId = ticket.EntityId };
             });
 
-            // No seeded item is a kit, so a kit has no contents.
-            MapRpc(api, "KitsService", "GetKitContents", c => new List<BrowserView>());
+            // The items in the kit, each with its own holder and inventory key.
+            MapRpc(api, "KitsService", "GetKitContents", c =>
+            {
+                var kit = c.Store.Items.FirstOrDefault(i => i.Id == c.Arg<Guid>("kitId"));
+                return c.Store.Items.Where(i => kit != null && i.KitId == kit.Id).Select(i =>
+                {
+                    var view = Tracking.View(c.Store, i);
+                    view.kitId = kit.Id;
+                    view.kitNumber = kit.Number;
+                    view.assetHash = i.InvKeyHash;
+                    return view;
+                }).ToList();
+            });
         }
 
         static bool Same(string a, string b) => !string.IsNullOrEmpty(a) && string.Equals(a.Trim(), b?.Trim(), StringComparison.OrdinalIgnoreCase);

@@ -74,6 +74,7 @@ namespace Stubs.Server
         public static readonly Guid ViewerUserId = Id(1, 3);
         public static readonly Guid BeaEmployeeId = Id(1, 4);
         public static readonly Guid CarlEmployeeId = Id(1, 5);
+        public static readonly Guid DrillKitId = Id(8, 10);
 
         public List<User> Users { get; } = new List<User>();
         public List<EmployeeDetailDto> Employees { get; } = new List<EmployeeDetailDto>();
@@ -275,6 +276,7 @@ namespace Stubs.Server
             s.Models.Add(Mod(3, "Q", 2, "M-LAD", "Step Ladder 8ft", 2, "Climbco", "SL-8"));
             s.Models.Add(Mod(4, "M", 3, "M-GLS", "Safety Glasses", 3, "Guardwell", "SG-1"));
             s.Models.Add(Mod(5, "M", 3, "M-ZIP", "Zip Ties (100)", 4, "Fastex", "ZT-100"));
+            s.Models.Add(Mod(6, "K", 1, "M-KIT", "Drill Kit", 1, "Acme", "DK-2"));
 
             Item It(int n, int model, string type, string number, string barcode, Guid holder, int quantity = 1) =>
                 new Item { Id = Id(8, n), ModelId = Id(4, model), ItemType = type, Number = number, Barcode = barcode, AssignedToId = holder, Quantity = quantity, StatusCodeId = Id(5, 1) };
@@ -288,6 +290,10 @@ namespace Stubs.Server
             s.Items.Add(It(7, 4, "M", "GLS", "300001", MainWarehouseId, 50));
             s.Items.Add(It(8, 4, "M", "GLS", "300001", DemoUserId, 10));
             s.Items.Add(It(9, 5, "M", "ZIP", "300002", MainWarehouseId, 500));
+            // The kit at the Main Warehouse holds both drills (DRL-001, DRL-002).
+            s.Items.Add(It(10, 6, "K", "KIT-001", "400001", MainWarehouseId));
+            foreach (var drill in s.Items.Where(i => i.ModelId == Id(4, 1)))
+                drill.KitId = DrillKitId;
 
             s.CostCenters.Add(new CostCenterDto { Id = Id(9, 1), OrgId = OrgId, Number = "CC-100", Description = "North Project", StockpointId = NorthJobId, HasCode = true, AllowSelectGlobalCostCodes = true });
             s.CostCenters.Add(new CostCenterDto { Id = Id(9, 2), OrgId = OrgId, Number = "CC-200", Description = "South Project", StockpointId = SouthJobId, HasCode = true });

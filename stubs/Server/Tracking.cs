@@ -152,7 +152,7 @@ namespace Stubs.Server
             }, anonymous: true);
         }
 
-        static BrowserView View(Store store, Item item)
+        internal static BrowserView View(Store store, Item item)
         {
             var summary = store.Summary(item);
             var model = store.Model(item.ModelId);

@@ -1,9 +1,12 @@
 using System.Linq;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
+using GARMEVIO.Mobile.Core.Pages.Tools;
 using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
+using GARMEVIO.Mobile.Core.ViewModels.ItemDetail;
 using Stubs.Server;
 using Xamarin.Forms;
 using Xunit;
@@ -62,16 +65,22 @@ namespace GARMEVIO.Tests
         }
 
         /// <summary>Count Location or Employee → North Job Site: the ticket made for it, listing the grinder it holds.</summary>
-        static async Task<Page> CountNorthJobSite()
+        static Task<Page> CountNorthJobSite()
         {
             Holds(Store.NorthJobId, Store.Id(8, 3));
+            return CountLocation("North Job Site", "Angle Grinder");
+        }
+
+        /// <summary>Count Location or Employee → the location: the ticket made for it, once it lists the item titled so.</summary>
+        static async Task<Page> CountLocation(string location, string listed)
+        {
             var home = await Begin(await Ui.Main(() => new CountInventoryHomePage()));
             await TapRow<IconCardViewCellModel>(home, c => c.Title == "Count Location or Employee");
             var search = await Ui.Page(p => p is LocationSearchPage && ((BaseListingViewModel)p.BindingContext).Items.Any());
-            await TapRow<CardViewCellModel>(search, i => i.Title == "North Job Site");
+            await TapRow<CardViewCellModel>(search, i => i.Title == location);
             var page = await Ui.Page(p => p is CountInventoryContentPage);
             var vm = (CountInventoryContentViewModel)page.BindingContext;
-            await Ui.Until(() => vm.Items.Any(i => i.Title == "Angle Grinder"), "the location's items");
+            await Ui.Until(() => vm.Items.Any(i => i.Title == listed), "the location's items");
             return page;
         }
 
@@ -109,6 +118,45 @@ namespace GARMEVIO.Tests
             Ui.ScanBarcode("100003");
 
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Counted == 1; }, "the grinder counted");
+        }
+
+        // J10/J22: the kit found from SEARCH lists its two drills; scanning the kit on a count of
+        // the Main Warehouse counts the drills in it.
+        [Fact]
+        public async Task AKitListsItsToolsAndScanningItCountsThem()
+        {
+            // The kit's drills are with it at the warehouse (other tests move them).
+            Holds(Store.MainWarehouseId, Store.Id(8, 1));
+            Holds(Store.MainWarehouseId, Store.Id(8, 2));
+            var home = await Begin(await Ui.Main(() => new HomeSearchPage()));
+            await Ui.Main(() => Ui.Find<EFloatingButton>(home, "SearchFAB").Clicked(null, null));
+            var search = await Ui.Page(p => p is SuggestionResultPage);
+            await Ui.Main(() => Ui.Find<SearchBar>(search, "SearchBar").Text = "KIT-001");
+            var list = Ui.Find<ListView>(search, "ItemListingListView");
+            CardViewCellModel kit = null;
+            await Ui.Until(() => (kit = ((System.Collections.IEnumerable)list.ItemsSource ?? new object[0]).Cast<object>()
+                .SelectMany(o => o is System.Collections.IEnumerable g ? g.Cast<object>() : new[] { o }).OfType<CardViewCellModel>()
+                .FirstOrDefault(c => c.GroupedBy == "Item Number" && c.Title == "Drill Kit")) != null, "the kit suggested");
+            await Ui.Main(() => list.SelectedItem = kit);
+
+            var detail = await Ui.Page(p => p is ItemDetailPage);
+            var vm = (ItemDetailViewModel)detail.BindingContext;
+            await Ui.Until(() => vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Count() == 2, "the kit's tools");
+            Assert.Equal(new[] { "Hammer Drill: HD-500, Acme\nDRL-001", "Hammer Drill: HD-500, Acme\nDRL-002" }, await Ui.Main(() =>
+                vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Select(r => r.Title + ": " + r.Detail).OrderBy(t => t).ToArray()));
+            Assert.Contains("Item: KIT-001", await Ui.Main(() => Ui.All<Label>(detail).Select(l => l.Text).ToArray()));
+
+            var page = await CountLocation("Main Warehouse", "Drill Kit");
+            var ticketId = ((CountInventoryContentViewModel)page.BindingContext).TicketId;
+
+            Ui.ScanBarcode("400001");
+
+            await Ui.Until(() =>
+            {
+                lock (Store.Current.Lock)
+                    return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries
+                        .Where(s => s.ItemId == Store.Id(8, 1) || s.ItemId == Store.Id(8, 2)).Count(s => s.Counted == 1) == 2;
+            }, "the kit's drills counted");
         }
     }
 }

@@ -49,9 +49,10 @@ namespace GARMEVIO.Mobile.Core.Controls
         {
             base.OnPropertyChanged(propertyName);
 
+            // Set as a renderer sets it, so a binding of Text stays and its later values show.
             if (_removeSpaces && propertyName == TextProperty.PropertyName && Text != null && Text != Text.Trim())
             {
-                Text = Text.Trim();
+                ((IElementController)this).SetValueFromRenderer(TextProperty, Text.Trim());
             }
         }
     }

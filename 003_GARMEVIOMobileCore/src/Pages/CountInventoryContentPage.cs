@@ -337,6 +337,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         private async void SetupTicket()
         {
             await ViewModel.CreateTicket();
+            _countLocationId = ViewModel.GetTicket(ViewModel.TicketId)?.CountLocationId;
             _scannerListener.CountTicketId = ViewModel.TicketId;
             // Only a page still shown listens; a page left meanwhile starts it on its next appearance.
             if (_shown)

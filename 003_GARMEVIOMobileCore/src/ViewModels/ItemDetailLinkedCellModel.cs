@@ -30,7 +30,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 Id = item.Id,
                 Title = item.ModelDescription,
-                Detail = item.ModelInfo,
+                // The item number tells apart items of the same model.
+                Detail = item.ModelInfo + "\n" + item.Number,
                 Value = item.ItemTypeName,
                 Type = item.ItemTypeName.ToItemType(),
                 ImageUrl = item.Image,

@@ -1,8 +1,10 @@
 // Part of the stand-in server (stubs/Server) for the app's two back-ends: submitting a move ticket
 // (MoveService, `POST Move`) and a transfer (TransferService: the transfer ticket, a picked pick
 // ticket and express check in / check out, `POST Transfer` with the request and the signature in
-// one multipart form), and the items an express check-in takes (`Item/Item/GetItemsById`). Each
-// line changes who holds the item, so later look-ups show it with the new holder.
+// one multipart form), the items an express check-in takes (`Item/Item/GetItemsById`) and the
+// certifications an employee lacks for a transfer's models (CertificationService,
+// `certification/missing`). Each line changes who holds the item, so later look-ups show it with
+// the new holder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +30,9 @@ namespace Stubs.Server
     {
         public List<MoveRequestDto> Moves { get; } = new List<MoveRequestDto>();
         public List<TransferRecord> Transfers { get; } = new List<TransferRecord>();
+        /// <summary>The certifications models require and employees hold; none are seeded.</summary>
+        public List<(Guid ModelId, string Certification)> RequiredCertifications { get; } = new List<(Guid, string)>();
+        public List<(Guid EmployeeId, string Certification)> HeldCertifications { get; } = new List<(Guid, string)>();
 
         /// <summary>
         /// Moves a line from fromId to toId: a unique item or kit (by ItemId) changes holder; a
@@ -104,6 +109,20 @@ namespace Stubs.Server
             {
                 var ids = (c.Body<string>() ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(Guid.Parse).ToList();
                 return c.Store.Items.Where(i => ids.Contains(i.Id)).Select(i => ItemDetail(c.Store, i)).ToList();
+            });
+
+            // One message per model of the request whose certifications the employee does not all hold.
+            MapRest(api, "POST", "/certification/missing", c =>
+            {
+                var request = c.Body<MissingCertificationRequestDto>();
+                return c.Store.RequiredCertifications
+                    .Where(r => request.ModelIds?.Contains(r.ModelId) == true && !c.Store.HeldCertifications.Contains((request.EmployeeId, r.Certification)))
+                    .GroupBy(r => r.ModelId)
+                    .Select(g => new MissingCertificationDto
+                    {
+                        ModelId = g.Key,
+                        Message = $"{c.Store.NameOf(request.EmployeeId)} is not certified for {c.Store.Model(g.Key)?.Description}: {string.Join(", ", g.Select(r => r.Certification))}."
+                    }).ToList();
             });
 
             MapRest(api, "POST", "/Transfer", c =>

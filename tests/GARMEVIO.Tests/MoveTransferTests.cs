@@ -32,11 +32,13 @@ namespace GARMEVIO.Tests
             ((IEnumerable)list?.ItemsSource ?? new object[0]).Cast<object>()
                 .SelectMany(o => o is IEnumerable group ? group.Cast<object>() : new[] { o }).OfType<CardViewCellModel>().ToArray();
 
-        /// <summary>Chooses the entity of the search page opened by tapping the row.</summary>
-        static async Task Choose<TSearch>(View row, string title) where TSearch : Page
+        /// <summary>Chooses the entity of the search page opened by tapping the row (on its tab, when named).</summary>
+        static async Task Choose<TSearch>(View row, string title, string tab = null) where TSearch : Page
         {
             await Ui.TapView(row);
             var search = await Ui.Page(p => p is TSearch);
+            if (tab != null)
+                await Ui.Tap(Ui.All<Button>(search).First(b => b.Text == tab));
             var card = await Card(search, "ItemListingListView", c => c.Title == title);
             await Ui.Main(() => Ui.Find<ListView>(search, "ItemListingListView").SelectedItem = card);
             await Ui.Page(p => !(p is TSearch));
@@ -93,8 +95,9 @@ namespace GARMEVIO.Tests
             Assert.Equal(Store.NorthJobId, HolderOf(drill));
         }
     
-        // J14: a transfer ticket from the north job site to the south one, delivered by Bea, its
-        // grinder entered in the scan box, confirmed and signed for by Bea.
+        // J14: a transfer ticket from the north job site to the employee Carl, delivered by Bea,
+        // its grinder entered in the scan box, confirmed (Carl's certifications checked) and
+        // signed for by Bea.
         [Fact]
         public async Task ATransferredToolIsHeldByTheNewHolder()
         {
@@ -103,10 +106,10 @@ namespace GARMEVIO.Tests
             await Ui.Show(() => new NavPage(new TransferTicketPage(true)));
             var ticket = await Ui.Page(p => p is TransferTicketPage);
             await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_From"), "North Job Site");
-            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "South Job Site");
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "Cole, Carl", "Employee");
             await Choose<EmployeeSearchSelectionPage>(ByAutomationId(ticket, "TransferTicket_DeliveredBy"), "Brown, Bea");
             var viewModel = await Ui.Main(() => (TransferTicketViewModel)ticket.BindingContext);
-            await Ui.Until(() => viewModel.SelectedToName == "South Job Site" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
+            await Ui.Until(() => viewModel.SelectedToName == "Cole, Carl" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
 
             await Ui.TapToolbar(ticket, "NEXT");
             var items = await Ui.Page(p => p is TransferItemListingPage);
@@ -122,7 +125,7 @@ namespace GARMEVIO.Tests
             await SignAs("Bea");
 
             await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == grinder) == true, "the transfer");
-            Assert.Equal(Store.SouthJobId, HolderOf(grinder));
+            Assert.Equal(Store.CarlEmployeeId, HolderOf(grinder));
             Assert.Equal(Store.BeaEmployeeId, LastTransfer().Request.DeliveredById);
             Assert.NotEmpty(LastTransfer().Signature);
         }

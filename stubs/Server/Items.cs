@@ -170,11 +170,12 @@ namespace Stubs.Server
                 return new DefaultResponseDto { Id = row.Id, Notes = change.Notes };
             });
 
-            // Who may be named the owner of the quantity moved from transferFromId.
+            // Who may be named the owner of the quantity tool or material moved from transferFromId.
             MapRest(api, "GET", "/QuantityItem/QuantityItem/OwnerOptions/{fromId:guid}/{itemId:guid}", c =>
             {
                 var fromId = Guid.Parse(c.Route("fromId"));
-                var item = Find(c.Store, Guid.Parse(c.Route("itemId")), "QuantityItem");
+                var itemId = Guid.Parse(c.Route("itemId"));
+                var item = Find(c.Store, itemId, "QuantityItem") ?? Find(c.Store, itemId, "MaterialItem");
                 if (item == null) return NotFound("The item");
                 return c.Store.Items.Where(i => i.ModelId == item.ModelId && i.AssignedToId == fromId && i.Quantity > 0)
                     .Select(i => new { OwnerId = i.AssignedToId, OwnerDescription = c.Store.NameOf(i.AssignedToId), QuantityAvailable = i.Quantity, InvKeyHash = i.InvKeyHash })

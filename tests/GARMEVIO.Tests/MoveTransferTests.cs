@@ -68,12 +68,14 @@ namespace GARMEVIO.Tests
                 return Store.Current.Items.First(i => i.Id == itemId).AssignedToId;
         }
 
-        // J13: a move ticket from the warehouse to the north job site, its tool entered in the scan
-        // box, submitted from the menu.
+        // J13: a move ticket from the warehouse to the north job site, its tool and 5 of the
+        // warehouse's zip ties (a material, from its owner there) entered in the scan box,
+        // submitted from the menu.
         [Fact]
         public async Task AMovedToolIsAtTheNewLocation()
         {
             var drill = Store.Id(8, 1);
+            var dialogsBefore = HeadlessPlatform.Dialogs.Count;
             await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
             await Ui.Show(() => new NavPage(new MovePage()));
             var move = await Ui.Page(p => p is MovePage);
@@ -88,11 +90,18 @@ namespace GARMEVIO.Tests
             var scanBox = Ui.All<EntryClickableImageLayout>(move).First();
             await Ui.Main(() => { scanBox.Entry.Text = "100001"; scanBox.Entry.SendCompleted(); });
             await Ui.Until(() => viewModel.CanSubmit, "the tool on the ticket");
+            await Ui.Main(() => { scanBox.Entry.Text = "300002"; scanBox.Entry.SendCompleted(); });
+            await Ui.AnswerPrompt("5");
+            await Card(move, null, c => c.Title == "Zip Ties (100)");
+            await Task.Delay(1500); // a failed request's error shows a second later (BaseService.FireOnApiErrorMessage)
 
             await Ui.TapToolbar(move, "");
             HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
             await Ui.Until(() => !viewModel.CanClear, "the ticket submitted and cleared");
             Assert.Equal(Store.NorthJobId, HolderOf(drill));
+            lock (Store.Current.Lock)
+                Assert.Equal(5, Store.Current.Items.Single(i => i.ModelId == Store.Id(4, 5) && i.AssignedToId == Store.NorthJobId).Quantity);
+            Assert.DoesNotContain(HeadlessPlatform.Dialogs.Skip(dialogsBefore), d => d.Title == "Error");
         }
     
         // J14: a transfer ticket from the north job site to the employee Carl, delivered by Bea,

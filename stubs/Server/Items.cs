@@ -347,7 +347,8 @@ namespace Stubs.Server
 
         /// <summary>
         /// The edit of a model: manufacturer, model name, category, description and UPC; the names
-        /// follow the ids as other models of the org hold them.
+        /// follow the ids as the manufacturers, categories and descriptions the stand-in holds
+        /// (created ones included) name them, looked up before the model takes the new id.
         /// </summary>
         static object UpdateModel(Store store, Guid id, ModelDto edit, byte[] image)
         {
@@ -355,8 +356,8 @@ namespace Stubs.Server
             if (model == null) return NotFound("The model");
             if (edit.ManufacturerId != model.ManufacturerId)
             {
+                model.Manufacturer = model.ManufacturerDescription = store.Manufacturers().FirstOrDefault(m => m.Id == edit.ManufacturerId)?.Name ?? edit.Manufacturer;
                 model.ManufacturerId = edit.ManufacturerId;
-                model.Manufacturer = model.ManufacturerDescription = store.Models.FirstOrDefault(m => m.ManufacturerId == edit.ManufacturerId)?.Manufacturer ?? edit.Manufacturer;
             }
             if (edit.CategoryId != model.CategoryId && edit.CategoryId != Guid.Empty)
             {
@@ -365,8 +366,8 @@ namespace Stubs.Server
             }
             if (edit.DescriptionId != model.DescriptionId && edit.DescriptionId != Guid.Empty)
             {
+                model.Description = store.Descriptions().FirstOrDefault(d => d.Id == edit.DescriptionId)?.Description ?? edit.Description;
                 model.DescriptionId = edit.DescriptionId;
-                model.Description = store.Models.FirstOrDefault(m => m.DescriptionId == edit.DescriptionId)?.Description ?? edit.Description;
             }
             model.Model = edit.Model;
             model.UpcNumber = edit.UpcNumber;

@@ -117,23 +117,36 @@ namespace GARMEVIO.Tests
                 Assert.Equal(photo, Store.Current.Attachments.Single(a => a.RecordId == drill).Content);
         }
 
-        // J11: edit a model's category through the category list; the server holds the new one.
+        // J11: edit a model's category through the category list and give it a manufacturer
+        // created on the way; the server holds the new category and manufacturer.
         [Fact]
-        public async Task EditingAModelsCategoryIsSaved()
+        public async Task EditingAModelsCategoryAndManufacturerIsSaved()
         {
             await SignedIn();
             var grinder = Store.Id(4, 2);
             var detail = await DetailAction(() => new ModelDetailPage(grinder), "Edit Model Details");
             await Ui.Until(() => ((ModelDetailViewModel)detail.BindingContext).IsEditing, "edit mode");
-            await Ui.Main(() => Ui.All<ListView>(detail).First().SelectedItem = ((ModelDetailViewModel)detail.BindingContext).Sections
-                .SelectMany(s => s).OfType<FormRowViewCellModel>().First(r => r.ItemCellType == ItemDetailCellType.Category));
+            Task Tap(ItemDetailCellType row) => Ui.Main(() => Ui.All<ListView>(detail).First().SelectedItem = ((ModelDetailViewModel)detail.BindingContext).Sections
+                .SelectMany(s => s).OfType<FormRowViewCellModel>().First(r => r.ItemCellType == row));
 
+            await Tap(ItemDetailCellType.Category);
             var categories = await Ui.Page(p => p is CreateToolStageListingPage);
             await Select(categories, (await Cards(categories)).First(c => c.Title == "Access Equipment"));
+            await Ui.Page(p => p == detail);
+            await Tap(ItemDetailCellType.Manufacturer);
+            var manufacturers = await Ui.Page(p => p is CreateToolStageListingPage);
+            await Ui.PickCard(manufacturers, "< Create New Manufacturer >");
+            await Ui.Main(() =>
+            {
+                Ui.All<Entry>(manufacturers).First().Text = "Grindwell";
+                ((IButtonController)Ui.All<Button>(manufacturers).First(b => b.Text == "OK")).SendClicked();
+            });
             await Ui.Page(p => p == detail);
             await Ui.TapToolbar(detail, "Save");
 
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Model(grinder).Category == "Access Equipment"; }, "the category saved");
+            lock (Store.Current.Lock)
+                Assert.Equal("Grindwell", Store.Current.Model(grinder).Manufacturer);
         }
 
         // J31: a barcode from the scanner on the search home lists the item it names; the scan is tracked.

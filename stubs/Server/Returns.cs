@@ -100,7 +100,10 @@ namespace Stubs.Server
                 return null;
             });
 
-            // Each line's item (or that many of a quantity item's row) goes to the return's location.
+            // Each line's item (or that many of a quantity item's stock at the return's from-location,
+            // whichever of its model's rows the line names) goes to the return's location. A return
+            // that would move nothing (a quantity item not held at its from-location, or a
+            // from-location that is the location returned to) moves nothing and answers no id.
             MapRpc(api, Service, "SubmitReturn", c =>
             {
                 var ticket = c.Store.FindReturn(c.Arg<Guid>("returnTicketId"));
@@ -108,10 +111,16 @@ namespace Stubs.Server
                 ticket.DueDate = c.Arg<DateTimeOffset?>("dueDate") ?? ticket.DueDate;
                 if (ticket.ReturnToId == null) throw new InvalidOperationException("The return has no location to return to.");
                 var to = ticket.ReturnToId.Value;
-                foreach (var line in ticket.Lines)
+                var lines = ticket.Lines.Select(line =>
                 {
                     var item = c.Store.Items.FirstOrDefault(i => i.Id == line.ItemId)
                         ?? throw new InvalidOperationException("An item on the return was not found.");
+                    return (line, item: item.ItemType == "T" || item.ItemType == "K" ? item
+                        : c.Store.Items.FirstOrDefault(i => i.ModelId == item.ModelId && i.AssignedToId == ticket.LocationId && i.Quantity > 0));
+                }).ToList();
+                if (ticket.LocationId == to || lines.Any(l => l.item == null)) return Guid.Empty;
+                foreach (var (line, item) in lines)
+                {
                     if (item.ItemType == "T" || item.ItemType == "K" || line.Quantity >= item.Quantity)
                     {
                         var held = c.Store.Items.FirstOrDefault(i => i != item && i.ModelId == item.ModelId && i.AssignedToId == to && i.ItemType != "T" && i.ItemType != "K");

@@ -18,12 +18,18 @@ namespace GARMEVIO.Tests
     {
         public ReturnTests(AppFixture app) { }
 
-        // J20: + opens a new return; from the North Job Site to the Main Warehouse, the grinder there
-        // typed into the scan box and Submit move it back to the warehouse, and the Submitted tab
-        // lists the return.
+        // J20: + opens a new return; from the North Job Site to the Main Warehouse, the grinder and
+        // the ladder there typed into the scan box and Submit move them back to the warehouse, and
+        // the Submitted tab lists the return.
         [Fact]
         public async Task ASubmittedReturnMovesItsItemsBackAndIsListed()
         {
+            int Ladders(System.Guid at)
+            {
+                lock (Store.Current.Lock)
+                    return Store.Current.Items.Where(i => i.ModelId == Store.Id(4, 3) && i.AssignedToId == at).Sum(i => i.Quantity);
+            }
+            var (northBefore, mainBefore) = (Ladders(Store.NorthJobId), Ladders(Store.MainWarehouseId));
             await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
             await await Ui.Main(() => new UserService().ValidateSession());
             var listing = await Ui.Show(() => new ReturnsListingPage());
@@ -45,6 +51,9 @@ namespace GARMEVIO.Tests
             await Ui.Type(scanBox, "100003");
             await Ui.Main(() => scanBox.SendCompleted());
             await Ui.Until(() => draft.TicketItemList.Count == 1, "the scanned grinder on the return");
+            await Ui.Type(scanBox, "200001");
+            await Ui.Main(() => scanBox.SendCompleted());
+            await Ui.Until(() => draft.TicketItemList.Count == 2, "the scanned ladder on the return");
 
             await Ui.Main(() => ((IMenuItemController)details.ToolbarItems.First()).Activate());
             var sheet = await Ui.Dialog();
@@ -56,6 +65,7 @@ namespace GARMEVIO.Tests
 
             lock (Store.Current.Lock)
                 Assert.Equal(Store.MainWarehouseId, Store.Current.Items.Single(i => i.Id == Store.Id(8, 3)).AssignedToId);
+            Assert.Equal((northBefore - 1, mainBefore + 1), (Ladders(Store.NorthJobId), Ladders(Store.MainWarehouseId)));
             await Ui.Page(p => p is ReturnsListingPage);
             await Ui.Main(() => Ui.All<ESegmentControl>(listing).First().SelectedSegment = 1);
             await Ui.Until(() => listingVm.Items.Any(i => i.Title == "Main Warehouse"), "the submitted return in the list");

@@ -246,7 +246,10 @@ namespace Stubs.Server
             ItemId = item?.Id, ItemNumber = item?.Number, ItemBarcode = item?.Barcode
         };
 
-        /// <summary>Writes a saved body over the header and lines, keeping the server's id and number.</summary>
+        /// <summary>
+        /// Writes a saved body over the header and lines, keeping the server's id and number, and
+        /// its status when the body's is none the lists know (an edited request sends "Requested").
+        /// </summary>
         static object Save(Store store, Requisition requisition, RequisitionSaveDto body)
         {
             if (body == null) return Error(400, "The requisition is missing.");
@@ -261,7 +264,7 @@ namespace Stubs.Server
             h.CostCodeName = body.CostCodeName;
             h.DueBy = body.DueBy;
             h.Note = body.Note;
-            h.Status = string.IsNullOrEmpty(body.Status) ? "Draft" : body.Status;
+            h.Status = StatusOrder.Contains(body.Status) ? body.Status : h.Status ?? "Draft";
             if (body.Items != null)
             {
                 requisition.Items = body.Items.Select(i =>

@@ -110,7 +110,7 @@ namespace Stubs.Server
                 MapRest(api, "GET", $"/{route}/{{id:guid}}", c =>
                 {
                     var item = Find(c.Store, Guid.Parse(c.Route("id")), route);
-                    return item == null ? NotFound("The item") : Detail(c.Store, item, route);
+                    return item == null ? NotFound("The item") : Detail(c.Store, item, route, c.Address);
                 });
 
                 MapRest(api, "GET", $"/{route}/{{id:guid}}/Assignments", c =>
@@ -187,19 +187,19 @@ namespace Stubs.Server
             MapRest(api, "GET", "/Model/{id:guid}", c =>
                 (object)c.Store.Model(Guid.Parse(c.Route("id"))) ?? NotFound("The model"));
 
-            MapRest(api, "PUT", "/Model/{id:guid}", c => UpdateModel(c.Store, Guid.Parse(c.Route("id")), c.Body<ModelDto>(), null));
+            MapRest(api, "PUT", "/Model/{id:guid}", c => UpdateModel(c.Store, Guid.Parse(c.Route("id")), c.Body<ModelDto>(), null, c.Address));
 
             MapRest(api, "PUT", "/ModelWithImage/{id:guid}", c =>
             {
                 var form = Form(c);
-                return UpdateModel(c.Store, Guid.Parse(c.Route("id")), JsonConvert.DeserializeObject<ModelDto>(form.Parts["model"]), form.File);
+                return UpdateModel(c.Store, Guid.Parse(c.Route("id")), JsonConvert.DeserializeObject<ModelDto>(form.Parts["model"]), form.File, c.Address);
             });
 
             MapRest(api, "POST", "/Image/{id:guid}", c =>
             {
                 var model = c.Store.Model(Guid.Parse(c.Route("id")));
                 if (model == null) return NotFound("The model");
-                SetImage(c.Store, model, Form(c).File);
+                SetImage(c.Store, model, Form(c).File, c.Address);
                 return new DefaultResponseDto { Id = model.Id.Value };
             });
 
@@ -219,7 +219,7 @@ namespace Stubs.Server
             {
                 var attachment = c.Store.Attachments.FirstOrDefault(a => a.AttachmentId == Guid.Parse(c.Route("id")));
                 if (attachment == null) return NotFound("The attachment");
-                return attachment.IsLink ? attachment.FileName : $"http://127.0.0.1:{ApiPort}/attachments/{attachment.AttachmentId}/file";
+                return attachment.IsLink ? attachment.FileName : $"{c.Address}/attachments/{attachment.AttachmentId}/file";
             });
 
             MapRest(api, "GET", "/attachments/{id:guid}/file", c =>
@@ -278,8 +278,11 @@ namespace Stubs.Server
             return summary;
         }
 
-        /// <summary>An item's detail; a quantity tool or material counts every row of its model.</summary>
-        static ItemBaseDto Detail(Store store, Item item, string route)
+        /// <summary>
+        /// An item's detail; a quantity tool or material counts every row of its model. Its image
+        /// link names the address the request came to.
+        /// </summary>
+        static ItemBaseDto Detail(Store store, Item item, string route, string address)
         {
             ItemBaseDto dto = route switch
             {
@@ -297,7 +300,7 @@ namespace Stubs.Server
             var kit = item.KitId == null ? null : store.Items.FirstOrDefault(i => i.Id == item.KitId);
             dto.Links = new Dictionary<string, Link>();
             if (store.ModelImages.ContainsKey(item.ModelId))
-                dto.Links["Image"] = new Link { Uri = $"http://127.0.0.1:{ApiPort}/Image/{item.ModelId}", Rel = "Image" };
+                dto.Links["Image"] = new Link { Uri = $"{address}/Image/{item.ModelId}", Rel = "Image" };
             dto.Id = item.Id;
             dto.OrgId = Store.OrgId;
             dto.Number = item.Number;
@@ -350,7 +353,7 @@ namespace Stubs.Server
         /// follow the ids as the manufacturers, categories and descriptions the stand-in holds
         /// (created ones included) name them, looked up before the model takes the new id.
         /// </summary>
-        static object UpdateModel(Store store, Guid id, ModelDto edit, byte[] image)
+        static object UpdateModel(Store store, Guid id, ModelDto edit, byte[] image, string address)
         {
             var model = store.Model(id);
             if (model == null) return NotFound("The model");
@@ -371,15 +374,16 @@ namespace Stubs.Server
             }
             model.Model = edit.Model;
             model.UpcNumber = edit.UpcNumber;
-            if (image != null) SetImage(store, model, image);
+            if (image != null) SetImage(store, model, image, address);
             return new DefaultResponseDto { Id = id };
         }
 
-        static void SetImage(Store store, ModelDto model, byte[] image)
+        /// <summary>Keeps the model's image, its link at the address the upload came to.</summary>
+        static void SetImage(Store store, ModelDto model, byte[] image, string address)
         {
             store.ModelImages[model.Id.Value] = image;
             model.Links ??= new Dictionary<string, Link>();
-            model.Links["Image"] = new Link { Uri = $"http://127.0.0.1:{ApiPort}/Image/{model.Id}", Rel = "Image" };
+            model.Links["Image"] = new Link { Uri = $"{address}/Image/{model.Id}", Rel = "Image" };
         }
 
         /// <summary>A multipart body: its text parts by name, and its "file" part.</summary>

@@ -181,6 +181,9 @@ namespace Stubs.Server
 
         public string Route(string name) => Http.GetRouteValue(name)?.ToString();
 
+        /// <summary>The address the request came to (scheme, host and port), for the links answered.</summary>
+        public string Address => $"{Http.Request.Scheme}://{Http.Request.Host}";
+
         /// <summary>A query value (names match case-insensitively); empty counts as absent.</summary>
         public string Query(string name)
         {

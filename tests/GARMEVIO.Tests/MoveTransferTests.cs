@@ -32,11 +32,13 @@ namespace GARMEVIO.Tests
             ((IEnumerable)list?.ItemsSource ?? new object[0]).Cast<object>()
                 .SelectMany(o => o is IEnumerable group ? group.Cast<object>() : new[] { o }).OfType<CardViewCellModel>().ToArray();
 
-        /// <summary>Chooses the entity of the search page opened by tapping the row.</summary>
-        static async Task Choose<TSearch>(View row, string title) where TSearch : Page
+        /// <summary>Chooses the entity of the search page opened by tapping the row (on its tab, when named).</summary>
+        static async Task Choose<TSearch>(View row, string title, string tab = null) where TSearch : Page
         {
             await Ui.TapView(row);
             var search = await Ui.Page(p => p is TSearch);
+            if (tab != null)
+                await Ui.Tap(Ui.All<Button>(search).First(b => b.Text == tab));
             var card = await Card(search, "ItemListingListView", c => c.Title == title);
             await Ui.Main(() => Ui.Find<ListView>(search, "ItemListingListView").SelectedItem = card);
             await Ui.Page(p => !(p is TSearch));
@@ -66,12 +68,14 @@ namespace GARMEVIO.Tests
                 return Store.Current.Items.First(i => i.Id == itemId).AssignedToId;
         }
 
-        // J13: a move ticket from the warehouse to the north job site, its tool entered in the scan
-        // box, submitted from the menu.
+        // J13: a move ticket from the warehouse to the north job site, its tool and 5 of the
+        // warehouse's zip ties (a material, from its owner there) entered in the scan box,
+        // submitted from the menu.
         [Fact]
         public async Task AMovedToolIsAtTheNewLocation()
         {
             var drill = Store.Id(8, 1);
+            var dialogsBefore = HeadlessPlatform.Dialogs.Count;
             await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
             await Ui.Show(() => new NavPage(new MovePage()));
             var move = await Ui.Page(p => p is MovePage);
@@ -86,15 +90,23 @@ namespace GARMEVIO.Tests
             var scanBox = Ui.All<EntryClickableImageLayout>(move).First();
             await Ui.Main(() => { scanBox.Entry.Text = "100001"; scanBox.Entry.SendCompleted(); });
             await Ui.Until(() => viewModel.CanSubmit, "the tool on the ticket");
+            await Ui.Main(() => { scanBox.Entry.Text = "300002"; scanBox.Entry.SendCompleted(); });
+            await Ui.AnswerPrompt("5");
+            await Card(move, null, c => c.Title == "Zip Ties (100)");
+            await Task.Delay(1500); // a failed request's error shows a second later (BaseService.FireOnApiErrorMessage)
 
             await Ui.TapToolbar(move, "");
             HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
             await Ui.Until(() => !viewModel.CanClear, "the ticket submitted and cleared");
             Assert.Equal(Store.NorthJobId, HolderOf(drill));
+            lock (Store.Current.Lock)
+                Assert.Equal(5, Store.Current.Items.Single(i => i.ModelId == Store.Id(4, 5) && i.AssignedToId == Store.NorthJobId).Quantity);
+            Assert.DoesNotContain(HeadlessPlatform.Dialogs.Skip(dialogsBefore), d => d.Title == "Error");
         }
     
-        // J14: a transfer ticket from the north job site to the south one, delivered by Bea, its
-        // grinder entered in the scan box, confirmed and signed for by Bea.
+        // J14: a transfer ticket from the north job site to the employee Carl, delivered by Bea,
+        // its grinder entered in the scan box, confirmed (Carl's certifications checked) and
+        // signed for by Bea.
         [Fact]
         public async Task ATransferredToolIsHeldByTheNewHolder()
         {
@@ -103,10 +115,10 @@ namespace GARMEVIO.Tests
             await Ui.Show(() => new NavPage(new TransferTicketPage(true)));
             var ticket = await Ui.Page(p => p is TransferTicketPage);
             await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_From"), "North Job Site");
-            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "South Job Site");
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "Cole, Carl", "Employee");
             await Choose<EmployeeSearchSelectionPage>(ByAutomationId(ticket, "TransferTicket_DeliveredBy"), "Brown, Bea");
             var viewModel = await Ui.Main(() => (TransferTicketViewModel)ticket.BindingContext);
-            await Ui.Until(() => viewModel.SelectedToName == "South Job Site" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
+            await Ui.Until(() => viewModel.SelectedToName == "Cole, Carl" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
 
             await Ui.TapToolbar(ticket, "NEXT");
             var items = await Ui.Page(p => p is TransferItemListingPage);
@@ -122,7 +134,7 @@ namespace GARMEVIO.Tests
             await SignAs("Bea");
 
             await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == grinder) == true, "the transfer");
-            Assert.Equal(Store.SouthJobId, HolderOf(grinder));
+            Assert.Equal(Store.CarlEmployeeId, HolderOf(grinder));
             Assert.Equal(Store.BeaEmployeeId, LastTransfer().Request.DeliveredById);
             Assert.NotEmpty(LastTransfer().Signature);
         }

@@ -74,20 +74,21 @@ namespace GARMEVIO.Tests
             return detail;
         }
 
-        // J10: edit an item and change its status; the server holds the new status.
+        /// <summary>Taps the row of the detail page in edit mode.</summary>
+        static Task TapRow(Page detail, ItemDetailCellType row) => Ui.Main(() =>
+            Ui.All<ListView>(detail).First().SelectedItem = ((ItemDetailViewModel)detail.BindingContext).Sections.SelectMany(s => s)
+                .OfType<FormRowViewCellModel>().First(r => r.ItemCellType == row));
+
+        // J10: edit an item, change its status and choose its responsible party, then save; the
+        // server holds both.
         [Fact]
-        public async Task ChangingAnItemsStatusIsSaved()
+        public async Task ChangingAnItemsStatusAndResponsiblePartyIsSaved()
         {
             await SignedIn();
             var drill = Store.Id(8, 2);
             var detail = await DetailAction(() => new ItemDetailPage(drill, ItemType.UniqueItem), "Edit Item");
             await Ui.Until(() => ((ItemDetailViewModel)detail.BindingContext).IsEditing, "edit mode");
-            await Ui.Main(() =>
-            {
-                var list = Ui.All<ListView>(detail).First();
-                list.SelectedItem = ((ItemDetailViewModel)detail.BindingContext).Sections.SelectMany(s => s)
-                    .OfType<FormRowViewCellModel>().First(r => r.ItemCellType == ItemDetailCellType.Status);
-            });
+            await TapRow(detail, ItemDetailCellType.Status);
 
             var statuses = await Ui.Page(p => p is StatusListingPage);
             var list = Ui.All<ListView>(statuses).First();
@@ -96,6 +97,12 @@ namespace GARMEVIO.Tests
 
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Items.First(i => i.Id == drill).StatusCodeId == Store.Id(5, 2); }, "the status saved");
             await Ui.Page(p => p == detail);
+
+            await TapRow(detail, ItemDetailCellType.ResponsibleParty);
+            await Ui.PickCard(await Ui.Page(p => p is EmployeeSearchSelectionPage), "Brown, Bea");
+            await Ui.Page(p => p == detail);
+            await Ui.TapToolbar(detail, "Save");
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Items.First(i => i.Id == drill).ResponsiblePartyId == Store.BeaEmployeeId; }, "the responsible party saved");
         }
 
         // J12: a photo from the camera, with its summary, is attached to the item and listed.
@@ -136,31 +143,40 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Model(grinder).Category == "Access Equipment"; }, "the category saved");
         }
 
-        // J31: a barcode from the scanner on the search home lists the item it names; the scan is tracked.
+        /// <summary>The item number the detail page's header shows ("Item: DRL-001"), read on the main thread.</summary>
+        static string NumberShown(Page detail) =>
+            Ui.All<Label>(detail).Select(l => l.Text).FirstOrDefault(t => t != null && t.StartsWith("Item:"));
+
+        // J31, J10: a barcode from the scanner on the search home opens its item, its number in the
+        // header; the scan is tracked. A barcode scanned on that item page opens the item it names.
         [Fact]
-        public async Task AScannedBarcodeListsItsItem()
+        public async Task AScannedBarcodeOpensItsItemAndAScanThereOpensTheNext()
         {
             await SignedIn();
             await Ui.Show(() => new NavPage(new HomeSearchPage()));
             await Ui.Page(p => p is HomeSearchPage);
             Ui.ScanBarcode("100003");
 
-            var found = await Ui.Page(p => p is ItemSearchPage);
-            Assert.Equal("Angle Grinder", (await Cards(found)).Single().Title);
+            var detail = await Ui.Page(p => p is ItemDetailPage);
+            await Ui.Until(() => NumberShown(detail) == "Item: GRD-001", "the grinder's number");
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("barcode", Store.Id(8, 3), Store.DemoUserId)); }, "the scan tracked");
+
+            Ui.ScanBarcode("100001");
+            await Ui.Until(() => NumberShown(detail) == "Item: DRL-001", "the drill opened");
+            Assert.Equal(Store.Id(8, 1), await Ui.Main(() => ((ItemDetailViewModel)detail.BindingContext).ItemId));
         }
 
-        // J31: an RFID tag read by the TSL reader on the search home lists its item; the scan is tracked.
+        // J31: an RFID tag read by the TSL reader on the search home opens its item; the scan is tracked.
         [Fact]
-        public async Task AnRfidReadListsItsItem()
+        public async Task AnRfidReadOpensItsItem()
         {
             await SignedIn();
             await Ui.Show(() => new NavPage(new HomeSearchPage()));
             await Ui.Page(p => p is HomeSearchPage);
             await Ui.ReadRfids("E28011606000020A4B2C0D31");
 
-            var found = await Ui.Page(p => p is ItemSearchPage);
-            Assert.Equal("Angle Grinder", (await Cards(found)).Single().Title);
+            var detail = await Ui.Page(p => p is ItemDetailPage);
+            Assert.Equal(Store.Id(8, 4), await Ui.Main(() => ((ItemDetailViewModel)detail.BindingContext).ItemId));
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("rfid", Store.Id(8, 4), Store.DemoUserId)); }, "the scan tracked");
         }
 

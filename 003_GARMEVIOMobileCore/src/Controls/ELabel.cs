@@ -4,20 +4,17 @@ using Xamarin.Forms;
 namespace GARMEVIO.Mobile.Core.Controls
 {
     /// <summary>
-    /// The app's Label. A clickable label raises Clicked when tapped; with removeSpaces the text
-    /// is shown without leading and trailing spaces; autoFit keeps the text on one line; bold
-    /// makes it bold. AutoWrap chooses between wrapping and truncating long text.
+    /// The app's Label. A clickable label raises Clicked when tapped; autoFit keeps the text on
+    /// one line; bold makes it bold. AutoWrap chooses between wrapping and truncating long text.
+    /// removeSpaces is taken as its callers pass it, but the text is shown as set: trimming it by
+    /// setting Text again would end a binding on Text, and the label would stop following it.
     /// </summary>
     public class ELabel : Label
     {
-        readonly bool _removeSpaces;
-
         public event EventHandler Clicked;
 
         public ELabel(bool isClickable = false, bool removeSpaces = true, bool autoFit = false, bool bold = false)
         {
-            _removeSpaces = removeSpaces;
-
             if (isClickable)
             {
                 var tap = new TapGestureRecognizer();
@@ -43,16 +40,6 @@ namespace GARMEVIO.Mobile.Core.Controls
         {
             get => LineBreakMode == LineBreakMode.WordWrap;
             set => LineBreakMode = value ? LineBreakMode.WordWrap : LineBreakMode.TailTruncation;
-        }
-
-        protected override void OnPropertyChanged(string propertyName = null)
-        {
-            base.OnPropertyChanged(propertyName);
-
-            if (_removeSpaces && propertyName == TextProperty.PropertyName && Text != null && Text != Text.Trim())
-            {
-                Text = Text.Trim();
-            }
         }
     }
 }

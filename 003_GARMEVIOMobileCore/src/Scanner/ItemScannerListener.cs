@@ -32,6 +32,8 @@ namespace GARMEVIO.Mobile.Core.Scanner
         {
             _countTicketId = countTicketId;
             _itemType = itemType;
+            // A single match is raised as SingleItemScanned unless the page turns this off.
+            RaiseSingleScan = true;
         }
 
         /// <summary>

@@ -32,6 +32,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
         private bool _navFromModelDetail;
         private bool _isBarcodeScanning;
         private bool _isSelectingStatus;
+        private bool _isSelectingResponsibleParty;
 
 	    private ScannableTextPrompt _scannablePrompt;
 	    private readonly Scanner.ItemScannerListener _scannerListener;
@@ -1018,7 +1019,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
             ViewModel.ShouldOpenBarcodeScanner -= OpenBarcodeScanner;
             ViewModel.FinishedRefreshing -= FinishedRefreshing;
 
-            Device.BeginInvokeOnMainThread(() => Init());
+            Device.BeginInvokeOnMainThread(async () => { Init(); await ViewModel.Refresh(); });
         }
 
         /// <summary>
@@ -1165,6 +1166,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
                     ShowToast("Responsible Party has been updated", "Responsible Party Updated");
                 };
 
+                _isSelectingResponsibleParty = true;
                 await NavigateTo(fromEmployeeSelection, true);
 
                 AppInfo.FinishedNavProcess();
@@ -1218,18 +1220,19 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
         }
 
         /// <summary>
-        /// Refreshes on every appearance except the one right after returning from barcode scanning
-        /// or status selection. Both flags are cleared together, so the next appearance refreshes
-        /// again.
+        /// Refreshes on every appearance except the one right after returning from barcode scanning,
+        /// status selection or responsible party selection. The flags are cleared together, so the
+        /// next appearance refreshes again.
         /// </summary>
         protected override async void OnAppearing()
         {
             base.OnAppearing();
 
-            if (_isBarcodeScanning || _isSelectingStatus)
+            if (_isBarcodeScanning || _isSelectingStatus || _isSelectingResponsibleParty)
             {
                 _isBarcodeScanning = false;
                 _isSelectingStatus = false;
+                _isSelectingResponsibleParty = false;
             }
             else
             {

@@ -65,7 +65,21 @@ namespace GARMEVIO.Mobile.Core.ViewModels.ItemDetail
         public string ModelDescription { get; set; }
         public string CategoryName { get; set; }
         public string Class { get; set; }
-        public string Number { get; set; }
+
+        string _number;
+        public string Number
+        {
+            get => _number;
+            set
+            {
+                if (string.Equals(_number, value, StringComparison.Ordinal))
+                    return;
+
+                _number = value;
+                OnPropertyChanged(nameof(Number));
+            }
+        }
+
         public string Barcode { get; set; }
         public string Rfid { get; set; }
         public string SerialNumber { get; set; }

@@ -139,6 +139,8 @@ namespace GARMEVIO.Mobile.Droid
             // The scanner is set up before the shared interface starts, so pages can use it from
             // their first load.
             LoadApplication(new App());
+            // The toolbar's action submits from the page shown (BasePage's ToolbarItemPressed).
+            GetToolbar.MenuItemClick += (sender, e) => ((App)Xamarin.Forms.Application.Current).TransferSubmitCommand();
 		}
 
 		/// <summary>

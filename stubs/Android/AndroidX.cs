@@ -94,6 +94,19 @@ namespace AndroidX.AppCompat.Widget
 		{
 		}
 
+		/// <summary>Raised for a tap on one of the toolbar's action items that has no click listener of its own.</summary>
+		public event System.EventHandler<MenuItemClickEventArgs> MenuItemClick;
+
+		/// <summary>The user taps the toolbar's action item (the stand-in draws none).</summary>
+		public void PerformMenuItemClick()
+		{
+			MenuItemClick?.Invoke(this, new MenuItemClickEventArgs());
+		}
+
+		public class MenuItemClickEventArgs : System.EventArgs
+		{
+		}
+
 		public new class LayoutParams : AndroidX.AppCompat.App.ActionBar.LayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height)

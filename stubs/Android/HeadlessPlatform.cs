@@ -202,7 +202,12 @@ namespace Xamarin.Forms.Platform.Android
 			application.PropertyChanged += (sender, e) =>
 			{
 				if (e.PropertyName == nameof(Application.MainPage) && application.MainPage != null)
+				{
+					// As Android's platform does when its page is set, the modal pages still open go.
+					while (application.NavigationProxy.ModalStack.Count > 0)
+						application.NavigationProxy.PopModalAsync(false);
 					OnElementAdded(application.MainPage);
+				}
 			};
 			application.ModalPushing += (sender, e) => OnElementAdded(e.Modal);
 			application.ModalPushed += (sender, e) => QueueRefresh();

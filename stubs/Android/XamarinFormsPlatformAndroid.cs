@@ -4,8 +4,11 @@
 // creates them, since the headless platform draws nothing.
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Android.Content;
 using Android.OS;
 using Xamarin.Forms.Internals;
@@ -13,6 +16,7 @@ using Xamarin.Forms.Platform.Android;
 using AColor = Android.Graphics.Color;
 using AView = Android.Views.View;
 using AViewGroup = Android.Views.ViewGroup;
+using AToolbar = AndroidX.AppCompat.Widget.Toolbar;
 using ABitmap = Android.Graphics.Bitmap;
 
 namespace Xamarin.Forms
@@ -84,8 +88,25 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_application = application ?? throw new ArgumentNullException(nameof(application));
 			Application.SetCurrentApplication(application);
+			// The navigation page's renderer shows the toolbar inflated from ToolbarResource; the
+			// headless platform keeps one in the activity's window for all the pages.
+			if (ToolbarResource != 0)
+				((AViewGroup)Window.DecorView).AddView(InflateToolbar(ToolbarResource));
 			HeadlessPlatform.Attach(application);
 			application.SendStart();
+		}
+
+		/// <summary>
+		/// Inflates the app's layout (Resources/layout/NAME.xml, a Toolbar at its root) with its
+		/// android:id, both numbered as in the app's generated Resource class.
+		/// </summary>
+		AToolbar InflateToolbar(int layout)
+		{
+			var resource = GetType().Assembly.GetType(GetType().Namespace + ".Resource");
+			var name = resource.GetNestedType("Layout").GetFields().First(f => (int)f.GetValue(null) == layout).Name;
+			var root = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "layout", name + ".xml")).Root;
+			var id = root.Attribute(XNamespace.Get("http://schemas.android.com/apk/res/android") + "id").Value.Split('/')[1];
+			return new AToolbar(this) { Id = (int)resource.GetNestedType("Id").GetField(id).GetValue(null) };
 		}
 
 		protected override void OnPause()

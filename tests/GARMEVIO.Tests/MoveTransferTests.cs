@@ -128,7 +128,8 @@ namespace GARMEVIO.Tests
         }
     
         // J15: an express check in of Alex's grinder to the main warehouse: the items Alex holds
-        // are listed, the grinder ticked, sent on with the host's submit press and signed for.
+        // are listed, the grinder ticked, sent on with the Android toolbar's action and signed for;
+        // then a new check in/out is shown.
         [Fact]
         public async Task ACheckedInToolIsBackAtTheLocation()
         {
@@ -152,7 +153,7 @@ namespace GARMEVIO.Tests
             var line = (CheckableCardViewCellModel)await Card(content, null, c => c.Id == grinder);
             if (!line.Checked)
                 await Ui.Main(() => Ui.All<ListView>(content).First().SelectedItem = line);
-            await Ui.Main(() => ((App)Application.Current).TransferSubmitCommand());
+            await Ui.TapActivityToolbar();
             var confirm = await Ui.Page(p => p is TransferConfirmPage);
             await Card(confirm, null, c => c.Id == grinder);
             await Ui.Tap((Button)ByAutomationId(confirm, "TransferConfirm_Transfer"));
@@ -160,6 +161,7 @@ namespace GARMEVIO.Tests
 
             await Ui.Until(() => HolderOf(grinder) == Store.MainWarehouseId, "the grinder checked in");
             Assert.Equal(Store.AlexUserId, LastTransfer().Request.FromId);
+            await Ui.Page(p => p is ExpressSetupPage && p != setup); // the signature page gone, a new check in/out shown
         }
     }
 }

@@ -42,6 +42,11 @@ namespace GARMEVIO.Tests
         public static Task TapToolbar(Page page, string text) =>
             Main(() => ((IMenuItemController)page.ToolbarItems.First(i => i.Text == text)).Activate());
 
+        /// <summary>Taps the action of the Android toolbar (the activity's, not a page's ToolbarItem).</summary>
+        public static Task TapActivityToolbar() => Main(() =>
+            ((Android.App.Activity)Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity)
+                .FindViewById<AndroidX.AppCompat.Widget.Toolbar>(GARMEVIO.Mobile.Droid.Resource.Id.toolbar).PerformMenuItemClick());
+
         /// <summary>The activity LaunchToMaster started (PerformPause / PerformResume: the user leaves and comes back).</summary>
         public static MainActivity Activity { get; private set; }
 
@@ -108,16 +113,8 @@ namespace GARMEVIO.Tests
                 HeadlessPlatform.Answer(left.Buttons[0]);
                 await Until(() => !left.IsOpen, "the left dialog to close");
             }
-            return await ShowPage(create);
+            return await Main(() => Application.Current.MainPage = create());
         }
-
-        static Task<Page> ShowPage(Func<Page> create) => Main(() =>
-        {
-            var navigation = Application.Current.MainPage?.Navigation;
-            while (navigation?.ModalStack.Count > 0)
-                navigation.PopModalAsync(false);
-            return Application.Current.MainPage = create();
-        });
 
         /// <summary>Waits for the next dialog the app shows that is still open.</summary>
         public static async Task<HeadlessDialog> Dialog()

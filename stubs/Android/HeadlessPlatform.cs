@@ -272,10 +272,11 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_refreshQueued = false;
 			var shown = new List<Page>();
-			// A popup (Rg.Plugins.Popup's PopupPage) is drawn over the page beneath it, which stays shown.
+			// A popup (Rg.Plugins.Popup's PopupPage) or a prompt (Acr.UserDialogs' PromptPage, a
+			// dialog on Android) is drawn over the page beneath it, which stays shown.
 			var modals = _application?.NavigationProxy.ModalStack.ToList() ?? new List<Page>();
 			var top = modals.Count;
-			while (top > 0 && IsPopup(modals[top - 1]))
+			while (top > 0 && IsOverlay(modals[top - 1]))
 				top--;
 			foreach (var root in new[] { top == 0 ? _application?.MainPage : modals[top - 1] }.Concat(modals.Skip(top)))
 			{
@@ -294,10 +295,10 @@ namespace Xamarin.Forms.Platform.Android
 				appearing.SendAppearing();
 		}
 
-		static bool IsPopup(Page page)
+		static bool IsOverlay(Page page)
 		{
 			for (var type = page.GetType(); type != null; type = type.BaseType)
-				if (type.FullName == "Rg.Plugins.Popup.Pages.PopupPage")
+				if (type.FullName == "Rg.Plugins.Popup.Pages.PopupPage" || type.FullName == "Acr.UserDialogs.PromptPage")
 					return true;
 			return false;
 		}

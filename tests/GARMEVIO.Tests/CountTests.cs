@@ -6,6 +6,7 @@ using GARMEVIO.Mobile.Core.Services;
 using GARMEVIO.Mobile.Core.ViewModels;
 using Stubs.Server;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace GARMEVIO.Tests
@@ -38,11 +39,14 @@ namespace GARMEVIO.Tests
                 Store.Current.Items.Single(i => i.Id == item).AssignedToId = holder;
         }
 
-        // J21: Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it.
+        // J21: Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it;
+        // a quantity item answered 0 in its prompt (and confirmed) is verified at its count and
+        // shown so in the list.
         [Fact]
         public async Task VerifyMyToolsVerifiesTheTappedTool()
         {
             Holds(Store.DemoUserId, Store.Id(8, 2));
+            Holds(Store.DemoUserId, Store.Id(8, 8));
             var home = await Begin(await Ui.Main(() => new VerifyHomePage()));
             await TapRow<IconCardViewCellModel>(home, c => c.Title == "Verify My Tools");
             var page = await Ui.Page(p => p is VerifyTicketContentPage);
@@ -59,6 +63,12 @@ namespace GARMEVIO.Tests
                 Assert.True(drill.Verified);
                 Assert.Equal(1, drill.Counted);
             }
+
+            await TapRow<CardViewCellModel>(page, i => i.Title == "Safety Glasses");
+            await Ui.AnswerPrompt("0");
+            HeadlessPlatform.Answer("OK");
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Last(t => t.EntityId == Store.DemoUserId).Summaries.Single(s => s.ItemId == Store.Id(8, 8)).Verified; }, "the glasses verified");
+            await Ui.Until(() => vm.Items.First(i => i.Title == "Safety Glasses").IsVerified, "the glasses shown verified");
         }
 
         /// <summary>Count Location or Employee → North Job Site: the ticket made for it, listing the grinder it holds.</summary>

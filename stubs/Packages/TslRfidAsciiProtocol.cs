@@ -1,7 +1,7 @@
 // Stand-in for TechnologySolutions.Rfid.AsciiProtocol (+ .Commands, .Extensions, .Connections; the TSL RFID reader
 // library, not served here), as TslScannerService, its monitors and the reader pages call it.
-// A plain stand-in device: the connection manager lists one stand-in reader, which can be connected; a SleepCommand puts
-// it to sleep, which closes its connection. The reader sends
+// A plain stand-in device: the connection manager lists one stand-in reader (later, as discovery does), which can be
+// connected; a SleepCommand puts it to sleep, which closes its connection. The reader sends
 // nothing by itself; lines fed to it (StandInReader.Feed, by a test or the host) in the reader's ASCII form reach the
 // commander's responders: "SW: single" / "SW: off" (trigger pulled / released), "EP: <epc>" (a transponder),
 // "BC: <barcode>" (a barcode).
@@ -346,8 +346,12 @@ namespace TechnologySolutions.Rfid.AsciiProtocol.Extensions
 
         public event EventHandler ConnectionStateChanged;
 
-        public Task<IEnumerable<INamedReader>> ListAvailableReadersAsync()
-            => Task.FromResult<IEnumerable<INamedReader>>(Readers.ToList());
+        /// <summary>As Bluetooth discovery does, the list comes later, not within the call.</summary>
+        public async Task<IEnumerable<INamedReader>> ListAvailableReadersAsync()
+        {
+            await Task.Yield();
+            return Readers.ToList();
+        }
 
         /// <summary>As over Bluetooth, the connection completes later, not within the call.</summary>
         public async Task ConnectAsync(INamedReader reader)

@@ -166,6 +166,20 @@ namespace GARMEVIO.Tests
             Assert.NotEqual(ReaderConnectionState.Connected, await Ui.Main(() => ReaderManager.ConnectionState));
         }
 
+        // J6: back in the app with the remembered reader out of range, the reconnect screen keeps
+        // trying while the app runs on; Cancel takes the user back.
+        [Fact]
+        public async Task OnResumeWithTheRememberedReaderOutOfRangeCancelGoesBack()
+        {
+            await Ui.Main(() => Resolver.Resolve<IScannerService>().SleepDevice());
+            var page = await OpenSettings(Store.DemoUserId, savedReader: "Van RFID Reader");
+
+            await Ui.Main(() => { Ui.Activity.PerformPause(); Ui.Activity.PerformResume(); });
+            var reconnect = await Ui.Page(p => p is AutoConnectionPage);
+            await Ui.Tap(Ui.Find<Button>(reconnect, "CancelButton"));
+            await Ui.Page(p => p == page);
+        }
+
         // J7: Preferences shows the stored preference; switching it off saves it.
         [Fact]
         public async Task APreferenceSwitchedOffIsSaved()

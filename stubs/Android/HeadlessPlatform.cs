@@ -119,9 +119,16 @@ namespace Xamarin.Forms.Platform.Android
 			return tcs.Task;
 		}
 
-		/// <summary>Plays Android's part: creates the activity on the main thread and runs OnCreate, OnStart and OnResume.</summary>
+		/// <summary>
+		/// Plays Android's part: gives the app its own files folder (under HOME; .NET's Personal
+		/// folder names it, as on Android), creates the activity on the main thread and runs
+		/// OnCreate, OnStart and OnResume.
+		/// </summary>
 		public static Task<TActivity> Launch<TActivity>() where TActivity : Activity, new()
 		{
+			var files = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), global::Android.App.Application.Context.PackageName, "files");
+			Directory.CreateDirectory(files);
+			Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", files);
 			return InvokeOnMainThread(() =>
 			{
 				var activity = new TActivity();

@@ -119,9 +119,16 @@ namespace Xamarin.Forms.Platform.Android
 			return tcs.Task;
 		}
 
-		/// <summary>Plays Android's part: creates the activity on the main thread and runs OnCreate, OnStart and OnResume.</summary>
+		/// <summary>
+		/// Plays Android's part: gives the app its own files folder (under HOME; .NET's Personal
+		/// folder names it, as on Android), creates the activity on the main thread and runs
+		/// OnCreate, OnStart and OnResume.
+		/// </summary>
 		public static Task<TActivity> Launch<TActivity>() where TActivity : Activity, new()
 		{
+			var files = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), global::Android.App.Application.Context.PackageName, "files");
+			Directory.CreateDirectory(files);
+			Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", files);
 			return InvokeOnMainThread(() =>
 			{
 				var activity = new TActivity();
@@ -202,7 +209,12 @@ namespace Xamarin.Forms.Platform.Android
 			application.PropertyChanged += (sender, e) =>
 			{
 				if (e.PropertyName == nameof(Application.MainPage) && application.MainPage != null)
+				{
+					// As Android's platform does when its page is set, the modal pages still open go.
+					while (application.NavigationProxy.ModalStack.Count > 0)
+						application.NavigationProxy.PopModalAsync(false);
 					OnElementAdded(application.MainPage);
+				}
 			};
 			application.ModalPushing += (sender, e) => OnElementAdded(e.Modal);
 			application.ModalPushed += (sender, e) => QueueRefresh();
@@ -267,10 +279,11 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_refreshQueued = false;
 			var shown = new List<Page>();
-			// A popup (Rg.Plugins.Popup's PopupPage) is drawn over the page beneath it, which stays shown.
+			// A popup (Rg.Plugins.Popup's PopupPage) or a prompt (Acr.UserDialogs' PromptPage, a
+			// dialog on Android) is drawn over the page beneath it, which stays shown.
 			var modals = _application?.NavigationProxy.ModalStack.ToList() ?? new List<Page>();
 			var top = modals.Count;
-			while (top > 0 && IsPopup(modals[top - 1]))
+			while (top > 0 && IsOverlay(modals[top - 1]))
 				top--;
 			foreach (var root in new[] { top == 0 ? _application?.MainPage : modals[top - 1] }.Concat(modals.Skip(top)))
 			{
@@ -291,10 +304,10 @@ namespace Xamarin.Forms.Platform.Android
 				appearing.SendAppearing();
 		}
 
-		static bool IsPopup(Page page)
+		static bool IsOverlay(Page page)
 		{
 			for (var type = page.GetType(); type != null; type = type.BaseType)
-				if (type.FullName == "Rg.Plugins.Popup.Pages.PopupPage")
+				if (type.FullName == "Rg.Plugins.Popup.Pages.PopupPage" || type.FullName == "Acr.UserDialogs.PromptPage")
 					return true;
 			return false;
 		}

@@ -299,9 +299,10 @@ namespace Xamarin.Forms.Platform.Android
 			foreach (var gone in Enumerable.Reverse(old).Where(p => !shown.Contains(p)))
 				gone.SendDisappearing();
 			foreach (var appearing in shown.Where(p => !old.Contains(p)))
+			{
 				Platform.CreateWebViewRenderers(appearing);
-			foreach (var appearing in shown.Where(p => !old.Contains(p)))
 				appearing.SendAppearing();
+			}
 		}
 
 		static bool IsOverlay(Page page)

@@ -171,7 +171,8 @@ namespace GARMEVIO.Tests
             Ui.ScanBarcode("100003");
 
             var detail = await Ui.Page(p => p is ItemDetailPage);
-            await Ui.Until(() => NumberShown(detail) == "Item: GRD-001", "the grinder's number");
+            // The page listens once it has loaded (no longer busy), as the user sees it.
+            await Ui.Until(() => NumberShown(detail) == "Item: GRD-001" && !((ItemDetailViewModel)detail.BindingContext).IsBusy, "the grinder's page loaded");
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("barcode", Store.Id(8, 3), Store.DemoUserId)); }, "the scan tracked");
 
             Ui.ScanBarcode("100001");

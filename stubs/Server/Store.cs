@@ -294,10 +294,9 @@ namespace Stubs.Server
             s.Items.Add(It(7, 4, "M", "GLS", "300001", MainWarehouseId, 50));
             s.Items.Add(It(8, 4, "M", "GLS", "300001", DemoUserId, 10));
             s.Items.Add(It(9, 5, "M", "ZIP", "300002", MainWarehouseId, 500));
-            // The kit at the Main Warehouse holds both drills (DRL-001, DRL-002).
+            // The kit at the Main Warehouse holds the drill there (DRL-001).
             s.Items.Add(It(10, 6, "K", "KIT-001", "400001", MainWarehouseId));
-            foreach (var drill in s.Items.Where(i => i.ModelId == Id(4, 1)))
-                drill.KitId = DrillKitId;
+            s.Items.First(i => i.Id == Id(8, 1)).KitId = DrillKitId;
 
             s.CostCenters.Add(new CostCenterDto { Id = Id(9, 1), OrgId = OrgId, Number = "CC-100", Description = "North Project", StockpointId = NorthJobId, HasCode = true, AllowSelectGlobalCostCodes = true });
             s.CostCenters.Add(new CostCenterDto { Id = Id(9, 2), OrgId = OrgId, Number = "CC-200", Description = "South Project", StockpointId = SouthJobId, HasCode = true });

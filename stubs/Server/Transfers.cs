@@ -35,10 +35,10 @@ namespace Stubs.Server
         public List<(Guid EmployeeId, string Certification)> HeldCertifications { get; } = new List<(Guid, string)>();
 
         /// <summary>
-        /// Moves a line from fromId to toId: a unique item or kit (by ItemId) changes holder; a
-        /// quantity row (by InvKeyHash, its row id as "N", or by ItemId as a row id or a model id
-        /// held by fromId) gives its quantity to the row of the same model held by toId, made when
-        /// there is none.
+        /// Moves a line from fromId to toId: a unique item or kit (by ItemId) changes holder, a kit
+        /// with the items it holds; a quantity row (by InvKeyHash, its row id as "N", or by ItemId as
+        /// a row id or a model id held by fromId) gives its quantity to the row of the same model
+        /// held by toId, made when there is none.
         /// </summary>
         public string MoveLine(Guid fromId, Guid toId, Guid? itemId, string invKeyHash, int quantity)
         {
@@ -51,7 +51,8 @@ namespace Stubs.Server
 
             if (row.ItemType == "T" || row.ItemType == "K")
             {
-                row.AssignedToId = toId;
+                foreach (var item in Items.Where(i => i.Id == row.Id || i.KitId == row.Id))
+                    item.AssignedToId = toId;
                 return null;
             }
 
@@ -71,7 +72,10 @@ namespace Stubs.Server
             return null;
         }
 
-        /// <summary>The lines, all or none: a failing line leaves every item where it was.</summary>
+        /// <summary>
+        /// The lines, all or none: a failing line leaves every item where it was. An item moved
+        /// without its kit leaves the kit.
+        /// </summary>
         public string MoveLines(Guid fromId, Guid toId, IEnumerable<(Guid? ItemId, string InvKeyHash, int Quantity)> lines)
         {
             if (Entity(toId) == null) return "The destination was not found.";
@@ -85,6 +89,9 @@ namespace Stubs.Server
                 Items.RemoveRange(count, Items.Count - count);
                 return error;
             }
+            foreach (var (item, holder, _) in before)
+                if (item.KitId != null && item.AssignedToId != holder && Items.First(k => k.Id == item.KitId).AssignedToId != item.AssignedToId)
+                    item.KitId = null;
             return null;
         }
     }

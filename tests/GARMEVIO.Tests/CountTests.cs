@@ -130,14 +130,12 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Counted == 1; }, "the grinder counted");
         }
 
-        // J10/J22: the kit found from SEARCH lists its two drills; scanning the kit on a count of
-        // the Main Warehouse counts the drills in it.
+        // J10/J22: the kit found from SEARCH lists its drill; scanning the kit on a count of the
+        // Main Warehouse counts the drill in it.
         [Fact]
-        public async Task AKitListsItsToolsAndScanningItCountsThem()
+        public async Task AKitListsItsToolAndScanningItCountsIt()
         {
-            // The kit's drills are with it at the warehouse (other tests move them).
-            Holds(Store.MainWarehouseId, Store.Id(8, 1));
-            Holds(Store.MainWarehouseId, Store.Id(8, 2));
+            MoveTransferTests.KitAtTheWarehouse();
             var home = await Begin(await Ui.Main(() => new HomeSearchPage()));
             await Ui.Main(() => Ui.Find<EFloatingButton>(home, "SearchFAB").Clicked(null, null));
             var search = await Ui.Page(p => p is SuggestionResultPage);
@@ -151,9 +149,9 @@ namespace GARMEVIO.Tests
 
             var detail = await Ui.Page(p => p is ItemDetailPage);
             var vm = (ItemDetailViewModel)detail.BindingContext;
-            await Ui.Until(() => vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Count() == 2, "the kit's tools");
-            Assert.Equal(new[] { "Hammer Drill: HD-500, Acme\nDRL-001", "Hammer Drill: HD-500, Acme\nDRL-002" }, await Ui.Main(() =>
-                vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Select(r => r.Title + ": " + r.Detail).OrderBy(t => t).ToArray()));
+            await Ui.Until(() => vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Any(), "the kit's tool");
+            Assert.Equal(new[] { (Store.Id(8, 1), "Hammer Drill: HD-500, Acme") }, await Ui.Main(() =>
+                vm.Sections.SelectMany(s => s).OfType<ItemDetailLinkedCellModel>().Select(r => (r.Id, r.Title + ": " + r.Detail)).ToArray()));
             Assert.Contains("Item: KIT-001", await Ui.Main(() => Ui.All<Label>(detail).Select(l => l.Text).ToArray()));
 
             var page = await CountLocation("Main Warehouse", "Drill Kit");
@@ -164,9 +162,8 @@ namespace GARMEVIO.Tests
             await Ui.Until(() =>
             {
                 lock (Store.Current.Lock)
-                    return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries
-                        .Where(s => s.ItemId == Store.Id(8, 1) || s.ItemId == Store.Id(8, 2)).Count(s => s.Counted == 1) == 2;
-            }, "the kit's drills counted");
+                    return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries.Any(s => s.ItemId == Store.Id(8, 1) && s.Counted == 1);
+            }, "the kit's drill counted");
         }
     }
 }

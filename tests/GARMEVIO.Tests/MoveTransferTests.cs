@@ -104,6 +104,47 @@ namespace GARMEVIO.Tests
             Assert.DoesNotContain(HeadlessPlatform.Dialogs.Skip(dialogsBefore), d => d.Title == "Error");
         }
     
+        /// <summary>The kit and its drill back at the warehouse, the drill in the kit, as seeded (other tests move them).</summary>
+        internal static void KitAtTheWarehouse()
+        {
+            lock (Store.Current.Lock)
+                foreach (var item in Store.Current.Items.Where(i => i.Id == Store.DrillKitId || i.Id == Store.Id(8, 1)))
+                {
+                    item.AssignedToId = Store.MainWarehouseId;
+                    if (item.Id != Store.DrillKitId) item.KitId = Store.DrillKitId;
+                }
+        }
+
+        /// <summary>A transfer ticket from one holder to another (on its tab, when named), delivered by Bea, at its items.</summary>
+        static async Task<Page> TransferItems(string from, string to, string toTab = null)
+        {
+            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
+            await Ui.Show(() => new NavPage(new TransferTicketPage(true)));
+            var ticket = await Ui.Page(p => p is TransferTicketPage);
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_From"), from);
+            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), to, toTab);
+            await Choose<EmployeeSearchSelectionPage>(ByAutomationId(ticket, "TransferTicket_DeliveredBy"), "Brown, Bea");
+            var viewModel = await Ui.Main(() => (TransferTicketViewModel)ticket.BindingContext);
+            await Ui.Until(() => viewModel.SelectedToName == to && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
+
+            await Ui.TapToolbar(ticket, "NEXT");
+            return await Ui.Page(p => p is TransferItemListingPage);
+        }
+
+        /// <summary>Submits the ticket once its line shows, confirms it and signs as Bea, until the server holds the transfer.</summary>
+        static async Task SubmitTransfer(Page items, Guid line)
+        {
+            await Card(items, null, c => c.Id == line);
+            await Ui.TapToolbar(items, "");
+            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
+
+            var confirm = await Ui.Page(p => p is TransferConfirmPage);
+            await Card(confirm, null, c => c.Id == line);
+            await Ui.Tap((Button)ByAutomationId(confirm, "TransferConfirm_Transfer"));
+            await SignAs("Bea");
+            await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == line) == true, "the transfer");
+        }
+
         // J14: a transfer ticket from the north job site to the employee Carl, delivered by Bea,
         // its grinder entered in the scan box, confirmed (Carl's certifications checked) and
         // signed for by Bea.
@@ -111,32 +152,42 @@ namespace GARMEVIO.Tests
         public async Task ATransferredToolIsHeldByTheNewHolder()
         {
             var grinder = Store.Id(8, 3);
-            await Ui.StoreSession(Store.DemoUserId, MenuType.Field);
-            await Ui.Show(() => new NavPage(new TransferTicketPage(true)));
-            var ticket = await Ui.Page(p => p is TransferTicketPage);
-            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_From"), "North Job Site");
-            await Choose<LocationSearchPage>(ByAutomationId(ticket, "TransferTicket_To"), "Cole, Carl", "Employee");
-            await Choose<EmployeeSearchSelectionPage>(ByAutomationId(ticket, "TransferTicket_DeliveredBy"), "Brown, Bea");
-            var viewModel = await Ui.Main(() => (TransferTicketViewModel)ticket.BindingContext);
-            await Ui.Until(() => viewModel.SelectedToName == "Cole, Carl" && viewModel.DeliveredById == Store.BeaEmployeeId, "the ticket header");
-
-            await Ui.TapToolbar(ticket, "NEXT");
-            var items = await Ui.Page(p => p is TransferItemListingPage);
+            var items = await TransferItems("North Job Site", "Cole, Carl", "Employee");
             var scanBox = Ui.All<EntryClickableImageLayout>(items).First();
             await Ui.Main(() => { scanBox.Entry.Text = "100003"; scanBox.Entry.SendCompleted(); });
-            await Card(items, null, c => c.Id == grinder);
-            await Ui.TapToolbar(items, "");
-            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Submit Ticket"));
+            await SubmitTransfer(items, grinder);
 
-            var confirm = await Ui.Page(p => p is TransferConfirmPage);
-            await Card(confirm, null, c => c.Id == grinder);
-            await Ui.Tap((Button)ByAutomationId(confirm, "TransferConfirm_Transfer"));
-            await SignAs("Bea");
-
-            await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == grinder) == true, "the transfer");
             Assert.Equal(Store.CarlEmployeeId, HolderOf(grinder));
             Assert.Equal(Store.BeaEmployeeId, LastTransfer().Request.DeliveredById);
             Assert.NotEmpty(LastTransfer().Signature);
+        }
+
+        // J14: DRL-001 typed on a transfer from the Main Warehouse is in KIT-001: "Maintain
+        // Association" transfers the kit, and the drill with it; typed on a transfer back, "Break
+        // from kit" transfers the drill alone, and it leaves the kit.
+        [Fact]
+        public async Task AKitTransfersWithItsToolAndAToolTransferredAloneLeavesIt()
+        {
+            var drill = Store.Id(8, 1);
+            KitAtTheWarehouse();
+            async Task TransferDrill(string from, string to, string answer, Guid line)
+            {
+                var items = await TransferItems(from, to);
+                var scanBox = Ui.All<EntryClickableImageLayout>(items).First();
+                await Ui.Main(() => { scanBox.Entry.Text = "DRL-001"; scanBox.Entry.SendCompleted(); });
+                HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == answer));
+                await SubmitTransfer(items, line);
+            }
+
+            await TransferDrill("Main Warehouse", "South Job Site", "Maintain Association", Store.DrillKitId);
+            Assert.Equal(Store.SouthJobId, HolderOf(Store.DrillKitId));
+            Assert.Equal(Store.SouthJobId, HolderOf(drill));
+
+            await TransferDrill("South Job Site", "Main Warehouse", "Break from kit", drill);
+            Assert.Equal(Store.MainWarehouseId, HolderOf(drill));
+            Assert.Equal(Store.SouthJobId, HolderOf(Store.DrillKitId));
+            lock (Store.Current.Lock)
+                Assert.Null(Store.Current.Items.Single(i => i.Id == drill).KitId);
         }
     
         // J15: an express check in of Alex's grinder to the main warehouse: the items Alex holds

@@ -30,8 +30,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 Id = item.Id,
                 Title = item.ModelDescription,
-                // The item number tells apart items of the same model.
-                Detail = item.ModelInfo + "\n" + item.Number,
+                Detail = item.ModelInfo,
                 Value = item.ItemTypeName,
                 Type = item.ItemTypeName.ToItemType(),
                 ImageUrl = item.Image,

@@ -348,7 +348,10 @@ namespace GARMEVIO.CoreApi.Client
                 {
                     if(stream.CanRead && stream.Length > 0)
                     {
-                        return System.Drawing.Image.FromStream(task.Result);
+                        var memoryStream = new MemoryStream();
+                        stream.CopyTo(memoryStream);
+                        memoryStream.Position = 0;
+                        return System.Drawing.Image.FromStream(memoryStream);
                     }
 
                     return null;
@@ -373,7 +376,10 @@ namespace GARMEVIO.CoreApi.Client
                 {
                     if (stream.CanRead && stream.Length > 0)
                     {
-                        return System.Drawing.Image.FromStream(stream);
+                        var memoryStream = new MemoryStream();
+                        await stream.CopyToAsync(memoryStream);
+                        memoryStream.Position = 0;
+                        return System.Drawing.Image.FromStream(memoryStream);
                     }
 
                     return null;
@@ -459,6 +465,12 @@ namespace GARMEVIO.CoreApi.Client
                     }
 
                     return await getValue(response);
+                }
+                catch (HttpRequestException ex) when (ex.InnerException is WebException)
+                {
+                    // Connection exceptions are usually wrapped in a web exception so we can handle them
+                    // as connection exceptions and not misc HTTP API exceptions.
+                    throw new ApiConnectionException(ex.InnerException.Message, ex.InnerException);
                 }
                 catch (AggregateException ex) when (ex.InnerException is HttpRequestException)
                 {

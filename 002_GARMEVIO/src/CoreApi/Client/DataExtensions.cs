@@ -22,7 +22,7 @@ namespace GARMEVIO.CoreApi.Client
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 binaryFormatter.Serialize(memoryStream, dataTableCopy);
-                return System.Convert.ToBase64String(memoryStream.GetBuffer());
+                return System.Convert.ToBase64String(memoryStream.GetBuffer(), 0, (int)memoryStream.Length);
             }
         }
 
@@ -45,7 +45,7 @@ namespace GARMEVIO.CoreApi.Client
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 binaryFormatter.Serialize(memoryStream, dataSetCopy);
-                return System.Convert.ToBase64String(memoryStream.GetBuffer());
+                return System.Convert.ToBase64String(memoryStream.GetBuffer(), 0, (int)memoryStream.Length);
             }
         }
 

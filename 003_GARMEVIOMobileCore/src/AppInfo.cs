@@ -321,7 +321,7 @@ namespace GARMEVIO.Mobile.Core
             {
                 get
                 {
-                    if (Device.RuntimePlatform == Device.iOS) return _screenSize.Width/375;
+                    if (Device.RuntimePlatform == Device.iOS) return ScreenSize.Width/375;
                     return 1;
                 }
             }

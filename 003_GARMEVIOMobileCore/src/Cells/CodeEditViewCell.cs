@@ -98,13 +98,25 @@ namespace GARMEVIO.Mobile.Core.Cells
             };
         }
 
+        ViewModels.CodeEditViewCellModel _subscribedModel;
+
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
 
-            // Handlers are attached each time a non-null context arrives and are never removed, so
-            // a reused cell collects several handlers on its own controls and keeps old view
-            // models subscribed.
+            // Handlers from the previous context are removed before new ones are attached, so a
+            // reused cell keeps a single set of handlers and old view models are released.
+            if (_subscribedModel != null)
+            {
+                _subscribedModel.ShouldFocusEntry -= OnShouldFocusEntry;
+                _subscribedModel.ShouldTryFillCode -= OnShouldTryFillCode;
+                _subscribedModel = null;
+            }
+            _editEntry.Focused -= OnEditEntryFocused;
+            _editEntry.Unfocused -= OnEditEntryUnfocused;
+            _scanButton.Clicked -= OnScanButtonClicked;
+            _editEntry.TextChanged -= OnEditEntryTextChanged;
+
             if (BindingContext != null)
             {
                 // The model receives both lengths so it can change widths itself, for example when
@@ -112,47 +124,69 @@ namespace GARMEVIO.Mobile.Core.Cells
                 ViewModel.SmallLineLength = _smallLineLength;
                 ViewModel.FullLineLength = _fullLineLength;
                 _editLayout.WidthRequest = ViewModel.IsBarcode ? _smallLineLength : _fullLineLength;
-                ViewModel.ShouldFocusEntry += (s, e) => { _editEntry.Focus(); };
+                _subscribedModel = ViewModel;
+                _subscribedModel.ShouldFocusEntry += OnShouldFocusEntry;
 
-                _editEntry.Focused += (s, e) =>
-                {
-                    // Focus only swaps the label for the entry while the model is in editing mode;
-                    // otherwise the entry stays hidden.
-                    if (ViewModel.EditingCell)
-                    {
-                        _editEntry.IsVisible = true;
-                        _editEntry.Text = ViewModel.Value;
-                        _detailLabel.IsVisible = false;
-                    }
-                };
+                _editEntry.Focused += OnEditEntryFocused;
 
                 // On unfocus the entry text is passed to the model before the label is shown
                 // again, so the model sees the final text.
-                _editEntry.Unfocused += (s, e) =>
-                {
-                    _editEntry.IsVisible = false;
-                    ViewModel.InvokeFinishedEntry(_editEntry.Text);
-                    _detailLabel.IsVisible = true;
-                };
+                _editEntry.Unfocused += OnEditEntryUnfocused;
 
-                _scanButton.Clicked += (s, e) => ViewModel.ClickedScanIcon();
-                ViewModel.ShouldTryFillCode += (s, e) =>
-                {
-                    // Scanned codes are applied only while this cell's entry has focus. Writing
-                    // happens on the main thread because the scan result may arrive on another
-                    // thread.
-                    if (_editEntry.IsFocused)
-                        Device.BeginInvokeOnMainThread(() =>
-                        {
-                            ViewModel.Value = e;
-                            _editEntry.Text = e;
-                        });
-                };
+                _scanButton.Clicked += OnScanButtonClicked;
+                _subscribedModel.ShouldTryFillCode += OnShouldTryFillCode;
 
                 // Keeps the read-only label in step while typing, so it already shows the new text
                 // when the entry hides.
-                _editEntry.TextChanged += (s, e) => _detailLabel.Text = e.NewTextValue;
+                _editEntry.TextChanged += OnEditEntryTextChanged;
             }
+        }
+
+        void OnShouldFocusEntry(object s, object e)
+        {
+            _editEntry.Focus();
+        }
+
+        void OnEditEntryFocused(object s, FocusEventArgs e)
+        {
+            // Focus only swaps the label for the entry while the model is in editing mode;
+            // otherwise the entry stays hidden.
+            if (ViewModel.EditingCell)
+            {
+                _editEntry.IsVisible = true;
+                _editEntry.Text = ViewModel.Value;
+                _detailLabel.IsVisible = false;
+            }
+        }
+
+        void OnEditEntryUnfocused(object s, FocusEventArgs e)
+        {
+            _editEntry.IsVisible = false;
+            ViewModel.InvokeFinishedEntry(_editEntry.Text);
+            _detailLabel.IsVisible = true;
+        }
+
+        void OnScanButtonClicked(object s, object e)
+        {
+            ViewModel.ClickedScanIcon();
+        }
+
+        void OnShouldTryFillCode(object s, string e)
+        {
+            // Scanned codes are applied only while this cell's entry has focus. Writing
+            // happens on the main thread because the scan result may arrive on another
+            // thread.
+            if (_editEntry.IsFocused)
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    ViewModel.Value = e;
+                    _editEntry.Text = e;
+                });
+        }
+
+        void OnEditEntryTextChanged(object s, TextChangedEventArgs e)
+        {
+            _detailLabel.Text = e.NewTextValue;
         }
     }
 }

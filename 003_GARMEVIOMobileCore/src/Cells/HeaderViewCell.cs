@@ -22,7 +22,7 @@ namespace GARMEVIO.Mobile.Core.Cells
 
                 SetValue(SeparatorProperty, value);
                 // Raises a change for Separator on the cell itself; the separator's IsVisible
-                // binding goes through the binding context, not this property.
+                // binding reads this property from the cell.
                 OnPropertyChanged(nameof(Separator));
                 }
             }
@@ -41,7 +41,7 @@ namespace GARMEVIO.Mobile.Core.Cells
                 WidthRequest = AppInfo.DeviceSpec.ScreenSize.Width,
             };
 
-            greySeparator.SetBinding(VisualElement.IsVisibleProperty, nameof(Separator));
+            greySeparator.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(Separator), source: this));
 
             Label = new Xamarin.Forms.Label
             {

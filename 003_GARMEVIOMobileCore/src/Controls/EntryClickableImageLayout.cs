@@ -141,13 +141,13 @@ namespace GARMEVIO.Mobile.Core.Controls
             else if (Math.Abs(e.NewTextValue.Length - e.OldTextValue.Length) != 1)
             {
                 // For example, old "AB" and new "AB12345" grow by 5, so the text is cleared and
-                // "12345" is raised. TrimStart removes leading characters found anywhere in the
-                // old text. When the old text is empty the array is empty, and TrimStart strips
-                // leading white space instead.
+                // "12345" is raised. The old text is removed only when the new text begins with
+                // it. When the old text is empty, leading white space is stripped instead.
                 Entry.Text = string.Empty;
                 // e still holds the text from before the clear, so clearing first does not change
                 // what is raised.
-                KeyBoardWedgeDetected?.Invoke(this, e.NewTextValue.TrimStart(e.OldTextValue.ToCharArray()));
+                KeyBoardWedgeDetected?.Invoke(this, e.OldTextValue.Length == 0 ? e.NewTextValue.TrimStart()
+                    : e.NewTextValue.StartsWith(e.OldTextValue, StringComparison.Ordinal) ? e.NewTextValue.Substring(e.OldTextValue.Length) : e.NewTextValue);
             }
         }
     }

@@ -33,7 +33,13 @@ namespace GARMEVIO.Mobile.Core.Controls
         /// <summary>
         /// The default gives month/day/year with a 12-hour clock and an AM/PM designator.
         /// </summary>
-        public static readonly BindableProperty DateTimeFormateTextProperty = BindableProperty.Create(nameof(DateTimeFormate), typeof(string), typeof(LabelDateTimePickerLayout), "MM/dd/yyyy hh:mm tt", BindingMode.TwoWay);
+        public static readonly BindableProperty DateTimeFormateTextProperty = BindableProperty.Create(nameof(DateTimeFormate), typeof(string), typeof(LabelDateTimePickerLayout), "MM/dd/yyyy hh:mm tt", BindingMode.TwoWay,
+            propertyChanged: (bindable, oldValue, newValue) =>
+            {
+                var layout = (LabelDateTimePickerLayout)bindable;
+                if (layout.DatePicker != null)
+                    layout.DatePicker.StringFormat = (string)newValue;
+            });
 
         public string LabelText
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -11,6 +12,7 @@ namespace GARMEVIO.Mobile.Core.Controls
     /// </summary>
     public class SegmentBehavior : Behavior<StackLayout>
     {
+        private readonly HashSet<Button> subscribedButtons = new HashSet<Button>();
         public static readonly BindableProperty SelectedColorProperty =
             BindableProperty.CreateAttached(nameof(SelectedColor), typeof(Color),
                 typeof(SegmentBehavior), defaultValue: Color.Transparent, BindingMode.TwoWay);
@@ -112,7 +114,7 @@ namespace GARMEVIO.Mobile.Core.Controls
                 if (!(view is Button button))
                     continue;
 
-                if (doSubscribe) {
+                if (doSubscribe && subscribedButtons.Add(button)) {
                     button.Clicked += (s, a) =>
                     {
                         UpdateSelected(button, selectedLayout as StackLayout);

@@ -35,9 +35,9 @@ namespace GARMEVIO.Mobile.Core.DataModels.View
                 else
                 {
                     string fileType = Path.GetExtension(this.FileName);
-                    // Drops the leading dot; a name with no extension yields an empty string here
-                    // and Substring(1) throws.
-                    fileType = fileType.Substring(1);
+                    // Drops the leading dot; a name with no extension (or no name) yields an empty string here
+                    // and is kept empty.
+                    fileType = string.IsNullOrEmpty(fileType) ? string.Empty : fileType.Substring(1);
                     fileType = fileType.ToUpper();
                     // "report.pdf" gives "PDF File".
                     return $"{fileType} File";

@@ -680,7 +680,7 @@ namespace GARMEVIO.Mobile.Core
         public void RemoveItem(Guid toolModelId)
         {
             var cellModelToDelete = ItemList.Where(x => x.Id == toolModelId).FirstOrDefault();
-            var ttiToDelete = TicketItemList.Where(x => x.ModelId == toolModelId).FirstOrDefault();
+            var ttiToDelete = TicketItemList.Where(x => (x.ModelId ?? Guid.Empty) == toolModelId).FirstOrDefault();
 
 
             if (cellModelToDelete != null)
@@ -932,7 +932,7 @@ namespace GARMEVIO.Mobile.Core
 
             // First() throws if the item is not in TicketItemList. The saved list is updated
             // before the displayed cell.
-            var ticketItem = TicketItemList.Where(x => x.ModelId == itemId).First();
+            var ticketItem = TicketItemList.Where(x => (x.ModelId ?? Guid.Empty) == itemId).First();
             ticketItem.RequestedQuantity = parsedInt;
 
             var itemCell = ItemList.Where(x => x.Id == itemId).First();
@@ -1020,9 +1020,8 @@ namespace GARMEVIO.Mobile.Core
         }
 
         /// <summary>
-        /// Returns null while a save is still running, so a second tap does nothing. Both the
-        /// success and the failure branch return true, so the caller cannot tell them apart from
-        /// the result.
+        /// Returns null while a save is still running, so a second tap does nothing. Otherwise it
+        /// returns whether the server returned a ticket.
         /// </summary>
         public async Task<bool?> SaveTicket()
         {
@@ -1074,7 +1073,7 @@ namespace GARMEVIO.Mobile.Core
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             }
 

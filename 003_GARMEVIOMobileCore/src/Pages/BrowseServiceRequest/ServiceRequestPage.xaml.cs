@@ -82,10 +82,10 @@ namespace GARMEVIO.Mobile.Core.Pages.BrowseServiceRequest
                     VerticalOptions = LayoutOptions.End,
                     Clicked = (object sender, EventArgs args) => { AddServiceRequest(sender, args); }
                 };
-                AbsoluteLayout.SetLayoutFlags(AddIcon3, AbsoluteLayoutFlags.All);
-                // With all flags proportional, these bounds size the button to the whole layout,
-                // and adding it after the list draws it on top.
-                AbsoluteLayout.SetLayoutBounds(AddIcon3, new Rectangle(0, 0, 1, 1));
+                AbsoluteLayout.SetLayoutFlags(AddIcon3, AbsoluteLayoutFlags.PositionProportional);
+                // With a proportional position, these bounds place the button at its own size in
+                // the bottom-right corner, and adding it after the list draws it on top.
+                AbsoluteLayout.SetLayoutBounds(AddIcon3, new Rectangle(1, 1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
                 AddServiceRequestStack.Children.Add(AddIcon3);
 
             }

@@ -93,9 +93,9 @@ public partial class CreateNewTagPage : ContentPage
         {
             for (var i = 1; i < pageCount; i++)
             {
-                // Removes pageCount - 1 top pages without animation; the final PopAsync takes the
-                // last one, so pageCount pages leave in total.
-                Navigation.RemovePage(Navigation.NavigationStack[Navigation.NavigationStack.Count - 1]);
+                // Removes pageCount - 1 pages just beneath the displayed one without animation; the
+                // final PopAsync takes the displayed page, so pageCount pages leave in total.
+                Navigation.RemovePage(Navigation.NavigationStack[Navigation.NavigationStack.Count - 2]);
             }
 
             await Navigation.PopAsync();

@@ -329,7 +329,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                     AppInfo.FinishedNavProcess();
                 }
-                else if (_fromExistingModel)
+                else if (_fromExistingModel && newToolOrModelId.HasValue)
                 {
                     await this.Navigation.PopAsync();
 
@@ -373,6 +373,8 @@ namespace GARMEVIO.Mobile.Core.Pages
                     else
                     {
                         ShowAlert("Unable to submit new item.", "Error");
+
+                        AppInfo.FinishedNavProcess();
                     }
                 }
             }

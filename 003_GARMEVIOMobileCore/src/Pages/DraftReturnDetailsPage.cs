@@ -37,6 +37,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         private readonly ModelItemScannerListener _scannerListener;
         private bool _scanBoxUsed;
         private bool _displayingAlert;
+        private bool _actionHandlersAttached;
         private IKeyboardService _keyboardService;
         #endregion
        
@@ -62,8 +63,8 @@ namespace GARMEVIO.Mobile.Core.Pages
         }
 
         /// <summary>
-        /// Each call adds another pair of handlers to the view model events without removing the
-        /// earlier ones, so opening the menu twice makes one selection run OnScannedItems twice.
+        /// The handlers on the view model events are added once, so opening the menu again does
+        /// not make one selection run OnScannedItems more than once.
         /// </summary>
         public async Task TriggerAction(Page page)
         {
@@ -71,8 +72,9 @@ namespace GARMEVIO.Mobile.Core.Pages
             {
                 // The handlers are only attached when navigation is free; if it is not, the action
                 // sheet still opens but nothing is subscribed on this call.
-                if (AppInfo.IsNavigationAvailable())
+                if (AppInfo.IsNavigationAvailable() && !_actionHandlersAttached)
                 {
+                    _actionHandlersAttached = true;
                     ViewModel.ModelNumberSelected += (s, a) =>
                     {
                         OnScannedItems(s, a);
@@ -265,6 +267,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 AbsoluteLayout.SetLayoutBounds(_addFab,
                     new Rectangle(
                         1, 1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+                _absoluteLayout.Children.Add(_addFab);
 
                 // Set the page's content to the AbsoluteLayout at the last second
                 Content = _absoluteLayout;
@@ -616,6 +619,15 @@ namespace GARMEVIO.Mobile.Core.Pages
             // Clears the flag set when several scan matches opened the picker.
             AppInfo.SetIsFromReturn(false);
             return base.OnBackButtonPressed();
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            // A page popped by the navigation bar back button raises no back-key override, but
+            // loses its parent, so the flag is cleared here as well.
+            if (Parent == null)
+                AppInfo.SetIsFromReturn(false);
         }
     }
 }

@@ -27,8 +27,8 @@ namespace GARMEVIO.Mobile.Core.Pages
         public ExpressEntitySearchPage(IEnumerable<CardViewCellModel> scannedItems, bool letParentCloseModal = false)
         {
             _scannedItems = scannedItems;
-            // With RaiseSingleScan off, the listener does not raise single-entity scans.
-            _scannerListener = new EntityScannerListener(false) {RaiseSingleScan = false};
+            // With RaiseSingleScan on, the listener raises single-entity scans.
+            _scannerListener = new EntityScannerListener(false) {RaiseSingleScan = true};
             _letParentCloseModal = letParentCloseModal;
             InitBase();
         }

@@ -208,7 +208,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     // Only reached when the count is exactly one, so First does not throw.
                     var scannedItem = e.Items.First();
 
-                    var page = new ItemDetailPage(scannedItem.Id, scannedItem.ItemTypeName.ToItemType(), false, true, false);
+                    var page = new ItemDetailPage(scannedItem.Id, scannedItem.ItemTypeName.ToItemType(), false, true, false, customizer: _customizer);
 
                     await NavigateTo(page, false);
 

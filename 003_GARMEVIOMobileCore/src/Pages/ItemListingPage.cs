@@ -108,6 +108,8 @@ namespace GARMEVIO.Mobile.Core.Pages
                 else if ((ViewModel.CanUserMoveTicket && !ViewModel.WarehouseMenuActive) ||
                          (ViewModel.CanUserTransferTicket && ViewModel.WarehouseMenuActive))
                 {
+                    if (ViewModel.CanUserMoveTicket && !ViewModel.WarehouseMenuActive)
+                        actions.Add("Add to Move Ticket");
                     // only show the option if the user can actually do something with this item type.  ..  Ie: if the button clicked is on the front page and move only - don't show transfer ticket
                     // neither this page nor the ticket pages handle this configuration very well.
                     actions.Add("Add to Transfer Ticket");
@@ -148,6 +150,11 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                 switch (choice)
                 {
+                    // Move Ticket
+                    case "Add to Move Ticket":
+                        await ActionMoveTicket(cellModel.Id, cellModel.Value.ToItemType()).ConfigureAwait(true);
+                        break;
+
                     // Transfer Ticket
                     case "Add to Transfer Ticket":
                         await ActionTransferTicket(cellModel.Id, cellModel.Value.ToItemType()).ConfigureAwait(true);

@@ -125,10 +125,14 @@ namespace GARMEVIO.Mobile.Core.Pages
 
             if (_customizer != null)
             {
-                // When the customizer handles the choice, this returns early, leaving
-                // _displayingAlert set and FinishedNavProcess uncalled.
-                if (await _customizer.ProcessItemSearchPageAction(selectedChoice, model.Id))
+                // The customizer navigates on its own, so _displayingAlert is cleared and
+                // navigation finished before it runs; when it handles the choice this returns,
+                // otherwise navigation is taken again for the choices below.
+                _displayingAlert = false;
+                AppInfo.FinishedNavProcess();
+                if (await _customizer.ProcessItemSearchPageAction(selectedChoice, model.Id) || !AppInfo.IsNavigationAvailable())
                     return;
+                _displayingAlert = true;
             }
 
             switch(selectedChoice)

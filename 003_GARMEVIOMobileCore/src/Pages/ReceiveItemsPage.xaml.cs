@@ -33,15 +33,20 @@ namespace GARMEVIO.Mobile.Core.Pages
             // keystroke.
             this.SearchBarTextChanged += async (o, e) => await this.HandleSearchBarTextChanged(o, e).ConfigureAwait(false);
 
-            // SelectQuantityPage reports its choice through MessagingCenter; a quantity of zero or
-            // less means nothing was chosen, so no page is opened. The receipt captured here is
-            // the one passed to the constructor.
+        }
+
+        // SelectQuantityPage reports its choice through MessagingCenter; a quantity of zero or
+        // less means nothing was chosen, so no page is opened. The receipt used here is the
+        // view model's receipt.
+        private void SubscribeSelectQuantity()
+        {
+            MessagingCenter.Unsubscribe<SelectQuantityPage>(this, "SelectQuantity");
             MessagingCenter.Subscribe<SelectQuantityPage>(this, "SelectQuantity", (p) =>
             {
                 var vm = p.BindingContext as SelectQuantityViewModel;
                 if (vm.Quantity > 0)
                 {
-                    var page = AddItemsPage.CreateNavPage(receipt, vm.Quantity);
+                    var page = AddItemsPage.CreateNavPage(ViewModel.Receipt, vm.Quantity);
                     Navigation.PushModalAsync(page);
                 }
             }, null);
@@ -120,10 +125,19 @@ namespace GARMEVIO.Mobile.Core.Pages
         {
             base.OnAppearing();
 
+            SubscribeSelectQuantity();
+
             using (new LoadingIndicator())
             {
                 await ViewModel.Reset(25);
             }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+
+            MessagingCenter.Unsubscribe<SelectQuantityPage>(this, "SelectQuantity");
         }
 
         protected override void OnBindingContextChanged()

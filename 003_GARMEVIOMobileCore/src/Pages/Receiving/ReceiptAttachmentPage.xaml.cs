@@ -6,6 +6,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Receiving
     {
         public ReceiptAttachmentPage()
         {
+            InitializeComponent();
         }
     }
 }

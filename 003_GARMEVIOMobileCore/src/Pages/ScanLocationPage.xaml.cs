@@ -49,6 +49,14 @@ namespace GARMEVIO.Mobile.Core.Pages
             ViewModel.StopScanning();
             return base.OnBackButtonPressed();
         }
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            // A page popped by any route, including the navigation bar back button, loses its
+            // parent, so an active scan is ended here as well.
+            if (Parent == null)
+                ViewModel?.StopScanning();
+        }
         public void ChangeSegment(int e)
         {
             switch (e)

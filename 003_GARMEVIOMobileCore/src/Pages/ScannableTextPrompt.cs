@@ -95,7 +95,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             // Short delay before writing so a scan does not clash with the dialog's own input
             // handling; callers must only invoke this while a prompt is open.
             await Task.Delay(20);
-            _dynamicTextPrompt.SetText(text);
+            _dynamicTextPrompt?.SetText(text);
         }
     }
 }

@@ -32,6 +32,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         List<SqlTransferItem> _transferItems;
 
         private ToolbarItem _submitToolbarItem;
+        private bool _receiptFailed;
 
         /// <summary>
         /// A null receiptId becomes Guid.Empty, so only receipt-mode pages built through
@@ -142,6 +143,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
             ViewModel.ReceiptFailed += (sender, args) => 
             {
+                _receiptFailed = true;
                 var message = string.IsNullOrWhiteSpace(args) ? "" : " - " + args;
                 ShowAlert("Save signature failed " + message, "Please try again");
             };
@@ -178,10 +180,12 @@ namespace GARMEVIO.Mobile.Core.Pages
                 if (_listingType == EmployeeListingType.ReceivingTicket)
                 {
                     var signatureBytes = _signaturePadView.GetImageBytes();
+                    _receiptFailed = false;
                     await ViewModel.SubmitReceipt(signatureBytes, _receiptId);
-                    // In receipt mode the modal is popped even when the submission failed, after
-                    // the failure alert has been raised.
-                    await Navigation.PopModalAsync();
+                    // In receipt mode the modal is popped unless the submission failed, so the
+                    // signature stays on the pad for another attempt.
+                    if (!_receiptFailed)
+                        await Navigation.PopModalAsync();
                 }
                 
                 AppInfo.FinishedNavProcess();

@@ -34,16 +34,6 @@ namespace GARMEVIO.Mobile.Core.Pages.Transfer
 			_itemType = itemType;
 
 			BindingContext = new QuantityToolAssignmentsViewModel(_itemId, _itemType);
-
-			// The subscription is made here rather than in OnAppearing, so it lasts across
-			// appearances and ends only when a selection arrives.
-			MessagingCenter.Subscribe<QuantityToolAssignmentsViewModel, DataModels.AssignmentModel>(this, "AssignmentModelSelected", (vm, model) =>
-			{
-				SelectAssignment(model);
-				// Unsubscribing after the first selection makes this page act on only one pick, so
-				// the caller is notified and the page is popped once.
-				MessagingCenter.Unsubscribe<QuantityToolAssignmentsViewModel, DataModels.AssignmentModel>(this, "AssignmentModelSelected");
-			});
 		}
 
 		protected override void OnBindingContextChanged()
@@ -57,12 +47,27 @@ namespace GARMEVIO.Mobile.Core.Pages.Transfer
 		protected override async void OnAppearing()
 		{
 			base.OnAppearing();
+			// The subscription is made on each appearance, hears only this page's view model, and
+			// ends when the page disappears or when a selection arrives.
+			MessagingCenter.Subscribe<QuantityToolAssignmentsViewModel, DataModels.AssignmentModel>(this, "AssignmentModelSelected", (vm, model) =>
+			{
+				SelectAssignment(model);
+				// Unsubscribing after the first selection makes this page act on only one pick, so
+				// the caller is notified and the page is popped once.
+				MessagingCenter.Unsubscribe<QuantityToolAssignmentsViewModel, DataModels.AssignmentModel>(this, "AssignmentModelSelected");
+			}, ViewModel);
 			using (new LoadingIndicator())
 			{
 				// The list reloads every time the page appears; the loading indicator is disposed
 				// once the reload finishes.
 				await ViewModel.Reset();
 			}
+		}
+
+		protected override void OnDisappearing()
+		{
+			base.OnDisappearing();
+			MessagingCenter.Unsubscribe<QuantityToolAssignmentsViewModel, DataModels.AssignmentModel>(this, "AssignmentModelSelected");
 		}
 
 		protected async void SelectAssignment(DataModels.AssignmentModel model)

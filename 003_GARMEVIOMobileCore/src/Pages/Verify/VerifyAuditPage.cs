@@ -365,6 +365,8 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
                     await ShowFabQuantityLayer();
                     break;
                 case "Mark as Verified":
+                    ToolbarAction();
+                    break;
                 case "Mark as Unverified":
                     await ViewModel.ToggleVerified();
                     break;

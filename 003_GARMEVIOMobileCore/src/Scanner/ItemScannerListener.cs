@@ -59,7 +59,7 @@ namespace GARMEVIO.Mobile.Core.Scanner
 
             Task.Run(async () =>
             {
-                var result = await GetItems(barcodes, ScanSource.Barcode, null);
+                var result = await GetItems(barcodes, ScanSource.Barcode, itemType);
                 RaiseItemsScannedEvent(sender, barcodes, result, ScanType.Barcode);
             });
         }

@@ -32,7 +32,7 @@ namespace GARMEVIO.Mobile.Core.Services
 
                 // A line with the same inventory-key hash is merged by adding to its quantity
                 // instead of inserting a second row.
-                var sqltool = connection.Table<SqlMoveItem>().Where(x => x.Hash == tool.InvKeyHash).FirstOrDefault();
+                var sqltool = string.IsNullOrEmpty(tool.InvKeyHash) ? null : connection.Table<SqlMoveItem>().Where(x => x.Hash == tool.InvKeyHash).FirstOrDefault();
                 if (sqltool != null)
                 {
                     // The merge looks the row up again by ToolId, and the returned object still

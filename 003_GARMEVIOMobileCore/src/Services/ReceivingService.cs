@@ -230,12 +230,12 @@ namespace GARMEVIO.Mobile.Core.Services
 
         /// <summary>
         /// A blank or whitespace note is left out of the route entirely. A non-blank note is
-        /// appended to the route as is, without encoding.
+        /// appended to the route as a single escaped segment.
         /// </summary>
         public async Task<Guid> CreateReceiptHeader(Guid purchaseOrderId, string note = null)
         {
             var endpoint = string.Format("Receipts/Header/{0}", purchaseOrderId);
-            if (!string.IsNullOrWhiteSpace(note)) endpoint += "/Note/" + note;
+            if (!string.IsNullOrWhiteSpace(note)) endpoint += "/Note/" + Uri.EscapeDataString(note);
             return (await PostHttp<Guid>(endpoint, null)).Response;
         }
     }

@@ -31,9 +31,9 @@ namespace GARMEVIO.Mobile.Core.Services
 
             return new PagedResultSet<SuggestionModel>
             {
-                Page = 1,
-                PageSize = 100,
-                TotalRecordCount = 100,
+                Page = result.Response.Page,
+                PageSize = result.Response.PageSize,
+                TotalRecordCount = result.Response.TotalRecordCount,
                 Results = items
             };
         }

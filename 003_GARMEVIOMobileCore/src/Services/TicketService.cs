@@ -37,7 +37,7 @@ namespace GARMEVIO.Mobile.Core.Services
             return result;
         }
 
-        public async void SaveCountLines(string orgId, Guid userId, string userDescription, CountTicket ticket, List<ToCountViewDto> toCountViews,
+        public async Task SaveCountLines(string orgId, Guid userId, string userDescription, CountTicket ticket, List<ToCountViewDto> toCountViews,
             List<CountLineViewDto> lineViews, List<InventoryKey> deletedInvKeys, List<Guid> deletedLineIds)
         {
             await _countInvService.SaveAsync(orgId, userId, userDescription, ticket, toCountViews, lineViews, deletedInvKeys, deletedLineIds);

@@ -180,7 +180,9 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
     public async Task StartScan(bool clearResults)
     {
         // listen for state change here.
+        Bluetooth.AvailabilityChanged -= Bluetooth_AvailabilityChanged;
         Bluetooth.AvailabilityChanged += Bluetooth_AvailabilityChanged;
+        Bluetooth.AdvertisementReceived -= Bluetooth_AdvertisementReceived;
         Bluetooth.AdvertisementReceived += Bluetooth_AdvertisementReceived;
 
         if (clearResults)
@@ -205,7 +207,15 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
         {
             // The token cancels itself after _scanSeconds, which ends the identification loop and
             // the update timer.
-            _scanCancelToken = new CancellationTokenSource(TimeSpan.FromSeconds(_scanSeconds));
+            var timedToken = new CancellationTokenSource(TimeSpan.FromSeconds(_scanSeconds));
+            timedToken.Token.Register(() => Device.BeginInvokeOnMainThread(() =>
+            {
+                if (_scanCancelToken == timedToken)
+                {
+                    StopScan();
+                }
+            }));
+            _scanCancelToken = timedToken;
         }
         else
         {
@@ -228,6 +238,8 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
         }
 
         DebugMessage("Stopping Scan");
+
+        Bluetooth.AdvertisementReceived -= Bluetooth_AdvertisementReceived;
 
         // cancel scan
         _scanCancelToken?.Cancel();

@@ -118,7 +118,7 @@ namespace GARMEVIO.Mobile.Core.Services
                     this.Commander.Execute<InventoryCommand>(new InventoryCommand() { UseAlert = TriState.Yes});
                     this.Commander.Execute<BarcodeCommand>(new BarcodeCommand() { UseAlert = TriState.Yes});
                     // Sends the shared switch command, set in the constructor to turn asynchronous
-                    // switch reporting off.
+                    // switch reporting on.
                     this.Commander.Execute<SwitchActionCommand>(this.switchActionCommand);
 
                     VersionInformationCommand versionCommand = new VersionInformationCommand();
@@ -252,8 +252,8 @@ namespace GARMEVIO.Mobile.Core.Services
             };
 
             // The constructor changes the shared switch command before any connection, so the
-            // setup after connecting sends it with reporting turned off.
-            this.switchActionCommand.AsynchronousReportingEnabled = TriState.No;
+            // setup after connecting sends it with reporting turned on.
+            this.switchActionCommand.AsynchronousReportingEnabled = TriState.Yes;
 
             // Runs on every change of the switch state. On release it hands over the tags
             // collected while the trigger was held.

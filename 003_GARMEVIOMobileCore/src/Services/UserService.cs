@@ -171,7 +171,7 @@ namespace GARMEVIO.Mobile.Core.Services
                     _dataRepository.SaveSettings(settings);
 
                     // Update time offset to sessionsService
-                    await SetCurrentTimeOffset(Convert.ToDouble((double?)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).Hours));
+                    await SetCurrentTimeOffset(Convert.ToDouble((double?)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours));
                 }
             }
             catch (Exception e) {
@@ -377,7 +377,8 @@ namespace GARMEVIO.Mobile.Core.Services
 
                 if (apiResult.HasResponse) {
                     if (apiResult.Response.User != null) {
-                        // SelfAsync runs before the new token is stored or set on the client.
+                        // The new token is set on the client before SelfAsync, so the profile is for this session.
+                        AppInfo.CoreApiService.SetApiToken(apiResult.Response.Token);
                         var self = await _sessionService.SelfAsync();
 
                         var settings = _dataRepository.GetSettings();

@@ -63,8 +63,8 @@ namespace GARMEVIO.Mobile.Core.Services {
 					var tagLink = _linkedTags.FirstOrDefault(a => a.UniqueId == ble.UniqueId);
 
 					// we want to do a quick check to ensure that the linked item still exists
-					if (tagLink != null && tagLink.ItemId != null && tagLink.Deleted == false) {
-						var item = await GetBrowserView((Guid)tagLink.ItemId);
+					var item = tagLink != null && tagLink.ItemId != null && tagLink.Deleted == false ? await GetBrowserView((Guid)tagLink.ItemId) : null;
+					if (item != null) {
 						
 						ble.IsLinked = true;
 						ble.LinkedItemId = tagLink.ItemId;

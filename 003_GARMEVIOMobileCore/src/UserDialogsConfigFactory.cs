@@ -297,10 +297,12 @@ namespace GARMEVIO.Mobile.Core
                                             // Parsed with the invariant culture, so "1234567.891"
                                             // becomes 1234567.891, then "1234567.89" after the F2
                                             // format below.
-                                            var englishValue = Convert.ToDecimal(e.Value, CultureInfo.InvariantCulture);
-                                            // F2 formats with the device's current culture, so the
-                                            // decimal separator follows the device settings.
-                                            e.Value = englishValue.ToString("F2");
+                                            // The device's decimal separator is read as a point.
+                                            if (decimal.TryParse(e.Value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "."),
+                                                                 NumberStyles.Number, CultureInfo.InvariantCulture, out var englishValue))
+                                                // F2 formats with the device's current culture, so the
+                                                // decimal separator follows the device settings.
+                                                e.Value = englishValue.ToString("F2");
                                         }
                                     };
 

@@ -100,7 +100,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
                 // A null selection can reach here if a reader is already connected, since the
                 // connect step is skipped for null.
-                _appSettings.SavedBluetoothDevice = selectedReader.DisplayName;
+                _appSettings.SavedBluetoothDevice = selectedReader?.DisplayName ?? _appSettings.SavedBluetoothDevice;
                 _appService.SaveSetting(_appSettings);
 
                 return true;

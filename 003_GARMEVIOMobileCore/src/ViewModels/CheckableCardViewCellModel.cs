@@ -57,7 +57,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             }
         }
 
-        private string _checkboxIconPath;
+        private string _checkboxIconPath = "empty_checkbox_blank.png";
         public string CheckboxIconPath
         {
             get { return _checkboxIconPath; }
@@ -262,7 +262,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 Type = source.Type,
                 Id = source.ToolId,
                 Detail = ExtensionHelpers.TrimStartPrefixComma($"{source.ModelDescription}" + ExtensionHelpers.PrefixComma(source.ItemNumber) +
-                         $"Item #{source.ItemNumber}"),
+                         (string.IsNullOrEmpty(source.ItemNumber) ? "" : $"Item #{source.ItemNumber}")),
                 Alert = alert,
                 ImageUrl = source.ImageUrl,
                 ImageOpacity = 1,

@@ -42,6 +42,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		private string _tagInfo;
 		private int _signalStrength;
 		private string _rawData;
+		private bool _saved;
 
 		#endregion
 
@@ -328,9 +329,20 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		public async Task LinkToItem(Guid itemId, Page page)
 		{
 			IsBusy = true;
-			var browser = await GetBrowserView(itemId);
+			BrowserView browser;
+			BleTagDto alreadyLinkedTag;
+			try
+			{
+				browser = await GetBrowserView(itemId);
 
-			var alreadyLinkedTag = await GetBleTagLinkedToItem(itemId);
+				alreadyLinkedTag = await GetBleTagLinkedToItem(itemId);
+			}
+			catch (Exception e)
+			{
+				IsBusy = false;
+				ShowToast("Error Linking Tag: " + e.Message);
+				return;
+			}
 
 			// Busy is cleared before any dialog so the alerts are not hidden behind the busy
 			// state.
@@ -367,11 +379,20 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
 			// we're linking this tag to this item
 			// update view model and database
+			var previousLinkedItem = LinkedItem;
+			var previousLinkedItemId = LinkedItemId;
 			LinkedItem = browser.description;
 			LinkedItemId = browser.itemId;
 			// LinkedItemId must be set before Save, which reads it to unlink the previous tag and
 			// to fill NewTag.
 			await Save($"Tag Linked to {LinkedItem}!", true, relinkItem, page);
+
+			if (!_saved)
+			{
+				LinkedItem = previousLinkedItem;
+				LinkedItemId = previousLinkedItemId;
+				return;
+			}
 
 			// The scan screen lower in the stack, if any, is told this device is now linked.
 			var scanPage = page.Navigation.NavigationStack.FirstOrDefault(p => p.BindingContext is ScanNewTagViewModel);
@@ -387,20 +408,12 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		{
 			// The DTO is taken once so the id and timestamp stay fixed for this save.
 			var tag = NewTag;
+			_saved = false;
 
 			IsBusy = true;
 
 			try
 			{
-				// When relinking, the item's current tag is detached first so the item is held by
-				// one tag only.
-				if (setItemId && relinkItem)
-				{
-					var bleTag = await _trackingService.GetBleTagByItemAsync(null, LinkedItemId.Value);
-					bleTag.ItemId = null;
-					await _trackingService.SaveBleTagAsync(null, bleTag, true);
-				}
-
 				var tagDto = await _trackingService.GetBleTagByUniqueIdAsync(null, tag.UniqueId);
 
 				if (tagDto != null)
@@ -420,7 +433,17 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 					tag.BleTagId = tagDto.BleTagId;
 				}
 
+				// When relinking, the item's current tag is detached first so the item is held by
+				// one tag only.
+				if (setItemId && relinkItem)
+				{
+					var bleTag = await _trackingService.GetBleTagByItemAsync(null, LinkedItemId.Value);
+					bleTag.ItemId = null;
+					await _trackingService.SaveBleTagAsync(null, bleTag, true);
+				}
+
 				await _trackingService.SaveBleTagAsync(null, tag, setItemId);
+				_saved = true;
 
 				if (successMessage.HasValue() && page != null)
 				{

@@ -21,6 +21,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         private readonly CreateToolType _listingType;
         private readonly string _toolTypeChar;
         private readonly ModelDataModel _createItem;
+        private int _refreshVersion;
 
         public CreateToolStageSelectionViewModel(CreateToolType listingType, ModelDataModel createItem, string toolTypeChar)
         {
@@ -48,9 +49,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
         public override async Task Refresh()
         {
-            // RefreshCalls counts overlapping refreshes; only a refresh that runs alone adds its
+            // RefreshCalls counts overlapping refreshes; only the most recent refresh adds its
             // results, so concurrent calls cannot add rows twice.
             RefreshCalls = RefreshCalls + 1;
+            var version = ++_refreshVersion;
             IsLoading = true;
             // An empty set stands in when the listing type matches no case, so the code below
             // still runs and only the create row is shown.
@@ -73,7 +75,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                     break;
             }
 
-            if (result != null)
+            if (result != null && version == _refreshVersion)
             {
                 // Paging values are taken from the server reply, which may adjust what was
                 // requested.
@@ -81,7 +83,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 PageSize = result.PageSize;
                 TotalRecordCount = result.TotalRecordCount;
                 var items = result.Results.Select(x => new CardViewCellModel { Id = x.Id, Title = x.Name });
-                if (RefreshCalls == 1)
+                if (version == _refreshVersion)
                 {
                     foreach (var item in items)
                     {
@@ -100,8 +102,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             AddRemoveLayoutCell(true);
             FinishedLoading?.Invoke(this, null);
             IsLoading = false;
-            // Decremented last so a refresh that starts meanwhile sees a count above one and skips
-            // adding its rows.
+            // Decremented last, once this refresh has finished with the list.
             RefreshCalls = RefreshCalls - 1;
         }
 

@@ -819,6 +819,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
 				ResponsiblePartyId = _expressTicket.ResponsiblePartyId;
 				ResponsiblePartyName = _expressTicket.ResponsiblePartyName;
+
+				ReturnDate = _expressTicket.ReturnDate;
 			}
 			// Empty ids get placeholder names so the labels never show stale or blank text.
 			if (LocationId == Guid.Empty)

@@ -62,7 +62,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             var toolsList = await _searchService.GetMyTools(Page, PageSize, CurrentFilter);
 
-            if (_customizer != null)
+            if (_customizer != null && toolsList != null)
             {
                 // The customizer can remove results before they are shown. The paging totals below
                 // still come from the server.

@@ -131,6 +131,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 // A null result still has to undo the increment, or later refreshes would never
                 // see a count of one.
                 RefreshCalls--;
+                IsLoading = RefreshCalls > 0;
                 return;
             }
 
@@ -150,6 +151,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             }
 
             RefreshCalls--;
+            IsLoading = RefreshCalls > 0;
         }
 
         #endregion

@@ -393,7 +393,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 				var tool = await _toolService.GetToolById(item.ItemId, item.ItemType);
 				// Each chosen item is added one by one; failed additions are skipped and do not
 				// count toward the total.
-				var success = await AddItemToPickTicketModel(tool, item.Quantity);
+				var success = tool != null && await AddItemToPickTicketModel(tool, item.Quantity);
 				if (success)
 				{
 					// Counts quantity, not items: two choices of quantity 3 add 6 to the picked
@@ -552,13 +552,13 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             if (resultSet != null)
             {
-                // When no line matches the model Id, FirstOrDefault gives null and _model becomes
-                // null.
+                // When no line matches the model Id, FirstOrDefault gives null and _model keeps
+                // its current value.
                 var linesList = new List<PickModelModel>()
 		        {
 		            resultSet.Results.Where(x => x.ModelId == _model.ModelId).FirstOrDefault()
 		        };
-				_model = linesList.FirstOrDefault();
+				_model = linesList.FirstOrDefault() ?? _model;
             }
 		}
 

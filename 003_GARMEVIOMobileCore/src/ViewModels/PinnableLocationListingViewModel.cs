@@ -38,6 +38,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 // The org tree is loaded synchronously, so this Refresh never awaits anything
                 // despite being async.
+                Items.Clear();
                 foreach (var model in GetOrgTree())
                 {
                     Items.Add(model);

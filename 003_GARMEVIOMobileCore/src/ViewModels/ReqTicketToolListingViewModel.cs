@@ -10,6 +10,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     public class ReqTicketToolListingViewModel : ToolListingViewModel
     {
         private string _categoryId;
+        private int _refreshVersion;
 
         public ReqTicketToolListingViewModel(string categoryId)
         {
@@ -35,19 +36,20 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         }
 
         /// <summary>
-        /// RefreshCalls counts calls in flight; only when it is 1 are results added to Items and
-        /// Groups rebuilt.
+        /// RefreshCalls counts calls in flight; only the most recently started call adds results to
+        /// Items and rebuilds Groups.
         /// </summary>
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
 
             // Page, PageSize and the search text are read as they stand, and the returned Page,
             // PageSize and total then overwrite them.
             var modelResults = await _searchService.GetAllModels(Page, PageSize, SearchBarText, ToolTypeFilter.All, _categoryId);
 
-            if (modelResults != null)
+            if (modelResults != null && version == _refreshVersion)
             {
                 Page = modelResults.Page;
                 PageSize = modelResults.PageSize;
@@ -81,16 +83,16 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                         });
                     };
 
-                    // Cells are built for every result but kept only by the outermost call; a
-                    // nested call discards them.
-                    if (RefreshCalls == 1)
+                    // Cells are kept only by the most recently started call; an older call
+                    // discards them.
+                    if (version == _refreshVersion)
                     {
                         Items.Add(cellModel);
                     }
                 }
             }
 
-            if (RefreshCalls == 1)
+            if (version == _refreshVersion)
             {
                 if (Items.Count > 0)
                 {

@@ -79,18 +79,18 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 PageSize = ticketResults.PageSize;
                 TotalRecordCount = ticketResults.TotalRecordCount;
 
-                // Only the outermost Refresh adds to _allResults; a nested call updates paging
-                // values but keeps its results out of the master list.
+                // Every Refresh adds to _allResults; only the outermost call rebuilds the cards,
+                // and a nested call's results are picked up by that outer rebuild.
+                _allResults.AddRange(ticketResults.Results);
+                var existingStatusTypes = ticketResults.Results.Select(x => x.StatusType);
+                // Example: a page holding any Submitted ticket sets DraftAllLoaded, since all
+                // Drafts come before it.
+                if (existingStatusTypes.Contains(RequisitionStatus.Submitted)) DraftAllLoaded = true;
+                if (existingStatusTypes.Contains(RequisitionStatus.InProgress)) SubmittedAllLoaded = true;
+                if (existingStatusTypes.Contains(RequisitionStatus.Completed)) InProgressAllLoaded = true;
+
                 if (RefreshCalls == 1)
                 {
-                    _allResults.AddRange(ticketResults.Results);
-                    var existingStatusTypes = ticketResults.Results.Select(x => x.StatusType);
-                    // Example: a page holding any Submitted ticket sets DraftAllLoaded, since all
-                    // Drafts come before it.
-                    if (existingStatusTypes.Contains(RequisitionStatus.Submitted)) DraftAllLoaded = true;
-                    if (existingStatusTypes.Contains(RequisitionStatus.InProgress)) SubmittedAllLoaded = true;
-                    if (existingStatusTypes.Contains(RequisitionStatus.Completed)) InProgressAllLoaded = true;
-
                     await RefreshType(false);
 
                     IsLoading = false;

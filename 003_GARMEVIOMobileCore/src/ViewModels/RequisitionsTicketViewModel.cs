@@ -370,6 +370,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 // must be set by then.
                 await Refresh();
             }
+            else
+            {
+                IsLoading = false;
+            }
         }
 
         public override async Task Refresh()
@@ -380,7 +384,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 ? await _requisitionsService.GetRequisitionsBrowserItems(_requisitionTicketId)
                 : await _requisitionsService.GetRequisitionsTicketItems(_requisitionTicketId, 1, 500);
 
-            if (items != null)
+            if (items != null && Ticket != null)
             {
                 // The fetched list is kept on the ticket as well as shown as cards, so a later
                 // save sends the current items.

@@ -99,11 +99,13 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
                 foreach (var history in locationGroup)
                 {
-                    // Indexers throw KeyNotFoundException when the browser lookup returned no view
-                    // for a scanned item, or the model lookup has no entry for its masterId; one
-                    // missing record aborts the whole load.
-                    var browserView = browserViewsDictionary[history.ItemId];
-                    var model = modelsDictionary[browserView.masterId];
+                    // A scanned item is skipped when the browser lookup returned no view for it,
+                    // or the model lookup has no entry for its masterId; the rest still loads.
+                    if (!browserViewsDictionary.TryGetValue(history.ItemId, out var browserView) ||
+                        !modelsDictionary.TryGetValue(browserView.masterId, out var model))
+                    {
+                        continue;
+                    }
 
                     // The handler reads Id and Value from the sender rather than the loop
                     // variables, so it depends on the cell raising OnClicked with itself as

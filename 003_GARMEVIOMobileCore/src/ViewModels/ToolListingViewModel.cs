@@ -612,7 +612,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             var tool = await _toolService.GetToolById(itemId, type);
 
-            var pickItem = await AddItemToPickTicketModel(tool, ticketId, toPickLineId, quantity);
+            var pickItem = tool != null && await AddItemToPickTicketModel(tool, ticketId, toPickLineId, quantity);
                     
             if (pickItem) itemsAdded += quantity;
                     
@@ -626,11 +626,11 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             var response = await _pickService.GetPickTicketModels(ticketId, CurrentFilter, 1, 1000);
             if (response != null)
             {
-                // FirstOrDefault returns null when no model matches, and the IsPicked read below
-                // assumes a match exists. Only the first 1000 models are searched.
+                // FirstOrDefault returns null when no model matches, and then nothing is marked
+                // picked. Only the first 1000 models are searched.
                 pickTicketModel = response.Results.Where(x => x.ModelId == modelId).FirstOrDefault();
 
-                if (!pickTicketModel.IsPicked)
+                if (pickTicketModel != null && !pickTicketModel.IsPicked)
                 {
                     await _pickService.SetPickModelPickedStatus(ticketId, toPickLineId, picked: true);
                 }

@@ -124,24 +124,30 @@ namespace GARMEVIO.Mobile.Core.ViewModels.Transfer
             // Counts concurrent refreshes; results are added only when this is the sole call in
             // flight, so overlapping calls discard their data.
             ++RefreshCalls;
-            // IsLoading is never set back to false in this method.
-            IsLoading = true;
-            response = await _toolService.GetAssignments(_itemId, _itemType, 1, 250, true);
-            if (response != null && RefreshCalls == 1)
+            try
             {
-                foreach (var item in response.Results)
+                // IsLoading is set back to false once no refresh remains in flight.
+                IsLoading = true;
+                response = await _toolService.GetAssignments(_itemId, _itemType, 1, 250, true);
+                if (response != null && RefreshCalls == 1)
                 {
-                    // Adds are marshalled to the UI thread because the collection is bound; they
-                    // may run after Refresh returns.
-                    Device.BeginInvokeOnMainThread(() =>
+                    foreach (var item in response.Results)
                     {
-                        Items.Add(item);
-                    });
+                        // Adds are marshalled to the UI thread because the collection is bound; they
+                        // may run after Refresh returns.
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            Items.Add(item);
+                        });
+                    }
                 }
             }
-            // Decremented only when the fetch does not throw; an exception leaves the counter
-            // raised and later refreshes add nothing.
-            --RefreshCalls;
+            finally
+            {
+                // Decremented whether or not the fetch throws.
+                --RefreshCalls;
+                IsLoading = RefreshCalls > 0;
+            }
         }
 
 

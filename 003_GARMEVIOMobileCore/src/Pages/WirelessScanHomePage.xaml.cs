@@ -34,6 +34,18 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         #endregion
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ViewModel?.StartListening();
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            ViewModel?.StopListening();
+        }
+
         #region Events
 
         /// <summary>

@@ -64,10 +64,22 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             // Subscribed before InitBase so a radio change during initialisation still triggers a
             // re-check.
-            Bluetooth.AvailabilityChanged += Bluetooth_AvailabilityChanged;
+            StartListening();
             InitBase();
         }
         #endregion
+
+        /// <summary>The page listens to radio changes while it is shown, so a page left stays neither alive nor prompting.</summary>
+        internal void StartListening()
+        {
+            StopListening();
+            Bluetooth.AvailabilityChanged += Bluetooth_AvailabilityChanged;
+        }
+
+        internal void StopListening()
+        {
+            Bluetooth.AvailabilityChanged -= Bluetooth_AvailabilityChanged;
+        }
 
         internal override void Init()
         {

@@ -188,8 +188,8 @@ namespace GARMEVIO.Mobile.Droid
 
 
 		/// <summary>
-		/// The static flag makes registration run once per process, even when the activity is
-		/// created again.
+		/// The static flag makes registration run once per process, except for the services bound
+		/// to the activity, which are registered again when the activity is created again.
 		/// </summary>
 		private static void SetIoc(Activity activity)
 		{
@@ -223,14 +223,14 @@ namespace GARMEVIO.Mobile.Droid
 				container.Register<IKeyboardService>(new KeyboardService_Droid(activity));
 
 				// The manufacturer name picks the scanner: the Zebra scanner on that vendor's
-				// devices, otherwise the camera-based one bound to this activity.
+				// devices, otherwise the camera-based one bound to the application.
 				if (AndroidDevice.CurrentDevice.Manufacturer == "Zebra Technologies")
 				{
 					container.Register<IScannerService>(new ScannerService_Zebra());
 				}
 				else
 				{
-					container.Register<IScannerService>(new ScannerService_Droid(activity));
+					container.Register<IScannerService>(new ScannerService_Droid(activity.ApplicationContext));
 				}
 
 				container.Register<IDynamicTextPrompt>(new AcrDynamicTextPrompt_Droid(activity));
@@ -247,6 +247,12 @@ namespace GARMEVIO.Mobile.Droid
 				// complete container.
 				Resolver.SetResolver(new TinyResolver(container));
 				_iocIsSet = true;
+			}
+			else
+			{
+				var container = TinyIoCContainer.Current;
+				container.Register<IKeyboardService>(new KeyboardService_Droid(activity));
+				container.Register<IDynamicTextPrompt>(new AcrDynamicTextPrompt_Droid(activity));
 			}
 		}
 

@@ -38,16 +38,17 @@ namespace GARMEVIO.Mobile.Droid.Platform
         /// </summary>
         protected override IDisposable ShowDialog<TFragment,TConfig>(AppCompatActivity activity, TConfig config)
         {
-            _dialogFragment = new AcrPromptAppCompatDialogFragment();
+            var dialogFragment = new AcrPromptAppCompatDialogFragment();
+            _dialogFragment = dialogFragment;
             activity.RunOnUiThread(() =>
             {
-                _dialogFragment.Config = config as PromptConfig;
-                _dialogFragment.Show(activity.SupportFragmentManager, FragmentTag);
+                dialogFragment.Config = config as PromptConfig;
+                dialogFragment.Show(activity.SupportFragmentManager, FragmentTag);
             });
 
             // Disposing the handle closes only the fragment created in this call, even if a later
             // dialog has replaced the field.
-            return new DisposableAction(() => _dialogFragment.Dismiss());
+            return new DisposableAction(() => dialogFragment.Dismiss());
         }
 
         private class AcrPromptAppCompatDialogFragment : PromptAppCompatDialogFragment

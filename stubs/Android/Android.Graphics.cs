@@ -124,6 +124,10 @@ namespace Android.Graphics
 		}
 	}
 
+	public class Typeface : Java.Lang.Object
+	{
+	}
+
 	public static class BitmapFactory
 	{
 		public static Bitmap DecodeFile(string pathName) => null;

@@ -31,4 +31,10 @@ namespace Android.Util
 		public int Width { get; }
 		public int Height { get; }
 	}
+
+	public enum ComplexUnitType
+	{
+		Px = 0,
+		Sp = 2
+	}
 }

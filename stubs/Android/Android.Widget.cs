@@ -19,6 +19,13 @@ namespace Android.Widget
 		public InputTypes InputType { get; set; }
 		public Paint Paint { get; } = new Paint();
 		public Color TextColor { get; private set; }
+		public Typeface Typeface { get; set; }
+
+		/// <summary>Sets the paint's text size in pixels: sp scale by the display's scaled density.</summary>
+		public void SetTextSize(Android.Util.ComplexUnitType unit, float size)
+		{
+			Paint.TextSize = unit == Android.Util.ComplexUnitType.Sp ? size * Android.Content.Res.Resources.System.DisplayMetrics.ScaledDensity : size;
+		}
 
 		public void SetTextColor(Color color)
 		{

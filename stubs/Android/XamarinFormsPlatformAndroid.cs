@@ -332,6 +332,12 @@ namespace Xamarin.Forms.Platform.Android
 	public class SwitchCellRenderer : CellRenderer
 	{
 	}
+
+	public static class FontExtensions
+	{
+		// The stand-in draws one fixed-width font, so every Forms font maps to the same typeface.
+		public static global::Android.Graphics.Typeface ToTypeface(this Font self) => new global::Android.Graphics.Typeface();
+	}
 }
 
 namespace Xamarin.Forms.Platform.Android.FastRenderers

@@ -296,6 +296,9 @@ namespace GARMEVIO.Mobile.Droid.Platform
         {
             var rect = new Rect();
             var tw = new TextView(Application.Context);
+            tw.Typeface = global::Xamarin.Forms.Platform.Android.FontExtensions.ToTypeface(font);
+            if (font.FontSize > 0)
+                tw.SetTextSize(Android.Util.ComplexUnitType.Sp, (float) font.FontSize);
             tw.Paint.GetTextBounds(text, 0, text.Length, rect);
             // Pixel bounds to scaled units: 84 px at scaled density 2.1 gives 40.
             return rect.Width() / (double) Resources.System.DisplayMetrics.ScaledDensity;

@@ -37,6 +37,11 @@ namespace Android.Content
 			return RegisterReceiver(receiver, filter);
 		}
 
+		public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ReceiverFlags flags)
+		{
+			return RegisterReceiver(receiver, filter);
+		}
+
 		public virtual void UnregisterReceiver(BroadcastReceiver receiver)
 		{
 			lock (Registrations)
@@ -158,6 +163,13 @@ namespace Android.Content
 	public enum ActivityFlags
 	{
 		FromBackground = 4
+	}
+
+	[Flags]
+	public enum ReceiverFlags
+	{
+		Exported = 2,
+		NotExported = 4
 	}
 }
 

@@ -109,7 +109,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
             }
             else 
             {
-                _context.RegisterReceiver(_receiver, _filter, ActivityFlags.FromBackground);
+                _context.RegisterReceiver(_receiver, _filter, ReceiverFlags.Exported);
             }
             _isRegistered = true;
         }

@@ -63,8 +63,8 @@ namespace GARMEVIO.Mobile.Droid.Platform
             string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             var lPath = Path.Combine(path, sqLiteFilename);
 
-            // File.Copy without overwrite throws if the target file already exists.
-            File.Copy(sqLiteFilename, lPath);
+            // File.Copy with overwrite replaces the target file if it already exists.
+            File.Copy(sqLiteFilename, lPath, true);
         }
     }
 }

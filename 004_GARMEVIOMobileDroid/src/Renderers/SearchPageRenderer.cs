@@ -21,6 +21,7 @@ namespace GARMEVIO.Mobile.Droid.Renderers
     public class SearchPageRenderer : PageRenderer
     {
         Context _context;
+        NavigationPage _navigationPage;
 
         public SearchPageRenderer(Context context) : base(context)
         {
@@ -39,8 +40,11 @@ namespace GARMEVIO.Mobile.Droid.Renderers
                 {
                     // Popped and PoppedToRoot both come here, so going back to a search page puts
                     // back the search view that Disappearing took away.
+                    navPage.Popped -= HandleNavigationPagePopped;
+                    navPage.PoppedToRoot -= HandleNavigationPagePopped;
                     navPage.Popped += HandleNavigationPagePopped;
                     navPage.PoppedToRoot += HandleNavigationPagePopped;
+                    _navigationPage = navPage;
                 }
             }
         }
@@ -71,6 +75,13 @@ namespace GARMEVIO.Mobile.Droid.Renderers
         protected override void Dispose(bool disposing)
         {
             var toolBar = GetToolbar();
+
+            if (disposing && _navigationPage != null)
+            {
+                _navigationPage.Popped -= HandleNavigationPagePopped;
+                _navigationPage.PoppedToRoot -= HandleNavigationPagePopped;
+                _navigationPage = null;
+            }
 
             base.Dispose(disposing);
         }

@@ -87,11 +87,11 @@ namespace GARMEVIO.Mobile.Shared.Dto
         {
             get
             {
-                // Throws when Links is null; a missing key gives an empty string.
-                if (!Links.ContainsKey("Image"))
+                // A null Links or a missing key gives an empty string.
+                if (Links == null || !Links.ContainsKey("Image"))
                     return "";
 
-                return Links["Image"].Uri;
+                return Links["Image"]?.Uri;
             }
         }
         public DateTime? VerifiedDate { get; set; }

@@ -24,15 +24,6 @@ namespace GARMEVIO.Mobile.Core.Pages
             _itemId = itemId;
             _transferFromId = transferFromId;
             BindingContext = new OwnerOptionsViewModel(_itemId, _transferFromId);
-
-            // The handler fires once per page: it unsubscribes after the first selection, so a
-            // second message cannot raise the event or pop the page twice.
-            MessagingCenter.Subscribe<OwnerOptionsViewModel, SelectedOwnerOptionsModel>(this, "OwnerModelSelected", (vm, model) =>
-            {
-                SelectOwner(model);
-                MessagingCenter.Unsubscribe<OwnerOptionsViewModel, SelectedOwnerOptionsModel>(this, "OwnerModelSelected");
-
-            });
         }
 
         protected override void OnBindingContextChanged()
@@ -46,12 +37,27 @@ namespace GARMEVIO.Mobile.Core.Pages
         protected async override void OnAppearing()
         {
             base.OnAppearing();
+            // The handler hears only this page's view model and fires once per appearance: it
+            // unsubscribes after the first selection, or when the page disappears, so a second
+            // message cannot raise the event or pop the page twice.
+            MessagingCenter.Subscribe<OwnerOptionsViewModel, SelectedOwnerOptionsModel>(this, "OwnerModelSelected", (vm, model) =>
+            {
+                SelectOwner(model);
+                MessagingCenter.Unsubscribe<OwnerOptionsViewModel, SelectedOwnerOptionsModel>(this, "OwnerModelSelected");
+
+            }, ViewModel);
             using (new LoadingIndicator())
             {
                 // Reset reloads the owner list each time the page appears; the loading indicator
                 // is disposed once it finishes.
                 await ViewModel.Reset();
             }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MessagingCenter.Unsubscribe<OwnerOptionsViewModel, SelectedOwnerOptionsModel>(this, "OwnerModelSelected");
         }
 
         protected async void SelectOwner(SelectedOwnerOptionsModel model)

@@ -389,9 +389,11 @@ namespace GARMEVIO.Mobile.Core.Pages
                 case "Add Count Record":
                     await ShowFabQuantityLayer();
                     break;
-                // Both labels call the same toggle. The label only reflects the current
-                // ItemCounted state.
+                // Marking counted goes through the toolbar's zero-count confirmation; unmarking
+                // only toggles.
                 case "Mark as Counted":
+                    ToolbarAction();
+                    break;
                 case "Mark as Uncounted":
                     await ViewModel.ToggleCounted();
                     break;

@@ -86,7 +86,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 Type = source.Type,
                 Id = source.ToolId,
                 Detail = ExtensionHelpers.TrimStartPrefixComma($"{source.ModelDescription}" + ExtensionHelpers.PrefixComma(source.ItemNumber) + 
-                         $"Item #{source.ItemNumber}"),
+                         (string.IsNullOrEmpty(source.ItemNumber) ? "" : $"Item #{source.ItemNumber}")),
                 Alert = alert,
                 ImageUrl = source.ImageUrl,
                 ImageOpacity = 1,
@@ -123,7 +123,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             cell.Type = source.Type;
             cell.Id = source.ToolId;
             cell.Detail = ExtensionHelpers.TrimStartPrefixComma($"{source.ModelDescription}" + ExtensionHelpers.PrefixComma(source.ItemNumber) +
-                          $"Item #{source.ItemNumber}");
+                          (string.IsNullOrEmpty(source.ItemNumber) ? "" : $"Item #{source.ItemNumber}"));
             cell.Alert = alert;
             cell.Hash = source.Hash;
             cell.ImageUrl = source.ImageUrl;

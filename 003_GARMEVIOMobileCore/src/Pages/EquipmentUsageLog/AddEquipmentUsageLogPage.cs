@@ -579,13 +579,13 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
         private async Task ShowPrompt()
         {
             var result = await UserDialogs.Instance.PromptAsync(UserDialogsConfigFactory.HoursConfig(null,null, Convert.ToString(ViewModel.HoursUsed)));
-            if (result.Ok)
+            if (result.Ok && decimal.TryParse(result.Text, out var hours))
             {
                 // Rounds the entry to two decimals by formatting with "#.00" and parsing again.
                 // Example: 2.345 becomes 2.35 and 0.5 becomes ".50", which is 0.5. Entering 0
                 // formats as ".00", which parses to 0, so the submit check still sees no hours.
-                // Text that is not a number makes decimal.Parse throw.
-                ViewModel.HoursUsed = decimal.Parse(decimal.Parse(result.Text).ToString("#.00"));
+                // Text that is not a number leaves the hours as they were.
+                ViewModel.HoursUsed = decimal.Parse(hours.ToString("#.00"));
             }
         }
         private async Task SearchByCode(string code, bool fromCamera = false)

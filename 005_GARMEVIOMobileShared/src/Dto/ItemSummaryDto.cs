@@ -11,12 +11,11 @@ namespace GARMEVIO.Mobile.Shared.Dto
         {
             get
             {
-                // Links must be set before reading Image; a null dictionary throws here. A missing
-                // "Image" key yields an empty string, not null.
-                if (!Links.ContainsKey("Image"))
+                // A null Links or a missing "Image" key yields an empty string, not null.
+                if (Links == null || !Links.ContainsKey("Image"))
                     return "";
 
-                return Links["Image"].Uri;
+                return Links["Image"]?.Uri;
             }
         }
 

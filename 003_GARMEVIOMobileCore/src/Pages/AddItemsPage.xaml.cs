@@ -91,16 +91,6 @@ namespace GARMEVIO.Mobile.Core.Pages
             Resources["receiveButtonStyle"] = Resources["enabledButton"];
             SearchBarTextChanged += async (o, e) =>
                 await HandleSearchBarTextChanged(o, e).ConfigureAwait(false);
-            MessagingCenter.Subscribe<ItemInformationPage>(this,
-                                                            "ItemUpdated",
-                                                            async (p) =>
-                                                            {
-                                                                // Fired when the item popup reports an update; only
-                                                                // saves while viewing, and reloads the list after a
-                                                                // successful save.
-                                                                if (await CheckSave(ViewModel.IsViewing))
-                                                                    await ViewModel.Reset(25);
-                                                            });
         }
 
         async void AddItemsClicked(object sender, EventArgs e)
@@ -155,6 +145,18 @@ namespace GARMEVIO.Mobile.Core.Pages
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            // Only the page shown hears the item popup, so a closed page does not save as well.
+            MessagingCenter.Unsubscribe<ItemInformationPage>(this, "ItemUpdated");
+            MessagingCenter.Subscribe<ItemInformationPage>(this,
+                                                            "ItemUpdated",
+                                                            async (p) =>
+                                                            {
+                                                                // Fired when the item popup reports an update; only
+                                                                // saves while viewing, and reloads the list after a
+                                                                // successful save.
+                                                                if (await CheckSave(ViewModel.IsViewing))
+                                                                    await ViewModel.Reset(25);
+                                                            });
             Page selectPage = null;
 
             // The quantity selection step is dropped from the stack so back navigation does not
@@ -173,6 +175,12 @@ namespace GARMEVIO.Mobile.Core.Pages
 
             // Reloads the list every time the page appears, including on return from popups.
             await ViewModel.Reset(25);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MessagingCenter.Unsubscribe<ItemInformationPage>(this, "ItemUpdated");
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     public class CategoryListingViewModel : BaseListingViewModel
     {
         private readonly bool _isRequest;
+        private int _refreshVersion;
 
         public List<ToolTypeFilter> Filters => new List<ToolTypeFilter> { ToolTypeFilter.All, ToolTypeFilter.Tools, ToolTypeFilter.Materials };
 
@@ -48,16 +49,17 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
 
             var categories = await _searchService.GetCategories(Page, PageSize, SearchBarText, CurrentFilter.ToToolTypeChar());
 
-            if (categories != null)
+            if (categories != null && version == _refreshVersion)
             {
                 Page = categories.Page;
                 PageSize = categories.PageSize;
                 TotalRecordCount = categories.TotalRecordCount;
-                if (RefreshCalls == 1)
+                if (version == _refreshVersion)
                 {
                     foreach (var category in categories.Results)
                     {

@@ -7,6 +7,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// </summary>
     public class CostCenterListingViewModel : BaseListingViewModel
     {
+        private int _refreshVersion;
+
         public CostCenterListingViewModel()
         {
             InitBase();
@@ -25,14 +27,15 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
             var result = await _searchService.GetCostCenters(Page, PageSize, SearchBarText);
 
-            if (result != null)
+            if (result != null && version == _refreshVersion)
             {
                 TotalRecordCount = result.TotalRecordCount;
-                // Only the outermost call appends results.
-                if (RefreshCalls == 1)
+                // Only the most recently started call appends results.
+                if (version == _refreshVersion)
                 {
                     foreach (var costCenter in result.Results)
                     {

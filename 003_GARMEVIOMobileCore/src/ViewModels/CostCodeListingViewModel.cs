@@ -23,6 +23,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     {
         private readonly Guid _costCenterId;
         private bool _allowSelectGlobalCostCodes;
+        private int _refreshVersion;
 
         public List<CostCodeSelectionFilter> Filters { get; } = new List<CostCodeSelectionFilter>
         {
@@ -87,15 +88,16 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
             var isGlobal = CurrentFilter.Type == CostCodeSelectionType.Global;
             var result = await _searchService.GetCostCodes(Page, PageSize, SearchBarText ?? "", isGlobal, isGlobal ? (Guid?)null : _costCenterId);
 
-            if (result != null)
+            if (result != null && version == _refreshVersion)
             {
                 TotalRecordCount = result.TotalRecordCount;
-                // Only the outermost call appends results.
-                if (RefreshCalls == 1)
+                // Only the most recently started call appends results.
+                if (version == _refreshVersion)
                 {
                     foreach (var costCode in result.Results)
                     {

@@ -10,12 +10,16 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// </summary>
     public abstract class EntitySearchListingViewModel : BaseListingViewModel
     {
+        private int _refreshVersion;
+
         /// <summary>
-        /// Takes the paging values from the search; only the outermost call appends results.
+        /// Takes the paging values from the search; only the most recently started call appends
+        /// results.
         /// </summary>
         protected async Task SearchEntities(EntityFilterType filter, bool transferrableOnly = false)
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
             var search = new EntitySearch(_searchService, SearchBarText, filter, Page, PageSize, transferrableOnly);
             await search.Search();
@@ -23,7 +27,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             Page = search.Page;
             PageSize = search.PageSize;
             TotalRecordCount = search.TotalRecordCount;
-            if (RefreshCalls == 1)
+            if (version == _refreshVersion)
             {
                 foreach (var model in search.Results)
                 {

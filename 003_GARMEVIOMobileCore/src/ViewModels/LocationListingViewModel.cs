@@ -14,6 +14,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     /// </summary>
     public class LocationListingViewModel : BaseListingViewModel
     {
+        private int _refreshVersion;
+
         bool _isVerify;
         public bool IsVerify
         {
@@ -80,6 +82,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
             var search = new EntitySearch(_searchService, SearchBarText, CurrentFilter, Page, PageSize);
             await search.Search();
@@ -89,9 +92,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             Page = search.Page;
             PageSize = search.PageSize;
             TotalRecordCount = search.TotalRecordCount;
-            // Only the outermost call appends results. Items are not cleared here, so the caller
-            // must clear them before a new search if it wants a fresh list.
-            if (RefreshCalls == 1)
+            // Only the most recently started call appends results. Items are not cleared here, so
+            // the caller must clear them before a new search if it wants a fresh list.
+            if (version == _refreshVersion)
             {
                 foreach (var model in search.Results)
                 {

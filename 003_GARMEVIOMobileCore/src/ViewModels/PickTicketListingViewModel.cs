@@ -19,6 +19,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     public class PickTicketListingViewModel : BaseListingViewModel, INotifyPropertyChanged
     {
 		PickService _pickService;
+		private int _refreshVersion;
 		public PickSortType CurrentSortingType;
 
 		public bool ShowCellDetails;
@@ -78,14 +79,14 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
         public async override Task Refresh()
         {
-			// RefreshCalls counts overlapping refreshes; only a call that finds no other refresh
-			// running adds its results, so concurrent calls cannot add the same page twice.
+			// RefreshCalls counts overlapping refreshes; only the most recent refresh adds its
+			// results, so concurrent calls cannot add the same page twice.
 			RefreshCalls++;
+			var version = ++_refreshVersion;
 
 			IsBusy = true;
 			var resultSet = await _pickService.GetPickTickets(CurrentFilter, CurrentSortingType, Page, PageSize);
-			// A null result set leaves the list as it was; the counter is still decremented so
-			// later refreshes can add items.
+			// A null result set leaves the list as it was; the counter is still decremented.
 			if (resultSet == null)
             {
 				IsBusy = false;
@@ -109,7 +110,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 				Id = x.Id ?? Guid.Empty
 			});
 
-			if (RefreshCalls == 1)
+			if (version == _refreshVersion)
             {
 				// ToList runs the Select once, so the ExpandedCell value set here is kept on the
 				// same objects that are added.

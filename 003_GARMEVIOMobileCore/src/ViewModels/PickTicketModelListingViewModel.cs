@@ -22,6 +22,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
         Guid _ticketId;
         string _ticketName;
+        private int _refreshVersion;
 
         public event EventHandler PickMarkedAsCompleted;
 
@@ -96,6 +97,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public async override Task Refresh()
         {
 			RefreshCalls++;
+			var version = ++_refreshVersion;
 			// Up to 1000 lines are asked for in one page, so a ticket is normally shown whole.
 			var resultSet = await _pickService.GetPickTicketModels(_ticketId, CurrentFilter, Page, 1000);
 			if (resultSet == null)
@@ -151,9 +153,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
 			}
 
-			// Only the outermost refresh adds cells and recounts transfers; nested calls do the
-			// fetch and raise FinishedRefreshing without changing Items.
-			if (RefreshCalls == 1)
+			// Only the most recently started refresh adds cells and recounts transfers; older calls
+			// do the fetch and raise FinishedRefreshing without changing Items.
+			if (version == _refreshVersion)
             {
                 foreach (var cell in resultItems)
                 {

@@ -22,6 +22,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public bool DraftAllLoaded = false, SubmittedAllLoaded = false;
         private ReturnsService _returnsService;
         private ReturnStatus _currentFilter;
+        private int _refreshVersion;
 
         public List<ReturnStatus> Filters => new List<ReturnStatus> {
             ReturnStatus.Draft,
@@ -58,6 +59,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
 
             var filter = CurrentFilter;
@@ -65,7 +67,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 ? _returnsService.GetDraftReturnsHistory(true)
                 : await _returnsService.GetReturnsHistory();
 
-            if (returns != null && RefreshCalls == 1)
+            if (returns != null && version == _refreshVersion)
             {
                 TotalRecordCount = returns.Count;
                 if (filter == ReturnStatus.Draft) DraftAllLoaded = true;

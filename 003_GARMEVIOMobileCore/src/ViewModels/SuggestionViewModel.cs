@@ -38,6 +38,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         }
 
         private readonly IItemSearchCustomizer _customizer;
+        private int _refreshVersion;
 
         public SuggestionViewModel(IItemSearchCustomizer customizer = null)
         {
@@ -63,6 +64,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public override async Task Refresh()
         {
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsLoading = true;
             // Both strings stay empty unless a case below sets them. locType is set only for
             // Employees and Locations.
@@ -107,9 +109,8 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 // Cells are taller on phones than on tablets. Every suggestion uses the same
                 // template icon when no image is available.
                 var items = searchResults.Results.Select(x => new CardViewCellModel { Title = x.Value, Value = x.ItemTypeName, GroupedBy = x.GroupBy.SpaceCamelCase(), Detail = "", Id = x.Id, CellHeight = Device.Idiom == TargetIdiom.Phone ? AppInfo.Material.Size.CellHeightMedium : AppInfo.Material.Size.CellHeightSmall, DefaultNoImage = "template_icon.png", IconImageClassId = x.Id.ToString() }).ToList();
-                // Only the outermost call adds items and clears IsLoading. An overlapping call
-                // leaves the flag set, and the outer call clears it.
-                if (RefreshCalls == 1) {
+                // Only the most recently started call adds items and clears IsLoading.
+                if (version == _refreshVersion) {
                     foreach (var item in items)
                     {
                         Items.Add(item);

@@ -17,6 +17,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
     {
         protected TicketService _ticketService;
         private readonly Guid _entityId;
+        private int _refreshVersion;
 
         public event EventHandler<CardViewCellModel> UniqueItemInfoClicked;
         public event EventHandler<CardViewCellModel> QuantityItemInfoClicked;
@@ -101,12 +102,13 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             }
 
             RefreshCalls++;
+            var version = ++_refreshVersion;
             IsBusy = true;
             IsLoading = true;
 
             var results = await _ticketService.GetVerifyTicketItems(TicketId);
 
-            if (RefreshCalls == 1 && results?.Results != null)
+            if (version == _refreshVersion && results?.Results != null)
             {
                 await ListItems(results.Results);
             }

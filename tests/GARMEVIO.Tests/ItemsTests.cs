@@ -59,6 +59,26 @@ namespace GARMEVIO.Tests
             Assert.Equal(new[] { "DRL-001", "DRL-002" }, cards.Select(c => c.Detail.Split('\n')[1].Substring(0, 7)).OrderBy(n => n));
         }
 
+        // J10: a field user with move rights taps a tool listed with her and is offered both
+        // tickets; Add to Move Ticket puts it on the move ticket.
+        [Fact]
+        public async Task AListedToolIsAddedToTheMoveTicket()
+        {
+            var drill = Store.Id(8, 2);
+            lock (Store.Current.Lock)
+                Store.Current.Items.First(i => i.Id == drill).AssignedToId = Store.DemoUserId;
+            await SignedIn();
+            await Ui.Main(() => XLabs.Ioc.Resolver.Resolve<MoveService>().ClearMoveTicket());
+            var items = await Ui.Show(() => new NavPage(new FilteredItemsListingPage(EntityType.Employee, Store.DemoUserId)));
+            await Ui.Until(() => Ui.Find<ListView>(items, "ItemListingListView").ItemsSource != null, "the list");
+            await Select(items, (await Cards(items)).First(c => c.Id == drill));
+
+            var sheet = await Ui.Dialog();
+            Assert.Contains("Add to Transfer Ticket", sheet.Buttons);
+            HeadlessPlatform.Answer("Add to Move Ticket");
+            await Ui.Until(() => XLabs.Ioc.Resolver.Resolve<MoveService>().GetMoveItems().Any(i => i.ToolId == drill), "the drill on the move ticket");
+        }
+
         /// <summary>Shows a detail page and chooses one of its actions (the toolbar's action sheet).</summary>
         static async Task<Page> DetailAction(System.Func<Page> create, string action)
         {

@@ -104,6 +104,23 @@ namespace GARMEVIO.Tests
             Assert.DoesNotContain(HeadlessPlatform.Dialogs.Skip(dialogsBefore), d => d.Title == "Error");
         }
     
+        // J31: the scan box raises a code scanned after a typed character whole (the scanner types
+        // it after what is there).
+        [Fact]
+        public async Task ACodeScannedAfterATypedCharacterIsRaisedWhole()
+        {
+            var raised = await Ui.Main(() =>
+            {
+                string code = null;
+                var scanBox = new EntryClickableImageLayout();
+                scanBox.KeyBoardWedgeDetected += (s, e) => code = e;
+                scanBox.Entry.Text = "1";
+                scanBox.Entry.Text = "1100003";
+                return code;
+            });
+            Assert.Equal("100003", raised);
+        }
+
         /// <summary>The kit and its drill back at the warehouse, the drill in the kit, as seeded (other tests move them).</summary>
         internal static void KitAtTheWarehouse()
         {

@@ -90,6 +90,40 @@ namespace GARMEVIO.Tests
             }
         }
 
+        // J28: a tag still linked to an item that is no longer found is heard before the drill's tag;
+        // the scan goes on without an error and lists only the drill.
+        [Fact]
+        public async Task ATagOfAnItemNoLongerFoundIsNotListed()
+        {
+            lock (Store.Current.Lock)
+                if (!Store.Current.BleTags.Any(t => t.UniqueId == "0E0E0E0E"))
+                    Store.Current.BleTags.Add(new BleTagDto { BleTagId = Guid.NewGuid(), OrgId = Store.OrgId, UniqueId = "0E0E0E0E", TagModelId = Store.WirelessTagModelId, ItemId = Guid.NewGuid() });
+            var errors = HeadlessPlatform.Errors.Count;
+            int scans;
+            lock (Store.Current.Lock)
+                scans = Store.Current.ScanHistory.Count;
+            await Begin();
+            var page = (NewScanPage)await Open("New Scan");
+            await Ui.TapView(await Ui.Main(() => Ui.All<GARMEVIO.Mobile.Core.Controls.MultipleLabelLayout>(page).First()));
+            await Ui.PickCard(await Ui.Page(p => p is LocationSearchPage), "Main Warehouse");
+            var start = await Ui.Main(() => Ui.All<Button>(page).First(b => b.Text == "Start Scan"));
+            await Ui.Page(p => p == page && start.IsEnabled);
+
+            await Ui.Tap(start);
+            await HearUntil("AA:00:00:00:00:01", Store.DrillTagUniqueId, () => { Hear("AA:00:00:00:00:0E", "0E0E0E0E"); return page.ViewModel.ScannedItems.Any(); });
+            await Ui.Tap(start);
+
+            Assert.Equal(new[] { "Hammer Drill" }, await Ui.Main(() => page.ViewModel.ScannedItems.Select(i => i.Title).ToArray()));
+            Assert.Equal(errors, HeadlessPlatform.Errors.Count);
+            await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ScanHistory.Count > scans; }, "the scan saved");
+            lock (Store.Current.Lock)
+            {
+                // The scan holds the drill alone, and is taken out again for the J28 test.
+                Assert.Equal(new[] { Store.Id(8, 1) }, Store.Current.ScanHistory.Skip(scans).Select(h => h.ItemId));
+                Store.Current.ScanHistory.RemoveRange(scans, Store.Current.ScanHistory.Count - scans);
+            }
+        }
+
         /// <summary>Add New Tags, Find New Tags, hears a new tag and taps its ADD: the Create New Tag page.</summary>
         static async Task<CreateNewTagPage> AddNewTag(string mac, string uniqueId)
         {
@@ -156,6 +190,34 @@ namespace GARMEVIO.Tests
                 Assert.Equal(grinder, Store.Current.BleTags.Single(t => t.UniqueId == "0A0B0C0D").ItemId);
                 Assert.Null(Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId);
             }
+        }
+
+        // J29: linking a tag that is already in use to the grinder is refused, and the grinder keeps its own tag.
+        [Fact]
+        public async Task LinkingATagInUseKeepsTheItemsTag()
+        {
+            var grinder = Store.Id(8, 3);
+            lock (Store.Current.Lock)
+            {
+                foreach (var tag in Store.Current.BleTags.Where(t => t.ItemId == grinder))
+                    tag.ItemId = null;
+                Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId = grinder;
+                if (!Store.Current.BleTags.Any(t => t.UniqueId == "0C0C0C0C"))
+                    Store.Current.BleTags.Add(new BleTagDto { BleTagId = Guid.NewGuid(), OrgId = Store.OrgId, UniqueId = "0C0C0C0C", TagModelId = Store.WirelessTagModelId });
+            }
+            await Begin();
+            var create = await AddNewTag("AA:00:00:00:00:0C", "0C0C0C0C");
+            await Ui.Main(() => { _ = create.LinkExistingItem(grinder); });
+
+            var ask = await Ui.Dialog();
+            HeadlessPlatform.Answer("Link");
+            await Ui.Until(() => !ask.IsOpen, "the question to close");
+            var refused = await Ui.Dialog();
+            HeadlessPlatform.Answer(refused.Buttons[0]);
+
+            Assert.Equal("Tag in use", refused.Title);
+            lock (Store.Current.Lock)
+                Assert.Equal(grinder, Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId);
         }
 
         // J30: the history lists the user's wireless scans by location; a scan opens with its items.

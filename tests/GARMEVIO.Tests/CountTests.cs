@@ -42,7 +42,7 @@ namespace GARMEVIO.Tests
                 Store.Current.Items.Single(i => i.Id == item).AssignedToId = holder;
         }
 
-        // J21: Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it;
+        // Verify My Tools makes a ticket of what the user holds; tapping a tool verifies it;
         // a quantity item answered 0 in its prompt (and confirmed) is verified at its count and
         // shown so in the list.
         [Fact]
@@ -94,7 +94,7 @@ namespace GARMEVIO.Tests
             return page;
         }
 
-        // J22: counting a location: its ticket lists what it holds; a code typed in the scan box is
+        // Counting a location: its ticket lists what it holds; a code typed in the scan box is
         // counted on that ticket.
         [Fact]
         public async Task CountingALocationCountsTheScannedItem()
@@ -117,7 +117,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J22: on the ticket just made for a location, a barcode from the device's scanner is
+        // On the ticket just made for a location, a barcode from the device's scanner is
         // counted on that ticket.
         [Fact]
         public async Task ScanningOnANewCountTicketCountsTheItem()
@@ -130,7 +130,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.CountTickets.Single(t => t.Id == ticketId).Summaries.Single(s => s.ItemId == Store.Id(8, 3)).Counted == 1; }, "the grinder counted");
         }
 
-        // J10/J22: the kit found from SEARCH lists its drill; scanning the kit on a count of the
+        // The kit found from SEARCH lists its drill; scanning the kit on a count of the
         // Main Warehouse counts the drill in it.
         [Fact]
         public async Task AKitListsItsToolAndScanningItCountsIt()

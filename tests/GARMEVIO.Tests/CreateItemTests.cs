@@ -51,9 +51,9 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => ((CreateToolMoreInfoViewModel)moreInfo.BindingContext).AssignmentName == stockpoint && HeadlessPlatform.CurrentPage == moreInfo, "the assignment");
         }
 
-        // J27: a unique tool of a new manufacturer and model: type, tracking, category, manufacturer,
+        // A unique tool of a new manufacturer and model: type, tracking, category, manufacturer,
         // model, description, then the next number and an assignment; the model's page opens and
-        // the new tool is found by search (J9).
+        // the new tool is found by search.
         [Fact]
         public async Task ANewToolIsCreatedAndFoundBySearch()
         {
@@ -100,7 +100,7 @@ namespace GARMEVIO.Tests
                 .Any(c => c.Id == itemId && c.Title == "Hammer Drill"), "the new tool found");
         }
 
-        // J27: a tool number already in use is refused before anything is created.
+        // A tool number already in use is refused before anything is created.
         [Fact]
         public async Task ANumberInUseIsRefused()
         {

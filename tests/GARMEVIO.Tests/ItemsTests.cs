@@ -41,7 +41,7 @@ namespace GARMEVIO.Tests
         static Task Select(Page page, CardViewCellModel card) =>
             Ui.Main(() => Ui.Find<ListView>(page, "ItemListingListView").SelectedItem = card);
 
-        // J9: search from the search home, pick a description and see the items of it.
+        // Search from the search home, pick a description and see the items of it.
         [Fact]
         public async Task SearchingADescriptionListsItsItems()
         {
@@ -59,7 +59,7 @@ namespace GARMEVIO.Tests
             Assert.Equal(new[] { "DRL-001", "DRL-002" }, cards.Select(c => c.Detail.Split('\n')[1].Substring(0, 7)).OrderBy(n => n));
         }
 
-        // J10: a field user with move rights taps a tool listed with her and is offered both
+        // A field user with move rights taps a tool listed with her and is offered both
         // tickets; Add to Move Ticket puts it on the move ticket.
         [Fact]
         public async Task AListedToolIsAddedToTheMoveTicket()
@@ -99,7 +99,7 @@ namespace GARMEVIO.Tests
             Ui.All<ListView>(detail).First().SelectedItem = ((ItemDetailViewModel)detail.BindingContext).Sections.SelectMany(s => s)
                 .OfType<FormRowViewCellModel>().First(r => r.ItemCellType == row));
 
-        // J10: edit an item, change its status and choose its responsible party, then save; the
+        // Edit an item, change its status and choose its responsible party, then save; the
         // server holds both.
         [Fact]
         public async Task ChangingAnItemsStatusAndResponsiblePartyIsSaved()
@@ -125,7 +125,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Items.First(i => i.Id == drill).ResponsiblePartyId == Store.BeaEmployeeId; }, "the responsible party saved");
         }
 
-        // J12: a photo from the camera, with its summary, is attached to the item and listed.
+        // A photo from the camera, with its summary, is attached to the item and listed.
         [Fact]
         public async Task APhotoTakenIsAttachedToTheItem()
         {
@@ -144,7 +144,7 @@ namespace GARMEVIO.Tests
                 Assert.Equal(photo, Store.Current.Attachments.Single(a => a.RecordId == drill).Content);
         }
 
-        // J11: edit a model's category through the category list and give it a manufacturer
+        // Edit a model's category through the category list and give it a manufacturer
         // created on the way; the server holds the new category and manufacturer.
         [Fact]
         public async Task EditingAModelsCategoryAndManufacturerIsSaved()
@@ -180,7 +180,7 @@ namespace GARMEVIO.Tests
         static string NumberShown(Page detail) =>
             Ui.All<Label>(detail).Select(l => l.Text).FirstOrDefault(t => t != null && t.StartsWith("Item:"));
 
-        // J31, J10: a barcode from the scanner on the search home opens its item, its number in the
+        // A barcode from the scanner on the search home opens its item, its number in the
         // header; the scan is tracked. A barcode scanned on that item page opens the item it names.
         [Fact]
         public async Task AScannedBarcodeOpensItsItemAndAScanThereOpensTheNext()
@@ -200,7 +200,7 @@ namespace GARMEVIO.Tests
             Assert.Equal(Store.Id(8, 1), await Ui.Main(() => ((ItemDetailViewModel)detail.BindingContext).ItemId));
         }
 
-        // J31: an RFID tag read by the TSL reader on the search home opens its item; the scan is tracked.
+        // An RFID tag read by the TSL reader on the search home opens its item; the scan is tracked.
         [Fact]
         public async Task AnRfidReadOpensItsItem()
         {
@@ -214,7 +214,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ItemScans.Contains(("rfid", Store.Id(8, 4), Store.DemoUserId)); }, "the scan tracked");
         }
 
-        // J31: a barcode read by the camera on the search home opens its item; the camera scan is tracked.
+        // A barcode read by the camera on the search home opens its item; the camera scan is tracked.
         [Fact]
         public async Task ACameraScanOpensItsItem()
         {

@@ -28,7 +28,7 @@ namespace GARMEVIO.Tests
             return await Ui.Dialog();
         }
 
-        // J2: user name and password; the stand-in licence server grants no licence.
+        // User name and password; the stand-in licence server grants no licence.
         [Fact]
         public async Task SignInWithUserNameAndPasswordEndsAtTheLicenceCheck()
         {
@@ -45,7 +45,7 @@ namespace GARMEVIO.Tests
             Assert.Contains("The email or password you entered is incorrect.", dialog.Title + dialog.Message);
         }
 
-        // J2: the platform sign-in page, signed in on in its web view, hands its answer to the app
+        // The platform sign-in page, signed in on in its web view, hands its answer to the app
         // through the jsBridge that 004's renderer exposes on the Android web view.
         [Fact]
         public async Task PlatformSignInEndsAtTheLicenceCheck()
@@ -58,7 +58,7 @@ namespace GARMEVIO.Tests
             Assert.Contains("No Licenses Detected", dialog.Title + dialog.Message);
         }
 
-        // J2: a user whose org signs in through an identity provider is sent from the user name to
+        // A user whose org signs in through an identity provider is sent from the user name to
         // its sign-in page, whose answer reaches the app through the jsBridge of the SSO web view.
         [Fact]
         public async Task SingleSignOnEndsAtTheLicenceCheck()
@@ -73,7 +73,7 @@ namespace GARMEVIO.Tests
             Assert.Contains("No Licenses Detected", dialog.Title + dialog.Message);
         }
 
-        // J1: a stored session is validated at start and the master page opens with its menu.
+        // A stored session is validated at start and the master page opens with its menu.
         [Fact]
         public async Task AStoredSessionIsValidatedAndTheMasterPageOpens()
         {

@@ -68,7 +68,7 @@ namespace GARMEVIO.Tests
                 return Store.Current.Items.First(i => i.Id == itemId).AssignedToId;
         }
 
-        // J13: a move ticket from the warehouse to the north job site, its tool and 5 of the
+        // A move ticket from the warehouse to the north job site, its tool and 5 of the
         // warehouse's zip ties (a material, from its owner there) entered in the scan box,
         // submitted from the menu.
         [Fact]
@@ -104,7 +104,7 @@ namespace GARMEVIO.Tests
             Assert.DoesNotContain(HeadlessPlatform.Dialogs.Skip(dialogsBefore), d => d.Title == "Error");
         }
     
-        // J31: the scan box raises a code scanned after a typed character whole (the scanner types
+        // The scan box raises a code scanned after a typed character whole (the scanner types
         // it after what is there).
         [Fact]
         public async Task ACodeScannedAfterATypedCharacterIsRaisedWhole()
@@ -162,7 +162,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => LastTransfer()?.Request.Lines.Any(l => l.ItemId == line) == true, "the transfer");
         }
 
-        // J14: a transfer ticket from the north job site to the employee Carl, delivered by Bea,
+        // A transfer ticket from the north job site to the employee Carl, delivered by Bea,
         // its grinder entered in the scan box, confirmed (Carl's certifications checked) and
         // signed for by Bea.
         [Fact]
@@ -179,7 +179,7 @@ namespace GARMEVIO.Tests
             Assert.NotEmpty(LastTransfer().Signature);
         }
 
-        // J14: DRL-001 typed on a transfer from the Main Warehouse is in KIT-001: "Maintain
+        // DRL-001 typed on a transfer from the Main Warehouse is in KIT-001: "Maintain
         // Association" transfers the kit, and the drill with it; typed on a transfer back, "Break
         // from kit" transfers the drill alone, and it leaves the kit.
         [Fact]
@@ -207,7 +207,7 @@ namespace GARMEVIO.Tests
                 Assert.Null(Store.Current.Items.Single(i => i.Id == drill).KitId);
         }
     
-        // J15: an express check in of Alex's grinder to the main warehouse: the items Alex holds
+        // An express check in of Alex's grinder to the main warehouse: the items Alex holds
         // are listed, the grinder ticked, sent on with the Android toolbar's action and signed for;
         // then a new check in/out is shown.
         [Fact]

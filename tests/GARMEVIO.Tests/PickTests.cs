@@ -16,7 +16,7 @@ namespace GARMEVIO.Tests
     {
         public PickTests(AppFixture app) { }
 
-        // J16: the open pick ticket's drill picked by entering its code, the ticket submitted and
+        // The open pick ticket's drill picked by entering its code, the ticket submitted and
         // signed for; the drill goes to the ticket's job site and its picked line is transferred.
         [Fact]
         public async Task APickedToolGoesToTheTicketsDestination()

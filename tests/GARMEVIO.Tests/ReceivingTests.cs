@@ -23,7 +23,7 @@ namespace GARMEVIO.Tests
 
         static Task TapButton(Page page, string text) => Ui.Main(() => ((IButtonController)Ui.All<Button>(page).First(b => b.Text == text)).SendClicked());
 
-        // J23: an order's line is received with a barcode given to one tool, signed for; the order
+        // An order's line is received with a barcode given to one tool, signed for; the order
         // line counts them and the tools are in stock at the order's destination.
         [Fact]
         public async Task ReceivingAnOrderLinePutsTheItemsInStock()

@@ -17,7 +17,7 @@ namespace GARMEVIO.Tests
     {
         public RequisitionTests(AppFixture app) { }
 
-        // J17: + opens a draft from the user's stockpoint; its For location, Next, an item typed into
+        // + opens a draft from the user's stockpoint; its For location, Next, an item typed into
         // the scan box and Save Draft store the requisition, and the list then shows it.
         [Fact]
         public async Task ANewRequisitionIsSavedAsADraftAndListed()
@@ -61,7 +61,7 @@ namespace GARMEVIO.Tests
             return (listing, listingVm, details);
         }
 
-        // J17: a new requisition's Submit saves it as Submitted; the list then shows it under Submitted.
+        // A new requisition's Submit saves it as Submitted; the list then shows it under Submitted.
         [Fact]
         public async Task ANewRequisitionIsSubmittedAndListedAsSubmitted()
         {
@@ -81,7 +81,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => listingVm.Items.Any(i => i.Title == "Yard Stock"), "the submitted requisition under Submitted");
         }
 
-        // J17: Delete Draft on a listed draft, once discarded, deletes it on the server and drops its row.
+        // Delete Draft on a listed draft, once discarded, deletes it on the server and drops its row.
         [Fact]
         public async Task ADraftIsDeletedFromTheList()
         {
@@ -122,7 +122,7 @@ namespace GARMEVIO.Tests
             return (detail, vm);
         }
 
-        // J18: a submitted requisition shows its parties and items; its note edited, a comment made
+        // A submitted requisition shows its parties and items; its note edited, a comment made
         // on its header and Submit Changes save it (PUT) with the note and post the comment on the requisition.
         [Fact]
         public async Task ASubmittedRequisitionIsViewedAndEdited()
@@ -148,7 +148,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J19: a message posted from the requisition's collaboration page is then shown there.
+        // A message posted from the requisition's collaboration page is then shown there.
         [Fact]
         public async Task AMessageIsPostedOnARequisition()
         {

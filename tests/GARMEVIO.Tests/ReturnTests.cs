@@ -18,7 +18,7 @@ namespace GARMEVIO.Tests
     {
         public ReturnTests(AppFixture app) { }
 
-        // J20: + opens a new return; from the North Job Site to the Main Warehouse, the grinder and
+        // + opens a new return; from the North Job Site to the Main Warehouse, the grinder and
         // the ladder there typed into the scan box and Submit move them back to the warehouse, and
         // the Submitted tab lists the return.
         [Fact]

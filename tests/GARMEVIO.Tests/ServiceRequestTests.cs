@@ -29,7 +29,7 @@ namespace GARMEVIO.Tests
         static Task EnterCode(Page page, string code) =>
             Ui.Main(() => { var entry = Ui.All<Entry>(page).First(); entry.Text = code; entry.SendCompleted(); });
 
-        // J24/J25: from the list of requests, "+" opens a new request: an item by its code, a photo
+        // From the list of requests, "+" opens a new request: an item by its code, a photo
         // of it, the service and urgency picked from their lists; once submitted it is listed as
         // pending.
         [Fact]
@@ -69,7 +69,7 @@ namespace GARMEVIO.Tests
                 Assert.Contains(Store.Current.ServiceRequests, r => r.ItemId == Store.Id(8, 3) && r.PriorityLevelId == 3 && r.StatusId == Store.RequestPending);
         }
 
-        // J26: "+" on the usage list logs hours of an item entered by its code, charged to a cost
+        // "+" on the usage list logs hours of an item entered by its code, charged to a cost
         // center picked from the list, its times picked before its dates; the entry is saved with
         // the times shown and then listed.
         [Fact]

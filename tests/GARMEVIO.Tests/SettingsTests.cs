@@ -17,7 +17,7 @@ using Xunit;
 
 namespace GARMEVIO.Tests
 {
-    /// <summary>J3-J8: the jobs reached from SETTINGS.</summary>
+    /// <summary>The jobs reached from SETTINGS.</summary>
     [Collection("app")]
     public class SettingsTests
     {
@@ -63,7 +63,7 @@ namespace GARMEVIO.Tests
         static List<string> MenuTitles() =>
             ((MasterPage)Application.Current.MainPage).MenuPage.Menu.ItemsSource.Cast<OptionItemBase>().Select(i => i.Title).ToList();
 
-        // J3: a user licensed for both modes picks Warehouse; the session is swapped, the stock
+        // A user licensed for both modes picks Warehouse; the session is swapped, the stock
         // location kept on the new session and the menu becomes the warehouse menu.
         [Fact]
         public async Task ChangeModeSwapsTheSessionAndTheMenuFollows()
@@ -83,7 +83,7 @@ namespace GARMEVIO.Tests
             Assert.Equal(Store.MainWarehouseId, session.PinnedLocationId);
         }
 
-        // J4: Stock Location lists the org's locations; the one tapped is pinned on the session.
+        // Stock Location lists the org's locations; the one tapped is pinned on the session.
         [Fact]
         public async Task PinningAStockLocationShowsItAndTheSessionHoldsIt()
         {
@@ -102,7 +102,7 @@ namespace GARMEVIO.Tests
             Assert.Equal(Store.YardStockId, ServerSession(token).PinnedLocationId);
         }
 
-        // J5: Permissions shows the stored permission rows of a view-only user.
+        // Permissions shows the stored permission rows of a view-only user.
         [Fact]
         public async Task PermissionsShowWhatTheUserMayDo()
         {
@@ -117,7 +117,7 @@ namespace GARMEVIO.Tests
             Assert.Equal("Yes", rows["Verify Items"]);
         }
 
-        // J6: Bluetooth Devices lists the reader; the one tapped is connected and remembered, and
+        // Bluetooth Devices lists the reader; the one tapped is connected and remembered, and
         // Turn Off Scanner puts it to sleep.
         [Fact]
         public async Task AReaderIsConnectedRememberedAndTurnedOff()
@@ -145,7 +145,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => !turnOff.IsVisible && ReaderManager.ConnectionState != ReaderConnectionState.Connected, "the reader asleep");
         }
 
-        // J6: back in the app with a remembered reader asleep, the reconnect screen connects it;
+        // Back in the app with a remembered reader asleep, the reconnect screen connects it;
         // Unlink Scanner then forgets it.
         [Fact]
         public async Task OnResumeTheRememberedReaderIsReconnectedAndUnlinkForgetsIt()
@@ -166,7 +166,7 @@ namespace GARMEVIO.Tests
             Assert.NotEqual(ReaderConnectionState.Connected, await Ui.Main(() => ReaderManager.ConnectionState));
         }
 
-        // J6: back in the app with the remembered reader out of range, the reconnect screen keeps
+        // Back in the app with the remembered reader out of range, the reconnect screen keeps
         // trying while the app runs on; Cancel takes the user back.
         [Fact]
         public async Task OnResumeWithTheRememberedReaderOutOfRangeCancelGoesBack()
@@ -180,7 +180,7 @@ namespace GARMEVIO.Tests
             await Ui.Page(p => p == page);
         }
 
-        // J7: Preferences shows the stored preference; switching it off saves it.
+        // Preferences shows the stored preference; switching it off saves it.
         [Fact]
         public async Task APreferenceSwitchedOffIsSaved()
         {
@@ -197,7 +197,7 @@ namespace GARMEVIO.Tests
                 "the preference saved");
         }
 
-        // J8: Log Out ends the session on the server, clears the local one and shows the login.
+        // Log Out ends the session on the server, clears the local one and shows the login.
         [Fact]
         public async Task LogOutEndsTheSessionAndShowsTheLogin()
         {

@@ -10,7 +10,7 @@ namespace GARMEVIO.Tests
 
         public StartTests(AppFixture app) { _app = app; }
 
-        // J1: with no stored session the app goes from the launch screen to the platform login (SDK above 23).
+        // With no stored session the app goes from the launch screen to the platform login (SDK above 23).
         [Fact]
         public void WithNoStoredSessionTheLoginPageShows()
         {

@@ -60,7 +60,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J28: a new scan at Main Warehouse hears the drill's tag; the drill moves from NOT FOUND to
+        // A new scan at Main Warehouse hears the drill's tag; the drill moves from NOT FOUND to
         // SCANNED, and stopping the scan saves it as a wireless scan of the location.
         [Fact]
         public async Task ANewScanFindsTheTaggedItemAndSavesTheScan()
@@ -90,7 +90,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J28: a tag still linked to an item that is no longer found is heard before the drill's tag;
+        // A tag still linked to an item that is no longer found is heard before the drill's tag;
         // the scan goes on without an error and lists only the drill.
         [Fact]
         public async Task ATagOfAnItemNoLongerFoundIsNotListed()
@@ -118,7 +118,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.ScanHistory.Count > scans; }, "the scan saved");
             lock (Store.Current.Lock)
             {
-                // The scan holds the drill alone, and is taken out again for the J28 test.
+                // The scan holds the drill alone, and is taken out again for the new scan test.
                 Assert.Equal(new[] { Store.Id(8, 1) }, Store.Current.ScanHistory.Skip(scans).Select(h => h.ItemId));
                 Store.Current.ScanHistory.RemoveRange(scans, Store.Current.ScanHistory.Count - scans);
             }
@@ -145,7 +145,7 @@ namespace GARMEVIO.Tests
             return (CreateNewTagPage)await Ui.Page(p => p is CreateNewTagPage);
         }
 
-        // J29: a new tag is heard, ADD opens Create New Tag, and Save registers it with its serial number.
+        // A new tag is heard, ADD opens Create New Tag, and Save registers it with its serial number.
         [Fact]
         public async Task ANewTagIsAddedWithItsSerialNumber()
         {
@@ -166,7 +166,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J29: linking the new tag to an item that has a tag asks first; Link moves the item to the new tag.
+        // Linking the new tag to an item that has a tag asks first; Link moves the item to the new tag.
         [Fact]
         public async Task LinkingToATaggedItemAsksAndMovesTheLink()
         {
@@ -192,7 +192,7 @@ namespace GARMEVIO.Tests
             }
         }
 
-        // J29: linking a tag that is already in use to the grinder is refused, and the grinder keeps its own tag.
+        // Linking a tag that is already in use to the grinder is refused, and the grinder keeps its own tag.
         [Fact]
         public async Task LinkingATagInUseKeepsTheItemsTag()
         {
@@ -220,7 +220,7 @@ namespace GARMEVIO.Tests
                 Assert.Equal(grinder, Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId);
         }
 
-        // J30: the history lists the user's wireless scans by location; a scan opens with its items.
+        // The history lists the user's wireless scans by location; a scan opens with its items.
         [Fact]
         public async Task ScanHistoryOpensAScanWithItsItems()
         {

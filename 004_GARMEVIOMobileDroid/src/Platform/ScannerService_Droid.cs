@@ -52,9 +52,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
         public new async Task<ObservableCollection<INamedReader>> UpdateDevices()
         {
             RegisterReceiver();
-            var result = await base.UpdateDevices();
-
-            return result;
+            return await base.UpdateDevices();
         }
 
         public new IReaderConnectionManager GetConnectionManager()
@@ -116,12 +114,12 @@ namespace GARMEVIO.Mobile.Droid.Platform
 
         private void TurnOnScanner()
         {
-            var getStatus = new Intent();
-            getStatus.SetAction(Constants.ACTION_BARCODE_OPEN);
+            var openRequest = new Intent();
+            openRequest.SetAction(Constants.ACTION_BARCODE_OPEN);
             // The sequence value is echoed back in the callback's EXTRA_INT_DATA3, which is how
             // OnReceive tells an open reply from a close reply.
-            getStatus.PutExtra(Constants.EXTRA_INT_DATA3, (int)EF500Receiver.BarcodeSequence.Open);
-            _context.SendBroadcast(getStatus);
+            openRequest.PutExtra(Constants.EXTRA_INT_DATA3, (int)EF500Receiver.BarcodeSequence.Open);
+            _context.SendBroadcast(openRequest);
         }
 
         private void UnregisterReceiver()
@@ -143,10 +141,10 @@ namespace GARMEVIO.Mobile.Droid.Platform
 
         private void TurnOffScanner()
         {
-            var getStatus = new Intent();
-            getStatus.SetAction(Constants.ACTION_BARCODE_CLOSE);
-            getStatus.PutExtra(Constants.EXTRA_INT_DATA3, (int)EF500Receiver.BarcodeSequence.Close);
-            _context.SendBroadcast(getStatus);
+            var closeRequest = new Intent();
+            closeRequest.SetAction(Constants.ACTION_BARCODE_CLOSE);
+            closeRequest.PutExtra(Constants.EXTRA_INT_DATA3, (int)EF500Receiver.BarcodeSequence.Close);
+            _context.SendBroadcast(closeRequest);
         }
 
         private void Success(object sender, string barcode)
@@ -255,19 +253,19 @@ namespace GARMEVIO.Mobile.Droid.Platform
                 {
                     // The status arrives as an int matching BARCODE_CLOSE, BARCODE_OPEN or
                     // BARCODE_TRIGGER_ON. Any other value leaves Status unchanged.
-                    var statusString = intent.GetIntExtra(Constants.EXTRA_INT_DATA2, 0);
+                    var status = intent.GetIntExtra(Constants.EXTRA_INT_DATA2, 0);
 
-                    switch (statusString)
+                    switch (status)
                     {
-                        case 0:
+                        case Constants.BARCODE_CLOSE:
                             Status = EF500Status.Close;
                             break;
 
-                        case 1:
+                        case Constants.BARCODE_OPEN:
                             Status = EF500Status.Open;
                             break;
 
-                        case 2:
+                        case Constants.BARCODE_TRIGGER_ON:
                             Status = EF500Status.TriggerOn;
                             break;
                     }

@@ -19,7 +19,6 @@ using System.Threading.Tasks;
 using Application = Android.App.Application;
 using System.IO;
 using Xamarin.CommunityToolkit.Core;
-using Device = Android.OS.Build;
 using Debug = System.Diagnostics.Debug;
 using Plugin.Connectivity;
 
@@ -50,11 +49,10 @@ namespace GARMEVIO.Mobile.Droid.Platform
         {
             var metrics = Application.Context.Resources.DisplayMetrics;
             // Pixels to dp: 1080 px at density 2.625 gives about 411.4.
-            double widthPixels = metrics.WidthPixels / metrics.Density;
-            double heightPixels = metrics.HeightPixels / metrics.Density;
+            double widthDp = metrics.WidthPixels / metrics.Density;
+            double heightDp = metrics.HeightPixels / metrics.Density;
 
-            var result = new Xamarin.Forms.Size(widthPixels, heightPixels);
-            return result;
+            return new Xamarin.Forms.Size(widthDp, heightDp);
         }
 
         public int GetTopBarHeight()
@@ -85,9 +83,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
 
         public int GetTabBarHeight()
         {
-            var result = 0;
-     
-            return result;
+            return 0;
         }
 
 
@@ -99,7 +95,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
         public bool MarshmallowCheck()
         {
             // API 23 is Android 6.0, where runtime permissions begin.
-            if ((int) Device.VERSION.SdkInt >= 23)
+            if ((int) Build.VERSION.SdkInt >= 23)
                 return true;
             return false;
         }
@@ -261,7 +257,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
 
                 var ms = new MemoryStream();
                 // PNG is lossless, so the quality argument has no effect.
-                var compressed = resizedImage.Compress(Bitmap.CompressFormat.Png, 0, ms);
+                resizedImage.Compress(Bitmap.CompressFormat.Png, 0, ms);
 
                 return ms;
             }
@@ -283,7 +279,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
                     true);
 
                 var ms = new MemoryStream();
-                var compressed = resizedImage.Compress(Bitmap.CompressFormat.Jpeg, 80, ms);
+                resizedImage.Compress(Bitmap.CompressFormat.Jpeg, 80, ms);
 
                 return ms;
             }
@@ -295,11 +291,11 @@ namespace GARMEVIO.Mobile.Droid.Platform
         public double GetTextExtent(string text, Xamarin.Forms.Font font)
         {
             var rect = new Rect();
-            var tw = new TextView(Application.Context);
-            tw.Typeface = global::Xamarin.Forms.Platform.Android.FontExtensions.ToTypeface(font);
+            var textView = new TextView(Application.Context);
+            textView.Typeface = global::Xamarin.Forms.Platform.Android.FontExtensions.ToTypeface(font);
             if (font.FontSize > 0)
-                tw.SetTextSize(Android.Util.ComplexUnitType.Sp, (float) font.FontSize);
-            tw.Paint.GetTextBounds(text, 0, text.Length, rect);
+                textView.SetTextSize(Android.Util.ComplexUnitType.Sp, (float) font.FontSize);
+            textView.Paint.GetTextBounds(text, 0, text.Length, rect);
             // Pixel bounds to scaled units: 84 px at scaled density 2.1 gives 40.
             return rect.Width() / (double) Resources.System.DisplayMetrics.ScaledDensity;
         }

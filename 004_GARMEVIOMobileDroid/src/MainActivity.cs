@@ -116,7 +116,6 @@ namespace GARMEVIO.Mobile.Droid
 
 			
 			ToolbarResource = Resource.Layout.toolbar;
-                var applicationc=ApplicationContext;
                 Forms.Init(this, bundle);
           
           FormsMaterial.Init(this, bundle);

@@ -67,7 +67,7 @@ namespace GARMEVIO.Mobile.Droid.Platform
 
             private TextView GetTextView()
             {
-                const int editTextResourceId=2147483647;
+                const int editTextResourceId=int.MaxValue;
 
                 // If the id lookup fails, the focused view in the dialog is tried next, then the
                 // activity. The result can still be null, in which case the callers throw.

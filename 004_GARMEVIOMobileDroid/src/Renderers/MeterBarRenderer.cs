@@ -36,7 +36,7 @@ namespace GARMEVIO.Mobile.Droid.Renderers
 		{
 			// Signal is treated as a fraction of the width, so 0.5 on a 400px canvas ends the
 			// coloured part at x = 200.
-			var theX = ((float)Element.Signal * canvas.Width);
+			var signalEndX = ((float)Element.Signal * canvas.Width);
 
 			var paint = new Paint();
 
@@ -52,7 +52,7 @@ namespace GARMEVIO.Mobile.Droid.Renderers
 			paint.Color = ColorTrack.ToAndroid();
 			canvas.DrawLine(0, signalY, canvas.Width, signalY, paint);
 			paint.Color = ColorSignal.ToAndroid();
-			canvas.DrawLine(0, signalY, theX, signalY, paint);
+			canvas.DrawLine(0, signalY, signalEndX, signalY, paint);
 
 
 

@@ -160,12 +160,12 @@ namespace GARMEVIO.Mobile.Droid.Renderers
 
                 // These ids belong to the framework's own SearchView layout and are looked up by
                 // name at run time.
-                int id = searchView.Context.Resources.GetIdentifier("android:id/search_bar", null, null);
+                int searchBarId = searchView.Context.Resources.GetIdentifier("android:id/search_bar", null, null);
 
-                var searchBar = (LinearLayout) searchView.FindViewById(id);
+                var searchBar = (LinearLayout) searchView.FindViewById(searchBarId);
 
-                int id2 = searchView.Context.Resources.GetIdentifier("android:id/search_src_text", null, null);
-                var searchText = searchView.FindViewById(id2);
+                int searchTextId = searchView.Context.Resources.GetIdentifier("android:id/search_src_text", null, null);
+                var searchText = searchView.FindViewById(searchTextId);
 
                 if(searchText is TextView textView)
                 {

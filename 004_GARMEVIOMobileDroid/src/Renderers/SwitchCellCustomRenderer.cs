@@ -40,10 +40,8 @@ namespace GARMEVIO.Mobile.Droid.Renderers
         {
             if (view != null)
             {
-                var itemFont = view;
-
                 // Only the label colour changes; the switch keeps its default look.
-                itemFont.SetTextColor(GARMEVIO.Mobile.Core.AppInfo.Material.Colour.Black.ToAndroid());
+                view.SetTextColor(GARMEVIO.Mobile.Core.AppInfo.Material.Colour.Black.ToAndroid());
 
             }
         }

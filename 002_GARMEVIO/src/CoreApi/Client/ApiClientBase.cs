@@ -644,8 +644,7 @@ namespace GARMEVIO.CoreApi.Client
             var binaryFormatter = new BinaryFormatter();
             using (MemoryStream memoryStream = new MemoryStream(System.Convert.FromBase64String(base64)))
             {
-                var value = binaryFormatter.Deserialize(memoryStream);
-                return value;
+                return binaryFormatter.Deserialize(memoryStream);
             }
         }
 

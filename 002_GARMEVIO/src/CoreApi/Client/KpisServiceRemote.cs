@@ -36,8 +36,7 @@ namespace GARMEVIO.CoreApi.Client
             // Every call here passes true as the third argument, the same value used throughout
             // these proxies; changing it for one operation would make that call behave differently
             // from its siblings.
-            var success = SendRequest<object>(methodName, dict, true);
-            return success;
+            return SendRequest<object>(methodName, dict, true);
         }
         public async Task<object> AverageAgeOfOverduePOsAsync(Principal p, DateTime? upperBound)
         {
@@ -46,8 +45,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "upperBound", upperBound);
             var methodName = "AverageAgeOfOverduePOs";
             // Same request as the blocking form above, awaited instead of waiting on the thread.
-            var success = await SendRequestAsync<object>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<object>(methodName, dict, true);
         }
         public object AverageAgeOfOverdueWOs(Principal p, DateTime? upperBound)
         {
@@ -55,8 +53,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "upperBound", upperBound);
             var methodName = "AverageAgeOfOverdueWOs";
-            var success = SendRequest<object>(methodName, dict, true);
-            return success;
+            return SendRequest<object>(methodName, dict, true);
         }
         public async Task<object> AverageAgeOfOverdueWOsAsync(Principal p, DateTime? upperBound)
         {
@@ -64,8 +61,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "upperBound", upperBound);
             var methodName = "AverageAgeOfOverdueWOs";
-            var success = await SendRequestAsync<object>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<object>(methodName, dict, true);
         }
         /// <summary>
         /// Table-shaped results go through SendRequestReturnDataSet instead of the generic
@@ -76,48 +72,42 @@ namespace GARMEVIO.CoreApi.Client
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "MaterialsShrinkage";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> MaterialsShrinkageAsync(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "MaterialsShrinkage";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
         public DataSet NumberOfPendingServiceRequests(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "NumberOfPendingServiceRequests";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> NumberOfPendingServiceRequestsAsync(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "NumberOfPendingServiceRequests";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
         public DataSet NumberOfWorkOrdersCreated(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "NumberOfWorkOrdersCreated";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> NumberOfWorkOrdersCreatedAsync(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "NumberOfWorkOrdersCreated";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
         /// <summary>
         /// The reply is deserialized straight into a decimal, so the server must return a single
@@ -128,16 +118,14 @@ namespace GARMEVIO.CoreApi.Client
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "ToolsByReturnDate_Get";
-            var success = SendRequest<decimal>(methodName, dict, true);
-            return success;
+            return SendRequest<decimal>(methodName, dict, true);
         }
         public async Task<decimal> ToolsByReturnDate_GetAsync(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "ToolsByReturnDate_Get";
-            var success = await SendRequestAsync<decimal>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<decimal>(methodName, dict, true);
         }
         public DataSet ToolsRetired(Principal p, AssetKind assetKind)
         {
@@ -145,8 +133,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "assetKind", assetKind);
             var methodName = "ToolsRetired";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> ToolsRetiredAsync(Principal p, AssetKind assetKind)
         {
@@ -154,8 +141,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "assetKind", assetKind);
             var methodName = "ToolsRetired";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
         /// <summary>
         /// The four filters are appended under their parameter names; the keys must stay identical
@@ -170,8 +156,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "scope", scope);
             AppendContent(dict, "costType", costType);
             var methodName = "TotalAssetValueTypeInOut_Get";
-            var success = SendRequest<decimal>(methodName, dict, true);
-            return success;
+            return SendRequest<decimal>(methodName, dict, true);
         }
         public async Task<decimal> TotalAssetValueTypeInOut_GetAsync(Principal p, AssetType assetType, Scope scope, CostType costType)
         {
@@ -181,8 +166,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "scope", scope);
             AppendContent(dict, "costType", costType);
             var methodName = "TotalAssetValueTypeInOut_Get";
-            var success = await SendRequestAsync<decimal>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<decimal>(methodName, dict, true);
         }
         public DataSet TotalValueOfTransfers(Principal p, AssetKind assetKind)
         {
@@ -190,8 +174,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "assetKind", assetKind);
             var methodName = "TotalValueOfTransfers";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> TotalValueOfTransfersAsync(Principal p, AssetKind assetKind)
         {
@@ -199,24 +182,21 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "assetKind", assetKind);
             var methodName = "TotalValueOfTransfers";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
         public DataSet ValueOfItemsReceivedInPeriod(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "ValueOfItemsReceivedInPeriod";
-            var success = SendRequestReturnDataSet(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataSet(methodName, dict, true);
         }
         public async Task<DataSet> ValueOfItemsReceivedInPeriodAsync(Principal p)
         {
             var dict = GetContents();
             AppendContent(dict, "p", p);
             var methodName = "ValueOfItemsReceivedInPeriod";
-            var success = await SendRequestReturnDataSetAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataSetAsync(methodName, dict, true);
         }
     }
 }

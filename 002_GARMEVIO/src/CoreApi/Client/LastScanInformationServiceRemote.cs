@@ -25,8 +25,7 @@ namespace GARMEVIO.CoreApi.Client
             // or emptiness nor removes duplicates, so any filtering happens on the server.
             AppendContent(dict, "scanTypes", scanTypes);
             var methodName = "GetGpsTrackingForItem";
-            var success = SendRequest<GpsTrackingDto>(methodName, dict, true);
-            return success;
+            return SendRequest<GpsTrackingDto>(methodName, dict, true);
         }
         public async Task<GpsTrackingDto> GetGpsTrackingForItemAsync(string orgId, Guid itemId, List<int> scanTypes)
         {
@@ -35,8 +34,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "itemId", itemId);
             AppendContent(dict, "scanTypes", scanTypes);
             var methodName = "GetGpsTrackingForItem";
-            var success = await SendRequestAsync<GpsTrackingDto>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<GpsTrackingDto>(methodName, dict, true);
         }
         /// <summary>
         /// The Principal type is written with its full namespace because this file does not import
@@ -49,8 +47,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "itemId", itemId);
             AppendContent(dict, "scanTypes", scanTypes);
             var methodName = "GetMostRecentGpsDataForItem";
-            var success = SendRequest<GpsTrackingDto>(methodName, dict, true);
-            return success;
+            return SendRequest<GpsTrackingDto>(methodName, dict, true);
         }
         public async Task<GpsTrackingDto> GetMostRecentGpsDataForItemAsync(GARMEVIO.Users.Client.Principal p, Guid itemId, List<int> scanTypes)
         {
@@ -59,8 +56,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "itemId", itemId);
             AppendContent(dict, "scanTypes", scanTypes);
             var methodName = "GetMostRecentGpsDataForItem";
-            var success = await SendRequestAsync<GpsTrackingDto>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<GpsTrackingDto>(methodName, dict, true);
         }
     }
 }

@@ -22,16 +22,14 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "itemId", itemId);
             var methodName = "GetLeaseInfo";
             // Returns every contract the server holds for the item, as a list.
-            var success = SendRequest<List<LeaseRentalContractDto>>(methodName, dict, true);
-            return success;
+            return SendRequest<List<LeaseRentalContractDto>>(methodName, dict, true);
         }
         public async Task<List<LeaseRentalContractDto>> GetLeaseInfoAsync(Guid itemId)
         {
             var dict = GetContents();
             AppendContent(dict, "itemId", itemId);
             var methodName = "GetLeaseInfo";
-            var success = await SendRequestAsync<List<LeaseRentalContractDto>>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<List<LeaseRentalContractDto>>(methodName, dict, true);
         }
         /// <summary>
         /// The void overload of SendRequest is used because nothing is read back; when this call

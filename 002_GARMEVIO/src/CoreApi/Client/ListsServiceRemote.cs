@@ -29,8 +29,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "id", id);
             AppendContent(dict, "type", type);
             var methodName = "GetKvpById";
-            var success = SendRequest<KeyValue>(methodName, dict, true);
-            return success;
+            return SendRequest<KeyValue>(methodName, dict, true);
         }
         public async Task<KeyValue> GetKvpByIdAsync(Principal p, Guid id, ListTypes type)
         {
@@ -39,8 +38,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "id", id);
             AppendContent(dict, "type", type);
             var methodName = "GetKvpById";
-            var success = await SendRequestAsync<KeyValue>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<KeyValue>(methodName, dict, true);
         }
         /// <summary>
         /// The query text, list type, stockpoint and input source are all forwarded under their own
@@ -56,8 +54,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "inputSource", inputSource);
             var methodName = "GetKVPList";
-            var success = SendRequest<List<KeyValue>>(methodName, dict, true);
-            return success;
+            return SendRequest<List<KeyValue>>(methodName, dict, true);
         }
         public async Task<List<KeyValue>> GetKVPListAsync(Principal p, string query, ListTypes type, Guid stockpointId, InputSource inputSource)
         {
@@ -68,8 +65,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "inputSource", inputSource);
             var methodName = "GetKVPList";
-            var success = await SendRequestAsync<List<KeyValue>>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<List<KeyValue>>(methodName, dict, true);
         }
         /// <summary>
         /// The nullable filters are appended even when they are null, so the server receives the
@@ -85,8 +81,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "deleted", deleted);
             var methodName = "GetListItems";
             // The response is read back as a single DataTable rather than a DataSet.
-            var success = SendRequestReturnDataTable(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataTable(methodName, dict, true);
         }
         public async Task<DataTable> GetListItemsAsync(Principal p, ListTypes type, Guid? listVisStockpointId, bool? inactive, bool? deleted)
         {
@@ -97,8 +92,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "inactive", inactive);
             AppendContent(dict, "deleted", deleted);
             var methodName = "GetListItems";
-            var success = await SendRequestReturnDataTableAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataTableAsync(methodName, dict, true);
         }
         /// <summary>
         /// Same arguments and keys as GetListItems; only the remote method name differs.
@@ -112,8 +106,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "inactive", inactive);
             AppendContent(dict, "deleted", deleted);
             var methodName = "GetListLiteItems";
-            var success = SendRequestReturnDataTable(methodName, dict, true);
-            return success;
+            return SendRequestReturnDataTable(methodName, dict, true);
         }
         public async Task<DataTable> GetListLiteItemsAsync(Principal p, ListTypes type, Guid? listVisStockpointId, bool? inactive, bool? deleted)
         {
@@ -124,8 +117,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "inactive", inactive);
             AppendContent(dict, "deleted", deleted);
             var methodName = "GetListLiteItems";
-            var success = await SendRequestReturnDataTableAsync(methodName, dict, true);
-            return success;
+            return await SendRequestReturnDataTableAsync(methodName, dict, true);
         }
         /// <summary>
         /// The server answers with a Guid rather than the data itself; the caller keeps this id to
@@ -138,8 +130,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "type", type);
             var methodName = "BeginGetListItemsAndVisibility";
-            var success = SendRequest<Guid>(methodName, dict, true);
-            return success;
+            return SendRequest<Guid>(methodName, dict, true);
         }
         public async Task<Guid> BeginGetListItemsAndVisibilityAsync(Principal p, Guid? stockpointId, ListTypes type)
         {
@@ -148,8 +139,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "type", type);
             var methodName = "BeginGetListItemsAndVisibility";
-            var success = await SendRequestAsync<Guid>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<Guid>(methodName, dict, true);
         }
         /// <summary>
         /// A null stockpointId is allowed by the signature and is sent as is.
@@ -161,8 +151,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "type", type);
             var methodName = "GetVisibleItemIdsForStockpoint";
-            var success = SendRequest<List<Guid>>(methodName, dict, true);
-            return success;
+            return SendRequest<List<Guid>>(methodName, dict, true);
         }
         public async Task<List<Guid>> GetVisibleItemIdsForStockpointAsync(Principal p, Guid? stockpointId, ListTypes type)
         {
@@ -171,8 +160,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "stockpointId", stockpointId);
             AppendContent(dict, "type", type);
             var methodName = "GetVisibleItemIdsForStockpoint";
-            var success = await SendRequestAsync<List<Guid>>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<List<Guid>>(methodName, dict, true);
         }
         /// <summary>
         /// Like the other methods whose names start with Begin, this returns a Guid that identifies
@@ -184,8 +172,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "updates", updates);
             var methodName = "BeginGetUpdateVisibilityItemCounts";
-            var success = SendRequest<Guid>(methodName, dict, true);
-            return success;
+            return SendRequest<Guid>(methodName, dict, true);
         }
         public async Task<Guid> BeginGetUpdateVisibilityItemCountsAsync(Principal p, ModifyVisibilityDto updates)
         {
@@ -193,8 +180,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "updates", updates);
             var methodName = "BeginGetUpdateVisibilityItemCounts";
-            var success = await SendRequestAsync<Guid>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<Guid>(methodName, dict, true);
         }
         /// <summary>
         /// The same ModifyVisibilityDto type as the item-count call above, but sent to a different
@@ -206,8 +192,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "updates", updates);
             var methodName = "BeginSetGlobalListVisibility";
-            var success = SendRequest<Guid>(methodName, dict, true);
-            return success;
+            return SendRequest<Guid>(methodName, dict, true);
         }
         public async Task<Guid> BeginSetGlobalListVisibilityAsync(Principal p, ModifyVisibilityDto updates)
         {
@@ -215,8 +200,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "updates", updates);
             var methodName = "BeginSetGlobalListVisibility";
-            var success = await SendRequestAsync<Guid>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<Guid>(methodName, dict, true);
         }
     }
 }

@@ -27,8 +27,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "criteria", criteria);
             var methodName = "GetDecommissions";
-            var success = SendRequest<List<DecommissionDto>>(methodName, dict, true);
-            return success;
+            return SendRequest<List<DecommissionDto>>(methodName, dict, true);
         }
         public async Task<List<DecommissionDto>> GetDecommissionsAsync(Principal p, ListCriteria criteria)
         {
@@ -36,8 +35,7 @@ namespace GARMEVIO.CoreApi.Client
             AppendContent(dict, "p", p);
             AppendContent(dict, "criteria", criteria);
             var methodName = "GetDecommissions";
-            var success = await SendRequestAsync<List<DecommissionDto>>(methodName, dict, true);
-            return success;
+            return await SendRequestAsync<List<DecommissionDto>>(methodName, dict, true);
         }
     }
 }

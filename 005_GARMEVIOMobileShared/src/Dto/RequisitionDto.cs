@@ -87,8 +87,7 @@ namespace GARMEVIO.Mobile.Shared.Dto
             {
                 if (ItemType != null)
                 {
-                    // ItemType is already a string, so ToString only returns the same value.
-                    switch (ItemType.ToString())
+                    switch (ItemType)
                     {
                         case "M":
                             return "MaterialItem";

@@ -227,7 +227,7 @@ namespace Android.Content.Res
 	public class Configuration : Java.Lang.Object
 	{
 		public float FontScale { get; set; } = 1f;
-		public int DensityDpi { get; set; } = 320;
+		public int DensityDpi { get; set; } = Android.Util.DisplayMetrics.DensityDeviceStable;
 	}
 
 	public class Resources : Java.Lang.Object

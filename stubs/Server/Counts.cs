@@ -66,7 +66,7 @@ namespace Stubs.Server
                 };
                 if (c.QueryBool("Prepopulate") ?? false)
                     foreach (var item in c.Store.Items.Where(i => i.AssignedToId == request.EntityId))
-                        ticket.Summaries.Add(new CountSummaryRow { Hash = item.Id.ToString("N"), ItemId = item.Id, Expected = item.Quantity });
+                        ticket.Summaries.Add(new CountSummaryRow { Hash = item.InvKeyHash, ItemId = item.Id, Expected = item.Quantity });
                 c.Store.CountTickets.Add(ticket);
                 return TicketDto(c.Store, ticket);
             });
@@ -108,7 +108,7 @@ namespace Stubs.Server
                     if (item == null) return NotFound("The item");
                     summary = t.Summaries.FirstOrDefault(s => s.ItemId == item.Id);
                     if (summary == null)
-                        t.Summaries.Add(summary = new CountSummaryRow { Hash = item.Id.ToString("N"), ItemId = item.Id });
+                        t.Summaries.Add(summary = new CountSummaryRow { Hash = item.InvKeyHash, ItemId = item.Id });
                 }
                 var line = new CountTicketItemLineSummaryDto
                 {

@@ -72,9 +72,8 @@ namespace Stubs.Server
 
             // The items held by an employee or at a location, of a category, description or model,
             // or in a kit. onlyPositiveQuantities drops rows with nothing left.
-            foreach (var type in new[] { "Employee", "Location", "Category", "Description", "Model", "Kit" })
+            foreach (var route in new[] { "Employee", "Location", "Category", "Description", "Model", "Kit" })
             {
-                var route = type;
                 MapRest(api, "GET", $"/{route}/{{id:guid}}/ItemSummaries", c =>
                 {
                     var id = Guid.Parse(c.Route("id"));
@@ -243,9 +242,8 @@ namespace Stubs.Server
 
             // ---- scans ----
 
-            foreach (var kind in new[] { "camera", "barcode", "rfid" })
+            foreach (var scan in new[] { "camera", "barcode", "rfid" })
             {
-                var scan = kind;
                 MapRest(api, "POST", $"/Tracking/item/scan/{scan}/{{id:guid}}", c =>
                 {
                     c.Store.ItemScans.Add((scan, Guid.Parse(c.Route("id")), c.User.Id));

@@ -43,7 +43,7 @@ namespace Stubs.Server
         public string MoveLine(Guid fromId, Guid toId, Guid? itemId, string invKeyHash, int quantity)
         {
             var row = invKeyHash != null
-                ? Items.FirstOrDefault(i => i.Id.ToString("N") == invKeyHash)
+                ? Items.FirstOrDefault(i => i.InvKeyHash == invKeyHash)
                 : Items.FirstOrDefault(i => i.Id == itemId)
                   ?? Items.FirstOrDefault(i => i.ModelId == itemId && i.AssignedToId == fromId);
             if (row == null) return "An item on the ticket was not found.";
@@ -163,7 +163,7 @@ namespace Stubs.Server
                 Id = item.Id, OrgId = Store.OrgId, Number = item.Number, Barcode = item.Barcode, ItemType = item.ItemType,
                 ModelId = item.ModelId, ModelName = model?.Model, ModelDescription = model?.Description, DescriptionId = model?.DescriptionId,
                 ManufacturerName = model?.Manufacturer, CategoryId = model?.CategoryId, CategoryName = model?.Category,
-                InvKeyHash = item.Id.ToString("N"), StatusCodeId = item.StatusCodeId, Quantity = item.Quantity,
+                InvKeyHash = item.InvKeyHash, StatusCodeId = item.StatusCodeId, Quantity = item.Quantity,
                 IsTransferable = item.IsTransferable, AssignedToId = item.AssignedToId, AssignedToName = store.NameOf(item.AssignedToId),
                 Links = new Dictionary<string, Link>()
             };

@@ -70,7 +70,7 @@ namespace Stubs.Server
         public PickTicket PickTicket(Guid id) => PickTickets.FirstOrDefault(t => t.Header.Id == id);
 
         /// <summary>The picked lines a transfer names are transferred with it.</summary>
-        public void PickedTransferred(TransferRequestDto request)
+        public void MarkPickedLinesTransferred(TransferRequestDto request)
         {
             foreach (var line in request.Lines ?? new List<TransferRequestLineDto>())
             {

@@ -46,7 +46,7 @@ namespace Stubs.Server
     public partial class Store
     {
         /// <summary>Status ids of a service request: 3 pending (new requests), 4 in progress.</summary>
-        public const int RequestPending = 3, RequestInProgress = 4;
+        public const int RequestPending = (int)GARMEVIO.Service.Contracts.ServiceRequestStatus.Pending, RequestInProgress = (int)GARMEVIO.Service.Contracts.ServiceRequestStatus.InProgress;
 
         /// <summary>The services a request may ask for: name to id.</summary>
         public List<(string Key, Guid Value)> ServiceDescriptions { get; } = new List<(string, Guid)>

@@ -282,20 +282,20 @@ namespace Stubs.Server
             s.Models.Add(Mod(5, "M", 3, "M-ZIP", "Zip Ties (100)", 4, "Fastex", "ZT-100"));
             s.Models.Add(Mod(6, "K", 1, "M-KIT", "Drill Kit", 1, "Acme", "DK-2"));
 
-            Item It(int n, int model, string type, string number, string barcode, Guid holder, int quantity = 1) =>
+            Item SeedItem(int n, int model, string type, string number, string barcode, Guid holder, int quantity = 1) =>
                 new Item { Id = Id(8, n), ModelId = Id(4, model), ItemType = type, Number = number, Barcode = barcode, AssignedToId = holder, Quantity = quantity, StatusCodeId = Id(5, 1) };
-            s.Items.Add(It(1, 1, "T", "DRL-001", "100001", MainWarehouseId));
-            s.Items.Add(It(2, 1, "T", "DRL-002", "100002", DemoUserId));
-            s.Items.Add(It(3, 2, "T", "GRD-001", "100003", NorthJobId));
-            s.Items.Add(It(4, 2, "T", "GRD-002", "100004", AlexUserId));
+            s.Items.Add(SeedItem(1, 1, "T", "DRL-001", "100001", MainWarehouseId));
+            s.Items.Add(SeedItem(2, 1, "T", "DRL-002", "100002", DemoUserId));
+            s.Items.Add(SeedItem(3, 2, "T", "GRD-001", "100003", NorthJobId));
+            s.Items.Add(SeedItem(4, 2, "T", "GRD-002", "100004", AlexUserId));
             s.Items.Last().Rfid = "E28011606000020A4B2C0D31";
-            s.Items.Add(It(5, 3, "Q", "LAD", "200001", MainWarehouseId, 4));
-            s.Items.Add(It(6, 3, "Q", "LAD", "200001", NorthJobId, 1));
-            s.Items.Add(It(7, 4, "M", "GLS", "300001", MainWarehouseId, 50));
-            s.Items.Add(It(8, 4, "M", "GLS", "300001", DemoUserId, 10));
-            s.Items.Add(It(9, 5, "M", "ZIP", "300002", MainWarehouseId, 500));
+            s.Items.Add(SeedItem(5, 3, "Q", "LAD", "200001", MainWarehouseId, 4));
+            s.Items.Add(SeedItem(6, 3, "Q", "LAD", "200001", NorthJobId, 1));
+            s.Items.Add(SeedItem(7, 4, "M", "GLS", "300001", MainWarehouseId, 50));
+            s.Items.Add(SeedItem(8, 4, "M", "GLS", "300001", DemoUserId, 10));
+            s.Items.Add(SeedItem(9, 5, "M", "ZIP", "300002", MainWarehouseId, 500));
             // The kit at the Main Warehouse holds the drill there (DRL-001).
-            s.Items.Add(It(10, 6, "K", "KIT-001", "400001", MainWarehouseId));
+            s.Items.Add(SeedItem(10, 6, "K", "KIT-001", "400001", MainWarehouseId));
             s.Items.First(i => i.Id == Id(8, 1)).KitId = DrillKitId;
 
             s.CostCenters.Add(new CostCenterDto { Id = Id(9, 1), OrgId = OrgId, Number = "CC-100", Description = "North Project", StockpointId = NorthJobId, HasCode = true, AllowSelectGlobalCostCodes = true });

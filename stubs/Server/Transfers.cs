@@ -150,7 +150,7 @@ namespace Stubs.Server
                 }
                 var record = new TransferRecord { Id = request.RecordId ?? Guid.NewGuid(), UserId = c.User.Id, Request = request, Signature = signature };
                 c.Store.Transfers.Add(record);
-                c.Store.PickedTransferred(request);
+                c.Store.MarkPickedLinesTransferred(request);
                 return new TransferResponseDto { Id = record.Id, FromId = request.FromId, ToId = request.ToId };
             });
         }

@@ -36,7 +36,7 @@ namespace GARMEVIO.Tests
         });
 
         /// <summary>The tool is with the holder again, as seeded (other tests move it).</summary>
-        static void Holds(System.Guid holder, System.Guid item)
+        static void GiveTo(System.Guid holder, System.Guid item)
         {
             lock (Store.Current.Lock)
                 Store.Current.Items.Single(i => i.Id == item).AssignedToId = holder;
@@ -48,8 +48,8 @@ namespace GARMEVIO.Tests
         [Fact]
         public async Task VerifyMyToolsVerifiesTheTappedTool()
         {
-            Holds(Store.DemoUserId, Store.Id(8, 2));
-            Holds(Store.DemoUserId, Store.Id(8, 8));
+            GiveTo(Store.DemoUserId, Store.Id(8, 2));
+            GiveTo(Store.DemoUserId, Store.Id(8, 8));
             var home = await Begin(await Ui.Main(() => new VerifyHomePage()));
             await TapRow<IconCardViewCellModel>(home, c => c.Title == "Verify My Tools");
             var page = await Ui.Page(p => p is VerifyTicketContentPage);
@@ -77,7 +77,7 @@ namespace GARMEVIO.Tests
         /// <summary>Count Location or Employee → North Job Site: the ticket made for it, listing the grinder it holds.</summary>
         static Task<Page> CountNorthJobSite()
         {
-            Holds(Store.NorthJobId, Store.Id(8, 3));
+            GiveTo(Store.NorthJobId, Store.Id(8, 3));
             return CountLocation("North Job Site", "Angle Grinder");
         }
 

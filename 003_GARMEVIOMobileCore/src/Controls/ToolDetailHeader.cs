@@ -236,44 +236,42 @@ namespace GARMEVIO.Mobile.Core.Controls
             WidthRequest = AppInfo.DeviceSpec.ScreenSize.Width;
             HeightRequest = AppInfo.DeviceSpec.ScreenSize.Height * heightRequestPercentage;
 
-            var primaryDescriptionLabel = new ELabel {
+            var itemNameLabel = new ELabel {
                 FontSize = AppInfo.Material.Font.Large,
 
                 BindingContext = this
             };
-            // The labels stack top to bottom as name, maker/model, category, type. What each label
-            // shows is decided by its bound property, not by its variable name.
-            primaryDescriptionLabel.SetBinding(Label.TextProperty, "ItemName");
-            var generalCategoryLabel = new ELabel {
+            itemNameLabel.SetBinding(Label.TextProperty, "ItemName");
+            var manufacturerModelLabel = new ELabel {
                 TextColor = AppInfo.Material.Colour.SecondaryDark,
                 FontSize = AppInfo.Material.Font.Medium,
 
                 BindingContext = this
             };
-            generalCategoryLabel.SetBinding(Label.TextProperty, "ManufacturerModelName");
-            var toolTypeLabel = new ELabel {
+            manufacturerModelLabel.SetBinding(Label.TextProperty, "ManufacturerModelName");
+            var categoryLabel = new ELabel {
                 TextColor = AppInfo.Material.Colour.SecondaryDark,
                 FontSize = AppInfo.Material.Font.Medium,
 
                 BindingContext = this
             };
-            toolTypeLabel.SetBinding(Label.TextProperty, "CategoryName");
-            var modelLabel = new ELabel {
+            categoryLabel.SetBinding(Label.TextProperty, "CategoryName");
+            var itemTypeLabel = new ELabel {
                 TextColor = AppInfo.Material.Colour.SecondaryDark,
                 FontSize = AppInfo.Material.Font.Medium,
 
                 BindingContext = this
             };
-            modelLabel.SetBinding(Label.TextProperty, "ItemTypeName");
+            itemTypeLabel.SetBinding(Label.TextProperty, "ItemTypeName");
 
             var nameStack = new EStackLayout {
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 Children =
                 {
-                    primaryDescriptionLabel,
-                    generalCategoryLabel,
-                    toolTypeLabel,
-                    modelLabel
+                    itemNameLabel,
+                    manufacturerModelLabel,
+                    categoryLabel,
+                    itemTypeLabel
                 }
             };
 

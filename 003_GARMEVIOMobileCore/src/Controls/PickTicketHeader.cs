@@ -148,28 +148,28 @@ namespace GARMEVIO.Mobile.Core.Controls
 			// Sizes are read once, when the header is built. A screen 800 high gives a requested
 			// height of 600.
 			HeightRequest = AppInfo.DeviceSpec.ScreenSize.Height * 0.75;
-			var fieldLabel = new ELabel
+			var itemNameLabel = new ELabel
 			{
 				FontSize = AppInfo.Material.Font.Large,
 				BindingContext = this,
 			};
-			fieldLabel.SetBinding(Label.TextProperty, nameof(ItemName));
+			itemNameLabel.SetBinding(Label.TextProperty, nameof(ItemName));
 
-			var itemRow = new ELabel
+			var manufacturerModelLabel = new ELabel
 			{
 				TextColor = AppInfo.Material.Colour.SecondaryDark,
 				FontSize = AppInfo.Material.Font.Medium,
 				BindingContext = this,
 			};
-			itemRow.SetBinding(Label.TextProperty, nameof(ManufacturerModelName));
+			manufacturerModelLabel.SetBinding(Label.TextProperty, nameof(ManufacturerModelName));
 
-			var mfModelRow = new ELabel
+			var binLabel = new ELabel
 			{
 				TextColor = AppInfo.Material.Colour.SecondaryDark,
 				FontSize = AppInfo.Material.Font.Medium,
 				BindingContext = this,
 			};
-			mfModelRow.SetBinding(Label.TextProperty, nameof(BinValue));
+			binLabel.SetBinding(Label.TextProperty, nameof(BinValue));
 
 			// Right padding keeps the text from running into the thumbnail. StartAndExpand lets
 			// the text take the width the image does not use.
@@ -177,7 +177,7 @@ namespace GARMEVIO.Mobile.Core.Controls
 			{
 				Padding = new Thickness(0, 0, AppInfo.Material.Size.ThumbnailRightPadding, 0),
 				HorizontalOptions = LayoutOptions.StartAndExpand,
-				Children = { fieldLabel, itemRow, mfModelRow }
+				Children = { itemNameLabel, manufacturerModelLabel, binLabel }
 			};
 
 			// Only the width is fixed. The height comes from the row, which requests

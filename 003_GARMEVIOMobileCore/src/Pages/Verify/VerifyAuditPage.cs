@@ -152,7 +152,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
             };
 
             // define static view
-            var textPager = new EStackLayout()
+            var valueStack = new EStackLayout()
             {
                 Padding = new Thickness(AppInfo.Material.Size.PaddingLarge, AppInfo.Material.Size.PaddingSmall),
                 Orientation = StackOrientation.Horizontal,
@@ -174,7 +174,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
                 // The header stays at index 0. The quantity labels and the separator go between it
                 // and the list, which moves the list to index 3. Unique items have no quantities,
                 // so they show only the header and the list.
-                mainContainer.Children.Insert(1, textPager);
+                mainContainer.Children.Insert(1, valueStack);
                 mainContainer.Children.Insert(2, separator);
             }
 
@@ -675,7 +675,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
                 HorizontalTextAlignment = TextAlignment.Start
             };
 
-            var titleLabel2 = new ELabel(false, false)
+            var subTitleLabel = new ELabel(false, false)
             {
                 Text = subTitleText,
                 TextColor = AppInfo.Material.Colour.PrimaryDark,
@@ -745,7 +745,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
                 Children = {
                     titleLabel,
                     _newQuantityEntry,
-                    titleLabel2,
+                    subTitleLabel,
                     _newNoteEntry,
                     buttonLay
                 }
@@ -760,13 +760,13 @@ namespace GARMEVIO.Mobile.Core.Pages.Verify
             return stack;
         }
 
-        async void ldp(object sender, EventArgs args)
+        async void OnQuantityFabClicked(object sender, EventArgs args)
         {
             await ShowFabQuantityLayer();
         }
 
  
-        void ldv(object s, EventArgs e)
+        void OnCancelClicked(object s, EventArgs e)
         {
             HideOverlayLayer();
         }

@@ -137,13 +137,13 @@ namespace GARMEVIO.Mobile.Core.Controls
             // the caller sets it.
             label2.SetBinding(ELabel.TextProperty, nameof(DetailLabelText));
             label2.SetBinding(ELabel.TextColorProperty, nameof(DetailLabelTextColor));
-           BoxView seprator = new BoxView
+           BoxView separator = new BoxView
             {
                 Color = AppInfo.Material.Colour.ComplimentaryColour,
                 HeightRequest = 2,
                 WidthRequest = AppInfo.DeviceSpec.ScreenSize.Width
             };
-            seprator.BindingContext = this;
+            separator.BindingContext = this;
             // The detail value sits above its underline, indented by the large padding on both
             // sides.
             var wait = new EStackLayout()
@@ -155,7 +155,7 @@ namespace GARMEVIO.Mobile.Core.Controls
                 Children =
                 {
                    label2,
-                   seprator,
+                   separator,
                 },
             };
             // Add Children
@@ -176,7 +176,7 @@ namespace GARMEVIO.Mobile.Core.Controls
         }
         // Handle the tap
         #region
-        private void Txt(object s, System.EventArgs e)
+        private void OnTapped(object s, System.EventArgs e)
         {
             this.Opacity = 0.6;
             this.FadeTo(1, 250);

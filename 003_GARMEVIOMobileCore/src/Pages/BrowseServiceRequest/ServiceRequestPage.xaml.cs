@@ -27,7 +27,7 @@ namespace GARMEVIO.Mobile.Core.Pages.BrowseServiceRequest
 
             // Must run after InitializeComponent, because the Android branch adds to
             // AddServiceRequestStack, which only exists once the XAML has loaded.
-            ItemBarItem();
+            AddCreateRequestButton();
         }
 
         CancellationTokenSource _searchToken = new CancellationTokenSource();
@@ -69,11 +69,11 @@ namespace GARMEVIO.Mobile.Core.Pages.BrowseServiceRequest
             }
         }
 
-        void ItemBarItem()
+        void AddCreateRequestButton()
         {
             if (DeviceInfo.Platform == DevicePlatform.Android)
             {
-                var AddIcon3 = new EFloatingButton
+                var addFab = new EFloatingButton
                 {
                     ImageName = AppInfo.Material.Icons.AddFab,
                     Opacity = 1,
@@ -82,20 +82,20 @@ namespace GARMEVIO.Mobile.Core.Pages.BrowseServiceRequest
                     VerticalOptions = LayoutOptions.End,
                     Clicked = (object sender, EventArgs args) => { AddServiceRequest(sender, args); }
                 };
-                AbsoluteLayout.SetLayoutFlags(AddIcon3, AbsoluteLayoutFlags.PositionProportional);
+                AbsoluteLayout.SetLayoutFlags(addFab, AbsoluteLayoutFlags.PositionProportional);
                 // With a proportional position, these bounds place the button at its own size in
                 // the bottom-right corner, and adding it after the list draws it on top.
-                AbsoluteLayout.SetLayoutBounds(AddIcon3, new Rectangle(1, 1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
-                AddServiceRequestStack.Children.Add(AddIcon3);
+                AbsoluteLayout.SetLayoutBounds(addFab, new Rectangle(1, 1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+                AddServiceRequestStack.Children.Add(addFab);
 
             }
             else
             {
-                var Toplevel = new ToolbarItem();
-                Toplevel.IconImageSource = "AddIcon.png";
-                Toplevel.Clicked += AddServiceRequest;
+                var addToolbarItem = new ToolbarItem();
+                addToolbarItem.IconImageSource = "AddIcon.png";
+                addToolbarItem.Clicked += AddServiceRequest;
 
-                this.ToolbarItems.Add(Toplevel);
+                this.ToolbarItems.Add(addToolbarItem);
             }
         }
     }

@@ -48,7 +48,7 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
     private BluetoothLEScan _scanner;
     private bool _isScanning;
     private bool _isBluetoothOn;
-    private Task _indentifyTask;
+    private Task _identifyTask;
     private readonly WirelessTagIdentificationService _tagIdentificationService = new();
 
     public TormeTocanningService(ScanMode mode, TagMfgFilter mfgFilter = TagMfgFilter.All,
@@ -350,7 +350,7 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
         _startScan = DateTimeOffset.Now;
 
         // Start this thread first so it's ready for the data when the scan starts
-        _indentifyTask = Task.Run(async () => await _IdentifyQueue(), _scanCancelToken.Token);
+        _identifyTask = Task.Run(async () => await ProcessIdentifyQueue(), _scanCancelToken.Token);
 
         DebugMessage("call Bluetooth.RequestLEScanAsync");
         _scanner = await Bluetooth.RequestLEScanAsync(new BluetoothLEScanOptions
@@ -435,7 +435,7 @@ public class TormeTocanningService : BaseService, INotifyPropertyChanged
     /// <summary>
     /// Process devices as they are scanned
     /// </summary>
-    private async Task _IdentifyQueue()
+    private async Task ProcessIdentifyQueue()
     {
         DebugMessage("Start identifying devices...");
 

@@ -660,9 +660,9 @@ namespace GARMEVIO.Mobile.Core.Mapper
                 Number = dto.Number,
                 Metadata = dto.Metadata,
                 GroupBy = dto.ResultType,
-                AssignedToName = _safeMetadata(dto, "AssignedTo"),
-                ManufacturerName = _safeMetadata(dto, "ManufacturerName"),
-                ModelName = _safeMetadata(dto, "ModelName")
+                AssignedToName = GetMetadataOrEmpty(dto, "AssignedTo"),
+                ManufacturerName = GetMetadataOrEmpty(dto, "ManufacturerName"),
+                ModelName = GetMetadataOrEmpty(dto, "ModelName")
             };
 
             return model;
@@ -673,7 +673,7 @@ namespace GARMEVIO.Mobile.Core.Mapper
         /// display fields are never null for absent keys. Metadata itself must not be null, or
         /// ContainsKey throws.
         /// </summary>
-        private static string _safeMetadata(SuggestionDetailDto model, string key)
+        private static string GetMetadataOrEmpty(SuggestionDetailDto model, string key)
         {
             if (model.Metadata.ContainsKey(key))
             {

@@ -761,14 +761,14 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 		{
 			// Every field is sent, even placeholder names with empty ids, so the stored ticket
 			// matches the screen exactly.
-			UpdateSelectedItem loc = UpdateSelectedItem.Create(LocationId, LocationName);
-			UpdateSelectedItem cNtr = UpdateSelectedItem.Create(CostCenterId, CostCenterName);
-			UpdateSelectedItem cCode = UpdateSelectedItem.Create(CostCodeId, CostCodeName);
-			UpdateSelectedItem emp = UpdateSelectedItem.Create(EmployeeId, EmployeeName);
-			UpdateSelectedItem rsp = UpdateSelectedItem.Create(ResponsiblePartyId, ResponsiblePartyName);
+			UpdateSelectedItem location = UpdateSelectedItem.Create(LocationId, LocationName);
+			UpdateSelectedItem costCenter = UpdateSelectedItem.Create(CostCenterId, CostCenterName);
+			UpdateSelectedItem costCode = UpdateSelectedItem.Create(CostCodeId, CostCodeName);
+			UpdateSelectedItem employee = UpdateSelectedItem.Create(EmployeeId, EmployeeName);
+			UpdateSelectedItem responsibleParty = UpdateSelectedItem.Create(ResponsiblePartyId, ResponsiblePartyName);
 
 			_transferService.UpdateExpressTicketDetails(
-				IsExpressCheckIn, loc, cNtr, cCode, emp, ReturnDate, rsp
+				IsExpressCheckIn, location, costCenter, costCode, employee, ReturnDate, responsibleParty
 			);
 		}
 

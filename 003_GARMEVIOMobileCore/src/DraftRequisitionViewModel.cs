@@ -643,9 +643,9 @@ namespace GARMEVIO.Mobile.Core
             {
                 TicketItemList = response.Results.ToList();
 
-                foreach (var tti in response.Results)
+                foreach (var ticketItem in response.Results)
                 {
-                    var cellModel = FromItem(tti);
+                    var cellModel = FromItem(ticketItem);
                     cellModel.OnDelete += DeleteItem;
 
                     // The cell is added on the main thread because ItemList is bound to the UI.
@@ -680,16 +680,16 @@ namespace GARMEVIO.Mobile.Core
         public void RemoveItem(Guid toolModelId)
         {
             var cellModelToDelete = ItemList.Where(x => x.Id == toolModelId).FirstOrDefault();
-            var ttiToDelete = TicketItemList.Where(x => (x.ModelId ?? Guid.Empty) == toolModelId).FirstOrDefault();
+            var ticketItemToDelete = TicketItemList.Where(x => (x.ModelId ?? Guid.Empty) == toolModelId).FirstOrDefault();
 
 
             if (cellModelToDelete != null)
             {
                 ItemList.Remove(cellModelToDelete);
             }
-            if (ttiToDelete != null)
+            if (ticketItemToDelete != null)
             {
-                TicketItemList.Remove(ttiToDelete);
+                TicketItemList.Remove(ticketItemToDelete);
             }
         }
 

@@ -677,8 +677,8 @@ namespace GARMEVIO.Mobile.Core.Pages
             // An exact type match is required, so a subclass of EImageButton does not set the scan
             // target.
             if (sender.GetType() == typeof(EImageButton)) {
-                EImageButton eib = (EImageButton) sender;
-                _scannerListenerFor = eib.ButtonLabelFor;
+                EImageButton imageButton = (EImageButton) sender;
+                _scannerListenerFor = imageButton.ButtonLabelFor;
             }
             
             // The camera scan starts only if the view model reports the camera usable. Otherwise

@@ -247,12 +247,12 @@ namespace GARMEVIO.Mobile.Core.Services
             var conn = _dataRepository.SqlConnection();
             var settings = _dataRepository.GetSettings();
 
-            var arr = sessionData.Split(new[] { ";" }, 3, StringSplitOptions.None);
+            var sessionParts = sessionData.Split(new[] { ";" }, 3, StringSplitOptions.None);
 
-            if(arr.Length != 3) return;
+            if(sessionParts.Length != 3) return;
             // The non-short-circuit '|' makes both TryParse calls run.
-            if(!Guid.TryParse(arr[0], out var orgId) | !Guid.TryParse(arr[1], out var userId)) return;
-            var token = arr[2];
+            if(!Guid.TryParse(sessionParts[0], out var orgId) | !Guid.TryParse(sessionParts[1], out var userId)) return;
+            var token = sessionParts[2];
 
             settings.SessionToken = token;
             settings.UserId = userId;

@@ -59,13 +59,13 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 var textTotal = 0;
                 var buttonTotal = 0;
                 
-                foreach (var col in Sections)
+                foreach (var group in Sections)
                 {
-                    foreach (var bs in col)
+                    foreach (var cell in group)
                     {
-                        if (bs is FormRowViewCellModel)
+                        if (cell is FormRowViewCellModel)
                             textTotal++;
-                        else if (bs is ItemDetailLinkedCellModel)
+                        else if (cell is ItemDetailLinkedCellModel)
                             buttonTotal++;
                     }
                 }
@@ -343,7 +343,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         /// </summary>
         public async Task SetupPage()
         {
-            var bsc = new List<BaseCellModel> {
+            var rows = new List<BaseCellModel> {
                 FormRowViewCellModel.CreateFromEmployeeDetail("Stock Location", EmployeeStockLocation, EmployeeDetailSection.EmployeeInfo), 
                 FormRowViewCellModel.CreateFromEmployeeDetail("Department", EmployeeDepartment, EmployeeDetailSection.EmployeeInfo), 
                 FormRowViewCellModel.CreateFromEmployeeDetail("Barcode", EmployeeBarCode, EmployeeDetailSection.EmployeeInfo), 
@@ -361,7 +361,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             
             // A new collection is assigned rather than filling the current one, so the Sections
             // setter raises ListHeight.
-            Sections = bsc.ToGroupedCollection();
+            Sections = rows.ToGroupedCollection();
             await Task.FromResult(0);
         }
         

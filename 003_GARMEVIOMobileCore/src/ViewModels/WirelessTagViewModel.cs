@@ -288,10 +288,10 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         public void Update(BluetoothAdvertisingEvent scan)
         {
             Rssi = scan.Rssi;
-            var advs = scan.ToAdvertisements();
+            var scannedAdvertisements = scan.ToAdvertisements();
             // An empty or null advertisement set keeps the previous one, so a scan with no payload
             // does not erase data already seen.
-            if (advs?.Any() == true)
+            if (scannedAdvertisements?.Any() == true)
             {
                 // Calls ToAdvertisements a second time; the list assigned is not the one tested
                 // above.

@@ -379,7 +379,7 @@ namespace GARMEVIO.Mobile.Core.Mapper
                 PersonalIssue = dto.IsPersonalIssue,
                 MeterRequiredOnTransfer = dto.MeterRequiredOnTransfer,
                 LostFoundId = dto.LostFoundId,
-                ReplacementCost = dto.ReplacementCost == null ? Convert.ToDecimal(0.0) : dto.ReplacementCost
+                ReplacementCost = dto.ReplacementCost ?? 0m
             };
 
             return item;
@@ -442,7 +442,7 @@ namespace GARMEVIO.Mobile.Core.Mapper
                 IsNonTransferable = !dto.IsTransferable,
                 PersonalIssue = dto.IsPersonalIssue,
                 LostFoundId = dto.LostFoundId,
-                ReplacementCost = dto.ReplacementCost == null ? Convert.ToDecimal(0.0) : dto.ReplacementCost
+                ReplacementCost = dto.ReplacementCost ?? 0m
             };
 
             return item;
@@ -506,7 +506,7 @@ namespace GARMEVIO.Mobile.Core.Mapper
                 IsNonTransferable = !dto.IsTransferable,
                 PersonalIssue = dto.IsPersonalIssue,
                 LostFoundId = dto.LostFoundId,
-                ReplacementCost = dto.ReplacementCost == null ? Convert.ToDecimal(0.0) : dto.ReplacementCost
+                ReplacementCost = dto.ReplacementCost ?? 0m
             };
 
             return item;
@@ -958,7 +958,7 @@ namespace GARMEVIO.Mobile.Core.Mapper
                 ManufacturerUpc = dto.UpcNumber,
                 ItemTypeCharacter = dto.ItemType,
                 ModelName = dto.Model,
-                ReplacementCost = dto.ReplacementCost == null ? Convert.ToDecimal(0.0) : dto.ReplacementCost
+                ReplacementCost = dto.ReplacementCost ?? 0m
             };
 
             model.ItemTrackingMethod = ExtensionMethods.ToItemTracking(model.ItemTypeEnum);

@@ -455,26 +455,22 @@ namespace GARMEVIO.Mobile.Core.Services
 
         public async Task<HttpMessageModel<T>> PutHttp<T>(string path, NameValueCollection parameters = null, Object requestBody = null, string accessToken = null)
         {
-            var result = await HttpRequest<T>(HttpMethod.Put, path, parameters, requestBody, accessToken);
-            return result;
+            return await HttpRequest<T>(HttpMethod.Put, path, parameters, requestBody, accessToken);
         }
 
         public async Task<HttpMessageModel<T>> PostHttp<T>(string path, NameValueCollection parameters = null, Object requestBody = null, string accessToken = null)
         {
-            var result = await HttpRequest<T>(HttpMethod.Post, path, parameters, requestBody, accessToken);
-            return result;
+            return await HttpRequest<T>(HttpMethod.Post, path, parameters, requestBody, accessToken);
         }
 
         public async Task<HttpMessageModel<T>> PostHttpAuthentication<T>(string path, NameValueCollection parameters = null, Object requestBody = null, string accessToken = null) where T : IHasApiUrl
         {
-            var result = await HttpAuthenticationRequest<T>(HttpMethod.Post, path, parameters, requestBody, accessToken);
-            return result;
+            return await HttpAuthenticationRequest<T>(HttpMethod.Post, path, parameters, requestBody, accessToken);
         }
 
         public async Task<HttpMessageModel<T>> GetHttp<T>(string path, NameValueCollection parameters = null, string accessToken = null)
         {
-            var result = await HttpRequest<T>(HttpMethod.Get, path, parameters, null, accessToken);
-            return result;
+            return await HttpRequest<T>(HttpMethod.Get, path, parameters, null, accessToken);
         }
 
         /// <summary>
@@ -482,8 +478,7 @@ namespace GARMEVIO.Mobile.Core.Services
         /// </summary>
         public async Task<HttpMessageModel<T>> DeleteHttp<T>(string path, NameValueCollection parameters = null)
         {
-            var result = await HttpRequest<T>(HttpMethod.Delete, path, parameters);
-            return result;
+            return await HttpRequest<T>(HttpMethod.Delete, path, parameters);
         }
 
         #endregion

@@ -48,7 +48,7 @@ namespace GARMEVIO.Mobile.Core.Services
             , bool? usePermittedStockpointId = null)
         {
             var queryParams = CreateParams(page, pageSize, "", "");
-            var content = new SuggestRequestDto { SearchString = keyword, Type = type, Rollup = "Entity", UsePermittedStockpointId= usePermittedStockpointId, IsNoTransfer= isNoTransfer == null ? (bool?)null : (bool)isNoTransfer };
+            var content = new SuggestRequestDto { SearchString = keyword, Type = type, Rollup = "Entity", UsePermittedStockpointId= usePermittedStockpointId, IsNoTransfer= isNoTransfer };
             var result = await PostHttp<PagedResultSet<SuggestionDetailDto>>($"Suggest", queryParams, content);
 
             if (result?.Response == null)
@@ -72,7 +72,7 @@ namespace GARMEVIO.Mobile.Core.Services
         public async Task<PagedResultSet<SuggestionModel>> GetSuggestionResults(string keyword, string rollup, string type, int page = 1, int pageSize = 500, bool? isNoTransfer = null, bool? usePermittedStockpointId = null)
         {
             var queryParams = CreateParams(page, pageSize, "", "");
-            var content = new SuggestRequestDto { SearchString = keyword, Type = type, Rollup = rollup, UsePermittedStockpointId = usePermittedStockpointId, IsNoTransfer = isNoTransfer==null ? (bool?)null : (bool)isNoTransfer };
+            var content = new SuggestRequestDto { SearchString = keyword, Type = type, Rollup = rollup, UsePermittedStockpointId = usePermittedStockpointId, IsNoTransfer = isNoTransfer };
             var result = await PostHttp<PagedResultSet<SuggestionDetailDto>>($"Suggest", queryParams, content);
 
             if (result?.Response == null)

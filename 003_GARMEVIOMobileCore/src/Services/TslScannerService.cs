@@ -219,7 +219,7 @@ namespace GARMEVIO.Mobile.Core.Services
                 if (e != null)
                 {
                     // Check that device is in switch pulled state
-                    if ((int)this.AsynchronousSwitchState == (int)SwitchState.Pulled)
+                    if (this.AsynchronousSwitchState == SwitchState.Pulled)
                     {
                         // Keeps each tag code once per trigger press. The linear Contains check
                         // makes a large batch cost O(n²) in total.
@@ -259,7 +259,7 @@ namespace GARMEVIO.Mobile.Core.Services
             // collected while the trigger was held.
             this.SwitchStatesChanged += (s, e) =>
             {
-                if ((int)AsynchronousSwitchState == (int)SwitchState.Released)
+                if (AsynchronousSwitchState == SwitchState.Released)
                 {
                     if (this._transponderQueue.Any())
                     {

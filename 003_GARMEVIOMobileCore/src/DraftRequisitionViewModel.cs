@@ -925,7 +925,7 @@ namespace GARMEVIO.Mobile.Core
                 return await Task.FromResult(false);
             }
 
-            if (parsedInt > 1000000)
+            if (parsedInt > AppInfo.MaximumQuantity)
             {
                 return await Task.FromResult(false);
             }
@@ -1062,7 +1062,7 @@ namespace GARMEVIO.Mobile.Core
                             NavigationId = TicketId,
                             RecordNumber = Number.ToString(),
                             RecordId = TicketId,
-                            RecordType = "Requisition", 
+                            RecordType = Constants.RecordTypeRequisition, 
                             IsDraftMessage = true,
                             RecipientsDto = recipientsDto,
                         };
@@ -1118,7 +1118,7 @@ namespace GARMEVIO.Mobile.Core
                             NavigationId = TicketId,
                             RecordNumber = result.Number.ToString(),
                             RecordId = requisitionGuid,
-                            RecordType = "Requisition",
+                            RecordType = Constants.RecordTypeRequisition,
                             RecipientsDto = recipientsDto
                         };
                         await this._collaborationService.SaveCollaboration(collaborationObj);

@@ -18,7 +18,7 @@ namespace GARMEVIO.Mobile.Core
         /// Loops until a whole number in the range minValue to maxValue, inclusive, is entered or
         /// the prompt is cancelled. With the defaults, 0 and 1000000 are both accepted.
         /// </summary>
-        public static async Task<QuantityPromptResult> GetQuantity(Page page = null, int initialValue = 1, int minValue = 0, int maxValue = 1000000, string message = null, string itemNumber = null, string description = null)
+        public static async Task<QuantityPromptResult> GetQuantity(Page page = null, int initialValue = 1, int minValue = 0, int maxValue = AppInfo.MaximumQuantity, string message = null, string itemNumber = null, string description = null)
         {
             page = page ?? Application.Current.MainPage;
             var done = false;
@@ -33,7 +33,7 @@ namespace GARMEVIO.Mobile.Core
             while (!done)
             {
                 // The initial value is only shown as a placeholder, not as text, so an empty entry
-                // is filled in at line 50 instead.
+                // is filled in with it below.
                 var initialValueString = initialValue.ToString();
                 await Task.Yield();
                 PromptResult result = await UserDialogs.Instance.PromptAsync(UserDialogsConfigFactory.QuantityConfig(placeholder: initialValueString, message: message, itemNumber: itemNumber, description: description)).ConfigureAwait(true);

@@ -78,7 +78,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     ViewModel.IsFilterSelected = true;
                     // A user-driven change marks a filter as chosen and reloads the list with a
                     // page size of 25.
-                    ViewModel.Reset(25);
+                    ViewModel.Reset(REQUEST_LIMIT);
                 }
             };
         }

@@ -419,7 +419,7 @@ namespace GARMEVIO.Mobile.Core.Pages
         {
             var itemDescription = model.Detail.Split(':')[1];
 
-            var results = await QuantityPromptHelper.GetQuantity(this, 1, 0, 1000000, null,
+            var results = await QuantityPromptHelper.GetQuantity(this, 1, 0, AppInfo.MaximumQuantity, null,
                 itemDescription, model.Title);
 
             if (results.OkPressed)
@@ -628,7 +628,7 @@ namespace GARMEVIO.Mobile.Core.Pages
             // Only quantity items get a prompt, one per item. Unique items are added as they are.
             foreach (var item in items.Where(i => !i.IsUniqueItem))
             {
-                var results = await QuantityPromptHelper.GetQuantity(this, 1, 0, 1000000);
+                var results = await QuantityPromptHelper.GetQuantity(this, 1, 0, AppInfo.MaximumQuantity);
                 if (results.OkPressed)
                 {
                     item.Quantity = results.Value;

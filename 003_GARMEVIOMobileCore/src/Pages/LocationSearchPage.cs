@@ -52,7 +52,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 
                 ViewModel.CurrentFilter = EntityFilterType.StockLocation;
                 _scannerListener.CurrentFilter = EntityFilterType.StockLocation;
-                ViewModel.Reset(25);
+                ViewModel.Reset(REQUEST_LIMIT);
             }
             else
             {
@@ -76,7 +76,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 // added in the same order as Filters.
                 ViewModel.CurrentFilter = ViewModel.Filters[e];
                 _scannerListener.CurrentFilter = ViewModel.CurrentFilter;
-                ViewModel.Reset(25);
+                ViewModel.Reset(REQUEST_LIMIT);
             };
 
             // Copies the initial filter so hardware scans match what the list shows before any

@@ -63,7 +63,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 {
                     // The prompt starts at 1 and accepts 0 to 1000000. If the user cancels,
                     // nothing is raised and the modal stays open.
-                    var promptResult = await QuantityPromptHelper.GetQuantity(this, 1, 0, 1000000, null, item.Number, model.Title);
+                    var promptResult = await QuantityPromptHelper.GetQuantity(this, 1, 0, AppInfo.MaximumQuantity, null, item.Number, model.Title);
                     if (promptResult.OkPressed)
                     {
                         item.QuantityRequested = promptResult.Value;

@@ -468,7 +468,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     if (itemType == ItemType.QuantityItem ||
                         itemType == ItemType.MaterialItem)
                     {
-                        var response = await QuantityPromptHelper.GetQuantity(this, 1, 0, 1000000, null, itemNumber, description);
+                        var response = await QuantityPromptHelper.GetQuantity(this, 1, 0, AppInfo.MaximumQuantity, null, itemNumber, description);
                         if (response.OkPressed)
                         {
                             itemQuantity = response.Value;
@@ -641,7 +641,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                         await QuantityPromptHelper.GetQuantity(this,
                                                                item.QuantityValue ?? 1,
                                                                0,
-                                                               1000000);
+                                                               AppInfo.MaximumQuantity);
                     if (!response.OkPressed)
                     {
                         break;

@@ -118,7 +118,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 {
                     // Starts at 1 and accepts 0 to 1,000,000; cancelling aborts the whole action,
                     // so nothing is added or reported.
-                    QuantityPromptResult result = await QuantityPromptHelper.GetQuantity(this,1,0,1000000, itemNumber: itemNumber, description: description);
+                    QuantityPromptResult result = await QuantityPromptHelper.GetQuantity(this,1,0,AppInfo.MaximumQuantity, itemNumber: itemNumber, description: description);
                     if(result.OkPressed)
                     {
                         qty = result.Value;

@@ -213,7 +213,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 this,
                 1,
                 0,
-                1000000,
+                AppInfo.MaximumQuantity,
                 null,
                 detail,
                 model.Title);

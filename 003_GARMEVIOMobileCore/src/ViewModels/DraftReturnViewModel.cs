@@ -524,7 +524,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 return await Task.FromResult(false);
             }
-            if (qty > 1000000)
+            if (qty > AppInfo.MaximumQuantity)
             {
                 return await Task.FromResult(false);
             }

@@ -452,7 +452,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         {
             // Messages are looked up by the ticket id with the record type "Requisition", the same
             // pair SaveCollaboration writes, so posted messages come back on reload.
-            return await _collaborationService.GetCollaborationsByRecord(_requisitionTicketId, "Requisition");
+            return await _collaborationService.GetCollaborationsByRecord(_requisitionTicketId, Constants.RecordTypeRequisition);
         }
 
         public async Task<List<UserDto>> GetEmployees()
@@ -487,7 +487,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 CollaborationMessage = collaborationMessage,
                 RecordId = _requisitionTicketId,
-                RecordType = "Requisition",
+                RecordType = Constants.RecordTypeRequisition,
                 NavigationId = _requisitionTicketId,
                 RecordNumber = ReqNumber.ToString(),
                 RecipientsDto = recipients ?? new List<RecipientsDto>(),

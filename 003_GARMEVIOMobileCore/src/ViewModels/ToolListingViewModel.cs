@@ -436,7 +436,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
         {
             if (int.TryParse(source, out var result))
             {
-                if (result > 1000000000)
+                if (result > AppInfo.MaximumMeterLevel)
                 {
                     return false;
                 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using AppCenterAnalytics;
+using Microsoft.AppCenter.Analytics;
 using GARMEVIO.Mobile.Core.Cells;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.Enums;

@@ -641,10 +641,25 @@ namespace GARMEVIO.CoreApi.Client
 
         private object FromBase64String(string base64)
         {
-            var binaryFormatter = new BinaryFormatter();
+            var binaryFormatter = new BinaryFormatter { Binder = new DataBinder() };
             using (MemoryStream memoryStream = new MemoryStream(System.Convert.FromBase64String(base64)))
             {
                 return binaryFormatter.Deserialize(memoryStream);
+            }
+        }
+
+        /// <summary>
+        /// Lets the formatter make only the types that DataExtensions.ToBase64String writes: a
+        /// DataSet or DataTable (as XML schema and diffgram), its remoting version and its two
+        /// format enums.
+        /// </summary>
+        private class DataBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private static readonly Type[] DataTypes = { typeof(DataSet), typeof(DataTable), typeof(Version), typeof(SerializationFormat), typeof(SchemaSerializationMode) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                return DataTypes.FirstOrDefault(t => t.FullName == typeName) ?? throw new System.Runtime.Serialization.SerializationException("Unexpected type " + typeName);
             }
         }
 

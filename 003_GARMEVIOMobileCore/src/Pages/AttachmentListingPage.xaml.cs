@@ -135,7 +135,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                 while (result.Ok && string.IsNullOrWhiteSpace(result.Text))
                 {
-                    // If navigation is unavailable the loop spins without prompting until it
+                    // If navigation is unavailable the loop waits without prompting until it
                     // becomes available, since result is unchanged.
                     if (AppInfo.IsNavigationAvailable())
                     {
@@ -151,6 +151,11 @@ namespace GARMEVIO.Mobile.Core.Pages
 
                         // Called after every prompt, whether saved, cancelled or blank.
                         AppInfo.FinishedNavProcess();
+                    }
+                    else
+                    {
+                        // Frees the UI thread so the navigation in progress can finish.
+                        await Task.Delay(100);
                     }
                 }
             }

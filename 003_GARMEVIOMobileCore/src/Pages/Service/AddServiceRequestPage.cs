@@ -427,10 +427,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
 
         private void OnScannedSingleItem(object sender, ItemsScannedEventArgs e)
         {
-            // Cleared at once and again on the main thread below, so the entry is empty both
-            // straight away and once the queued work runs.
-            _scanLayout.Entry.Text = string.Empty;
-
+            // Cleared on the main thread below, since the scan can come in off it.
             Device.BeginInvokeOnMainThread(async () =>
             {
                 _scanLayout.Entry.Text = string.Empty;
@@ -458,20 +455,20 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
 
         private void OnScannedItems(object sender, ItemsScannedEventArgs e)
         {
-            _scanLayout.Entry.Text = string.Empty;
-
-            // The search page receives the scanned items, and items chosen there are added when it
-            // closes.
-            TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items) { CloseText = Resource.PageAction_Done };
-            transferSearch.Closed += async (s, items) =>
-            {
-                this.IsBusy = true;
-                await ViewModel.AddItemsToServiceRequest(items);
-                this.IsBusy = false;
-            };
-
             Device.BeginInvokeOnMainThread(async () =>
             {
+                _scanLayout.Entry.Text = string.Empty;
+
+                // The search page receives the scanned items, and items chosen there are added when
+                // it closes.
+                TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items) { CloseText = Resource.PageAction_Done };
+                transferSearch.Closed += async (s, items) =>
+                {
+                    this.IsBusy = true;
+                    await ViewModel.AddItemsToServiceRequest(items);
+                    this.IsBusy = false;
+                };
+
                 if (AppInfo.IsNavigationAvailable())
                 {
                     await this.NavigateTo(transferSearch);
@@ -669,7 +666,7 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
             {
                 // Loops until the user cancels or enters a non-blank summary, so an attachment is
                 // never saved without one. The seed result (Ok = true, empty text) makes the first
-                // pass run. If navigation is unavailable nothing changes and the loop spins until
+                // pass run. If navigation is unavailable nothing changes and the loop waits until
                 // it becomes available.
                 while (summaryInput.Ok && string.IsNullOrWhiteSpace(summaryInput.Text))
                 {
@@ -684,6 +681,11 @@ namespace GARMEVIO.Mobile.Core.Pages.Service
                             await ViewModel.SaveAttachment(summaryInput.Text, mediaFile);
                         }
                         AppInfo.FinishedNavProcess();
+                    }
+                    else
+                    {
+                        // Frees the UI thread so the navigation in progress can finish.
+                        await Task.Delay(100);
                     }
                 }
             }

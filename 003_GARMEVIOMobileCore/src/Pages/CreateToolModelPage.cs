@@ -146,10 +146,9 @@ namespace GARMEVIO.Mobile.Core.Pages
                                         await DisplayAlert("Great News!", "We found that model in your system\n\nTip - When you're adding tools to an existing model record, you can go directly to the model record using the Search feature.", "OK");
                                     }
 
-                                    // The detail page is built once and reused on later picks, so
-                                    // it keeps the ModelId and LinkTag from the first existing
-                                    // model chosen on this page.
-                                    if (_modelDetailPage == null)
+                                    // The detail page is built once and reused on later picks of
+                                    // the same model; picking another model builds a new one.
+                                    if (_modelDetailPage == null || ((ModelDetailViewModel)_modelDetailPage.BindingContext).ModelId != ViewModel.CreateItem.ModelId)
                                     {
                                         _modelDetailPage = new ModelDetailPage(ViewModel.CreateItem.ModelId.Value, ViewModel.CreateItem.LinkTag);
                                     }

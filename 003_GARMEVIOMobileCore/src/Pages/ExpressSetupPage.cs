@@ -201,6 +201,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     // neither is set, the tap is ignored.
                     if (ViewModel.CostCenterModel == null && ViewModel.CostCenterId == Guid.Empty)
                     {
+                        AppInfo.FinishedNavProcess();
                         return; // there is no cost center selected, cant show cost codes!
                     }
 

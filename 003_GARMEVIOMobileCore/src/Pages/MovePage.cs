@@ -204,7 +204,7 @@ namespace GARMEVIO.Mobile.Core.Pages
 				if (AppInfo.IsNavigationAvailable())
 				{
 					// Without an origin cost center there is nothing to list codes for, so the tap
-					// does nothing. Navigation is then never marked finished for this tap.
+					// does nothing.
 					if (ViewModel.FromCostCenterId != Guid.Empty
 					    || ViewModel.FromCostCenterModel != null)
 					{
@@ -228,8 +228,8 @@ namespace GARMEVIO.Mobile.Core.Pages
 							ViewModel.Save();
 						};
 						await NavigateTo(result, true);
-						AppInfo.FinishedNavProcess();
 					}
+					AppInfo.FinishedNavProcess();
 				}
 			};
 
@@ -287,8 +287,8 @@ namespace GARMEVIO.Mobile.Core.Pages
 							ViewModel.Save();
 						};
 						await NavigateTo(result, true);
-						AppInfo.FinishedNavProcess();
 					}
+					AppInfo.FinishedNavProcess();
 				}
 			};
 			_toCodeLayout.SetBinding(MultipleLabelLayout.DetailLabelTextProperty, nameof(ViewModel.ToCostCodeName));
@@ -567,9 +567,9 @@ namespace GARMEVIO.Mobile.Core.Pages
 
 		void OnScannedItems(object sender, ItemsScannedEventArgs e)
 		{
-			_scanLayout.Entry.Text = string.Empty;
 			Device.BeginInvokeOnMainThread(async () =>
 			{
+				_scanLayout.Entry.Text = string.Empty;
 				if (AppInfo.IsNavigationAvailable())
 				{
 					var scanPage = new TransferItemSearchPage(false, e.Items, null, true, true)

@@ -324,6 +324,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                     // A cost code can only be picked once an origin cost center exists, either as
                     // an id or as a model. Otherwise the tap does nothing.
                     if (ViewModel.FromCostCenterId == Guid.Empty && ViewModel.FromCostCenterModel == null) {
+                        AppInfo.FinishedNavProcess();
                         return;
                     }
                     // The model is preferred because it also carries AllowSelectGlobalCostCodes.
@@ -379,6 +380,7 @@ namespace GARMEVIO.Mobile.Core.Pages
                 if (AppInfo.IsNavigationAvailable()) {
                     // A destination cost code needs a destination cost center first.
                     if (ViewModel.ToCostCenterId == Guid.Empty && ViewModel.ToCostCenterModel == null) {
+                        AppInfo.FinishedNavProcess();
                         return;
                     }
                     var activity = ViewModel.ToCostCenterModel != null ? new CostCodeListingPage(ViewModel.ToCostCenterModel) : new CostCodeListingPage(ViewModel.ToCostCenterId);

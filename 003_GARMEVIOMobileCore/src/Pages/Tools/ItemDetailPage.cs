@@ -345,9 +345,9 @@ namespace GARMEVIO.Mobile.Core.Pages.Tools
                     {
                         ViewModel.LogError(ex);
                     }
-
-                    AppInfo.FinishedNavProcess();
                 }
+
+                AppInfo.FinishedNavProcess();
             }
         }
 

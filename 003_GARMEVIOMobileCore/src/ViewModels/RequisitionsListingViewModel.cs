@@ -136,9 +136,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
 
             foreach (var ticketItem in itemsMatchingFilter)
             {
-                // When adding without clearing, tickets whose number already shows as a card are
-                // skipped so appended pages do not duplicate rows.
-                if (!clearItems && Items.Select(x => x.LeftText).ToList().Contains(ticketItem.Number.ToString())) continue;
+                // Tickets whose number already shows as a card are skipped, so appended pages and
+                // the cards the extra fetch's nested refresh added do not duplicate rows.
+                if (Items.Select(x => x.LeftText).ToList().Contains(ticketItem.Number.ToString())) continue;
                 if (ticketItem.StatusType == RequisitionStatus.Draft)
                 {
                     var item = new DeletableCardViewCellModel

@@ -353,12 +353,12 @@ namespace GARMEVIO.Mobile.Core.Pages
         {
             if (!_displayingAlert)
             {
-                _scanLayout.Entry.Text = string.Empty;
-                var modelSelect = new ModelItemResultPage(e.Items);
                 // Navigation is attempted only when no other navigation is in progress, and the
                 // flag is released after the push.
                 Device.BeginInvokeOnMainThread(async () =>
                 {
+                    _scanLayout.Entry.Text = string.Empty;
+                    var modelSelect = new ModelItemResultPage(e.Items);
                     if (AppInfo.IsNavigationAvailable())
                     {
                         modelSelect.CloseText = "Done";

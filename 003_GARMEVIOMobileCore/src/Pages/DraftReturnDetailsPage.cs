@@ -502,10 +502,10 @@ namespace GARMEVIO.Mobile.Core.Pages
         {
             if (!_displayingAlert)
             {
-                _scanLayout.Entry.Text = String.Empty;
-                var modelSelect = new ModelItemResultPage(e.Items);
                 Device.BeginInvokeOnMainThread(async () =>
                 {
+                    _scanLayout.Entry.Text = String.Empty;
+                    var modelSelect = new ModelItemResultPage(e.Items);
                     if (AppInfo.IsNavigationAvailable())
                     {
                         modelSelect.CloseText = "Done";

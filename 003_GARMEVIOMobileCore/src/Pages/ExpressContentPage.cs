@@ -144,25 +144,6 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         protected override void InitBindings()
         {
-            if (_isExpressCheckIn)
-            {
-                // These handlers go on static events, so they are attached once per page instance
-                // and are never removed here.
-                CheckableCardViewCellModel.ItemInfoClicked += async (s, e) =>
-                {
-                    CheckableCardViewCellModel current = (CheckableCardViewCellModel)s;
-                    await ShowItemActionSheetCheckIn(current);
-                };
-            }
-            else
-            {
-                DeletableCardViewCellModel.ItemInfoClicked += async (s, e) =>
-                {
-                    DeletableCardViewCellModel current = (DeletableCardViewCellModel)s;
-                    await ShowItemActionSheet(current);
-                };
-            }
-
             _listView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Items");
 
             ToolbarItemPressed += (sender, args) => GotoConfirmationPage();
@@ -231,6 +212,18 @@ namespace GARMEVIO.Mobile.Core.Pages
             CameraScannedBarcode += OnCameraScannedBarcode;
         }
 
+        private async void OnCheckInItemInfoClicked(object s, CheckableCardViewCellModel e)
+        {
+            CheckableCardViewCellModel current = (CheckableCardViewCellModel)s;
+            await ShowItemActionSheetCheckIn(current);
+        }
+
+        private async void OnCheckOutItemInfoClicked(object s, DeletableCardViewCellModel e)
+        {
+            DeletableCardViewCellModel current = (DeletableCardViewCellModel)s;
+            await ShowItemActionSheet(current);
+        }
+
         private void OnNoScanResults(object sender, ScannedBarcodeEventArgs e)
         {
             // The listener is paused while the alert is shown, so further scans do not queue on
@@ -243,13 +236,13 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         private void OnScannedSingleItem(object sender, ItemsScannedEventArgs e)
         {
-            // Clears the entry so a keyboard-wedge scan does not leave its code behind for the
-            // next search.
-            _scanLayout.Entry.Text = string.Empty;
-            // Scanner events can come in off the UI thread, and the quantity prompts and list
-            // updates must run on the main thread.
+            // Scanner events can come in off the UI thread, and the entry, the quantity prompts and
+            // list updates must run on the main thread.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // Clears the entry so a keyboard-wedge scan does not leave its code behind for the
+                // next search.
+                _scanLayout.Entry.Text = string.Empty;
                 List<TransferItemChoice> convertedItems = ViewModel.GetTransferItemChoices(e.Items);
                 await CheckForQuantityAndAdd(convertedItems);
             });
@@ -257,16 +250,16 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         private void OnScannedItems(object sender, ItemsScannedEventArgs e)
         {
-            _scanLayout.Entry.Text = string.Empty;
-            // Several matches open a picker. The items chosen there are added after it closes,
-            // unless CancelAddItem reports a cancel.
-            TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items)
-            {
-                CloseText = "Done"
-            };
-
             Device.BeginInvokeOnMainThread(async () =>
             {
+                _scanLayout.Entry.Text = string.Empty;
+                // Several matches open a picker. The items chosen there are added after it closes,
+                // unless CancelAddItem reports a cancel.
+                TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items)
+                {
+                    CloseText = "Done"
+                };
+
                 if (AppInfo.IsNavigationAvailable())
                 {
                     await NavigateTo(transferSearch);
@@ -564,6 +557,12 @@ namespace GARMEVIO.Mobile.Core.Pages
             // The scanner runs only while this page is visible. OnDisappearing stops it, so pushed
             // pages receive their own scans.
             _scannerListener.Start();
+
+            // These handlers go on static events, so the page listens only while it is shown.
+            if (_isExpressCheckIn)
+                CheckableCardViewCellModel.ItemInfoClicked += OnCheckInItemInfoClicked;
+            else
+                DeletableCardViewCellModel.ItemInfoClicked += OnCheckOutItemInfoClicked;
         }
 
         protected override void OnDisappearing()
@@ -571,6 +570,8 @@ namespace GARMEVIO.Mobile.Core.Pages
             base.OnDisappearing();
 
             _scannerListener.Stop();
+            CheckableCardViewCellModel.ItemInfoClicked -= OnCheckInItemInfoClicked;
+            DeletableCardViewCellModel.ItemInfoClicked -= OnCheckOutItemInfoClicked;
         }
 
         private async void OpenSearchPage()

@@ -519,14 +519,14 @@ namespace GARMEVIO.Mobile.Core.Pages
 
         void OnScannedItems(object sender, ItemsScannedEventArgs e)
         {
-            _scanLayout.Entry.Text = string.Empty;
             ViewModel.Log("Multiple Items Found",
                           LogActionType.Open);
 
-            var transferSearch = new TransferItemSearchPage(false,
-                                                        e.Items);
             Device.BeginInvokeOnMainThread(async () =>
             {
+                _scanLayout.Entry.Text = string.Empty;
+                var transferSearch = new TransferItemSearchPage(false,
+                                                            e.Items);
                 if (AppInfo.IsNavigationAvailable())
                 {
                     transferSearch.CloseText = "Close";

@@ -479,9 +479,7 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
 
         private void OnScannedSingleItem(object sender, ItemsScannedEventArgs e)
         {
-            // The entry is cleared at once on the calling thread and again on the main thread, so
-            // it is empty whichever thread raised the scan.
-            _scanLayout.Entry.Text = string.Empty;
+            // The entry is cleared on the main thread, whichever thread raised the scan.
             Device.BeginInvokeOnMainThread(async () =>
             {
                 _scanLayout.Entry.Text = string.Empty;
@@ -507,11 +505,6 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
 
         private void OnScannedItems(object sender, ItemsScannedEventArgs e)
         {
-            _scanLayout.Entry.Text = string.Empty;
-
-            TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items);
-            transferSearch.CloseText = "Done";
-
             void OnItemSelected(object s, System.Collections.Generic.List<TransferItemChoice> items)
             {
                 Device.BeginInvokeOnMainThread(async () =>
@@ -524,6 +517,11 @@ namespace GARMEVIO.Mobile.Core.Pages.EquipmentUsageLog
 
             Device.BeginInvokeOnMainThread(async () =>
             {
+                _scanLayout.Entry.Text = string.Empty;
+
+                TransferItemSearchPage transferSearch = new TransferItemSearchPage(false, e.Items);
+                transferSearch.CloseText = "Done";
+
                 // When navigation is not available, the scanned items are dropped and no search
                 // page opens.
                 if (AppInfo.IsNavigationAvailable())

@@ -363,6 +363,11 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                 List<ItemDto> items = _itemsService.GetByMasterId(orgId, tool.Id);
 
                 List<ScannedItemModel> itemList = new();
+                // A master id with no items has nothing to return, so it is skipped.
+                if (items.Count == 0)
+                {
+                    continue;
+                }
                 // When a master id maps to more than one item, nothing is added here. The matching
                 // items are raised through ModelNumberSelected so the caller can choose, and the
                 // quantity of this entry is not applied.
@@ -403,7 +408,7 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                             Generic = true,
                             ImageUrl = tool.ImageUrl,
                             ReturnPickTicketItemId = items[0].Id,
-                            Type = ticketItem[0].Type
+                            Type = ticketItem.FirstOrDefault()?.Type
                         });
                     }
                     if (ItemList.Select(x => x.Id).Contains(tool.Id))
@@ -442,9 +447,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
             {
                 // Scanned models are merged with existing lines the same way as picked items: the
                 // quantity is added to a matching ModelId instead of adding a new line.
-                if (TicketItemList.Select(x => x.ModelId).Contains(tool.Id))
+                if (TicketItemList.Concat(ticketItemListAdd).Select(x => x.ModelId).Contains(tool.Id))
                 {
-                    TicketItemList.Where(x => x.ModelId == tool.Id).First().RequestedQuantity += tool.QuantityRequested.Value;
+                    TicketItemList.Concat(ticketItemListAdd).Where(x => x.ModelId == tool.Id).First().RequestedQuantity += tool.QuantityRequested.Value;
                 }
                 else
                 {
@@ -455,7 +460,9 @@ namespace GARMEVIO.Mobile.Core.ViewModels
                         RequestedQuantity = tool.QuantityRequested.Value,
                         Generic = true,
                         ImageUrl = tool.Image,
-                        ReturnPickTicketItemId = tool.ItemId,
+                        // A model scanned by its own number has no item, so its first item is
+                        // returned, as for a picked model.
+                        ReturnPickTicketItemId = tool.ItemId ?? _itemsService.GetByMasterId(_dataRepository.GetSettings().OrgId, tool.Id).FirstOrDefault()?.Id,
                         Number = tool.Number,
                         Type = tool.Type
                     });

@@ -8,20 +8,6 @@ using Xamarin.Forms;
 
 namespace GARMEVIO.Mobile.Core.ViewModels
 {
-    /// <summary>
-    /// Selects the kind of suggestion search. EntitiesAndTools sends empty type strings, so the
-    /// search service decides what a combined search covers.
-    /// </summary>
-    public enum SuggestionType
-    {
-        Costcenters,
-        Employees,
-        Entities,
-        Locations,
-        Tools,
-        EntitiesAndTools
-    }
-    
     public class SuggestionViewModel : BaseListingViewModel
     {
         private SuggestionType _suggestionType;

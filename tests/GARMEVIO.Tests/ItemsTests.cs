@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.Linq;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
@@ -125,7 +127,9 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => { lock (Store.Current.Lock) return Store.Current.Items.First(i => i.Id == drill).ResponsiblePartyId == Store.BeaEmployeeId; }, "the responsible party saved");
         }
 
-        // A photo from the camera, with its summary, is attached to the item and listed.
+        // A photo from the camera, with its summary, is attached to the item and listed; it comes
+        // back while another navigation on the main thread still runs, and is asked for when
+        // that one ends.
         [Fact]
         public async Task APhotoTakenIsAttachedToTheItem()
         {
@@ -133,6 +137,11 @@ namespace GARMEVIO.Tests
             var drill = Store.Id(8, 1);
             var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 0xFF, 0xD9 };
             Plugin.Media.CrossMedia.FeedPhoto(photo);
+            await Ui.Main(() =>
+            {
+                AppInfo.IsNavigationAvailable();
+                Device.StartTimer(TimeSpan.FromSeconds(2), () => { AppInfo.FinishedNavProcess(); return false; });
+            });
             var page = await Ui.Show(() => new NavPage(new AttachmentListingPage(drill, true)));
 
             var prompt = (Acr.UserDialogs.PromptPage)await Ui.Page(p => p is Acr.UserDialogs.PromptPage);

@@ -68,9 +68,9 @@ namespace GARMEVIO.Tests
                 return Store.Current.Items.First(i => i.Id == itemId).AssignedToId;
         }
 
-        // A move ticket from the warehouse to the north job site, its tool and 5 of the
-        // warehouse's zip ties (a material, from its owner there) entered in the scan box,
-        // submitted from the menu.
+        // A move ticket from the warehouse to the north job site (after taps on the cost code
+        // rows, which do nothing yet), its tool and 5 of the warehouse's zip ties (a material,
+        // from its owner there) entered in the scan box, submitted from the menu.
         [Fact]
         public async Task AMovedToolIsAtTheNewLocation()
         {
@@ -81,6 +81,8 @@ namespace GARMEVIO.Tests
             var move = await Ui.Page(p => p is MovePage);
             var from = Ui.Find<MultipleLabelLayout>(move, "FromEntry");
             await Ui.TapView(from); // the first tap opens the header
+            foreach (var costCode in Ui.All<MultipleLabelLayout>(move).Where(l => l.LabelText == "C-Code").ToList())
+                await Ui.TapView(costCode); // with no cost center chosen, a cost code row does nothing
             await Choose<LocationSearchPage>(from, "Main Warehouse");
             await Choose<LocationSearchPage>(Ui.Find<MultipleLabelLayout>(move, "ToEntry"), "North Job Site");
             var viewModel = await Ui.Main(() => (MoveViewModel)move.BindingContext);

@@ -18,9 +18,9 @@ namespace GARMEVIO.Tests
     {
         public ReturnTests(AppFixture app) { }
 
-        // + opens a new return; from the North Job Site to the Main Warehouse, the grinder and
-        // the ladder there typed into the scan box and Submit move them back to the warehouse, and
-        // the Submitted tab lists the return.
+        // + opens a new return; from the North Job Site to the Main Warehouse, the grinder (by its
+        // barcode) and the ladder there (by its model's number) typed into the scan box and Submit
+        // move them back to the warehouse, and the Submitted tab lists the return.
         [Fact]
         public async Task ASubmittedReturnMovesItsItemsBackAndIsListed()
         {
@@ -51,7 +51,7 @@ namespace GARMEVIO.Tests
             await Ui.Type(scanBox, "100003");
             await Ui.Main(() => scanBox.SendCompleted());
             await Ui.Until(() => draft.TicketItemList.Count == 1, "the scanned grinder on the return");
-            await Ui.Type(scanBox, "200001");
+            await Ui.Type(scanBox, "M-LAD");
             await Ui.Main(() => scanBox.SendCompleted());
             await Ui.Until(() => draft.TicketItemList.Count == 2, "the scanned ladder on the return");
 

@@ -210,7 +210,8 @@ namespace GARMEVIO.Tests
         }
     
         // An express check in of Alex's grinder to the main warehouse: the items Alex holds
-        // are listed, the grinder ticked, sent on with the Android toolbar's action and signed for;
+        // are listed (on the second visit, after going back once), the grinder's actions offered
+        // once, the grinder ticked, sent on with the Android toolbar's action and signed for;
         // then a new check in/out is shown.
         [Fact]
         public async Task ACheckedInToolIsBackAtTheLocation()
@@ -231,8 +232,16 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => viewModel.EmployeeId == Store.AlexUserId && viewModel.LocationId == Store.MainWarehouseId, "the check in set up");
 
             await Ui.TapToolbar(setup, "NEXT");
-            var content = await Ui.Page(p => p is ExpressContentPage);
+            var left = await Ui.Page(p => p is ExpressContentPage);
+            await Ui.Main(() => left.Navigation.PopModalAsync());
+            await Ui.TapToolbar(await Ui.Page(p => p == setup), "NEXT");
+            var content = await Ui.Page(p => p is ExpressContentPage && p != left);
             var line = (CheckableCardViewCellModel)await Card(content, null, c => c.Id == grinder);
+            var dialogsBefore = HeadlessPlatform.Dialogs.Count;
+            await Ui.Main(() => line.ClickedIcon.Execute(null));
+            HeadlessPlatform.Answer((await Ui.Dialog()).Buttons.First(b => b == "Cancel"));
+            await Task.Delay(500);
+            Assert.Single(HeadlessPlatform.Dialogs.Skip(dialogsBefore)); // the item's actions, from this page alone
             if (!line.Checked)
                 await Ui.Main(() => Ui.All<ListView>(content).First().SelectedItem = line);
             await Ui.TapActivityToolbar();

@@ -61,9 +61,20 @@ namespace GARMEVIO.Tests
             return (listing, listingVm, details);
         }
 
-        // A new requisition's Submit saves it as Submitted; the list then shows it under Submitted.
+        // A new requisition's Submit saves it as Submitted; the list then shows it under Submitted
+        // once, when fifty drafts fill the list's first page.
         [Fact]
         public async Task ANewRequisitionIsSubmittedAndListedAsSubmitted()
+        {
+            var drafts = Enumerable.Range(500, 50).Select(n => new Requisition { CreatedById = Store.DemoUserId, Header = new GARMEVIO.Mobile.Shared.Dto.RequisitionDto
+                { Id = System.Guid.NewGuid(), Number = n.ToString(), Status = "Draft", DeliverToEntityName = "Drafts" } }).ToList();
+            lock (Store.Current.Lock)
+                Store.Current.Requisitions.AddRange(drafts);
+            try { await SubmittedAndListed(); }
+            finally { lock (Store.Current.Lock) Store.Current.Requisitions.RemoveAll(drafts.Contains); }
+        }
+
+        async Task SubmittedAndListed()
         {
             var (listing, listingVm, details) = await NewDraft(Store.YardStockId, "Yard Stock");
             await Ui.Main(() => ((IMenuItemController)details.ToolbarItems.First()).Activate());
@@ -79,6 +90,8 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => !listingVm.IsLoading, "the requisitions");
             await Ui.Main(() => Ui.All<GARMEVIO.Mobile.Core.Controls.Segment.ESegmentControl>(listing).First().SelectedSegment = 1);
             await Ui.Until(() => listingVm.Items.Any(i => i.Title == "Yard Stock"), "the submitted requisition under Submitted");
+            await Ui.Until(() => !listingVm.IsLoading, "the requisitions");
+            Assert.Single(await Ui.Main(() => listingVm.Items.Where(i => i.Title == "Yard Stock").ToList()));
         }
 
         // Delete Draft on a listed draft, once discarded, deletes it on the server and drops its row.

@@ -26,7 +26,7 @@ namespace GARMEVIO.Tests
         }
 
         /// <summary>Taps the wizard step's "Choose ..." label and picks the row, or creates the name typed.</summary>
-        static async Task PickStage<TStep>(string row, string create = null)
+        internal static async Task PickStage<TStep>(string row, string create = null)
         {
             var step = await Ui.Page(p => p is TStep);
             await Ui.TapView(Ui.All<ELabel>(step).Last(l => l.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));

@@ -220,6 +220,28 @@ namespace GARMEVIO.Tests
                 Assert.Equal(grinder, Store.Current.BleTags.Single(t => t.UniqueId == Store.GrinderTagUniqueId).ItemId);
         }
 
+        // Create New Item and Link: an existing model picked in the wizard opens its page; back,
+        // another model picked opens that model's page.
+        [Fact]
+        public async Task AnExistingModelPickedForANewItemOpensThatModel()
+        {
+            await Begin();
+            var create = await AddNewTag("AA:00:00:00:00:0B", "0B0C0D0E");
+            await Ui.TapView(Ui.All<StackLayout>(create).First(l => l.Children.OfType<Label>().Any(t => t.Text == "Create New Item and Link")));
+            await CreateItemTests.PickStage<CreateToolCategoryPage>("Power Tools");
+            await CreateItemTests.PickStage<CreateToolManufacturerPage>("Acme");
+            foreach (var (model, id) in new[] { ("HD-500", Store.Id(4, 1)), ("AG-115", Store.Id(4, 2)) })
+            {
+                var step = await Ui.Page(p => p is CreateToolModelPage);
+                await CreateItemTests.PickStage<CreateToolModelPage>(model);
+                HeadlessPlatform.Answer((await Ui.Dialog()).Buttons[0]);
+                var detail = await Ui.Page(p => p is ModelDetailPage);
+                Assert.Equal(id, ((ModelDetailViewModel)detail.BindingContext).ModelId);
+                await Ui.Main(() => detail.Navigation.PopAsync());
+                await Ui.Page(p => p == step);
+            }
+        }
+
         // The history lists the user's wireless scans by location; a scan opens with its items.
         [Fact]
         public async Task ScanHistoryOpensAScanWithItsItems()

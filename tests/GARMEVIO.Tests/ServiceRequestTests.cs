@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
@@ -30,8 +31,8 @@ namespace GARMEVIO.Tests
             Ui.Main(() => { var entry = Ui.All<Entry>(page).First(); entry.Text = code; entry.SendCompleted(); });
 
         // From the list of requests, "+" opens a new request: an item by its code, a photo
-        // of it, the service and urgency picked from their lists; once submitted it is listed as
-        // pending.
+        // of it (taken while another navigation on the main thread still runs), the service and
+        // urgency picked from their lists; once submitted it is listed as pending.
         [Fact]
         public async Task ASubmittedServiceRequestIsListedAsPending()
         {
@@ -47,6 +48,11 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => form.SelectedItemId == Store.Id(8, 3), "the item entered");
             Plugin.Media.CrossMedia.FeedPhoto(new byte[] { 0xFF, 0xD8, 1, 2, 0xFF, 0xD9 });
             await Ui.Tap(Ui.Find<Button>(add, "AttachmentButton"));
+            await Ui.Main(() =>
+            {
+                AppInfo.IsNavigationAvailable();
+                Device.StartTimer(System.TimeSpan.FromSeconds(2), () => { AppInfo.FinishedNavProcess(); return false; });
+            });
             HeadlessPlatform.Answer("Take Photo");
             await Ui.AnswerPrompt("Worn brushes");
             await Ui.Until(() => form.AttachemntItems.Any(a => a.Title == "Worn brushes") && HeadlessPlatform.CurrentPage == add, "the photo attached");

@@ -1,8 +1,6 @@
-using System;
 using System.Collections;
 using System.Linq;
 using System.Threading.Tasks;
-using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
@@ -137,11 +135,7 @@ namespace GARMEVIO.Tests
             var drill = Store.Id(8, 1);
             var photo = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 0xFF, 0xD9 };
             Plugin.Media.CrossMedia.FeedPhoto(photo);
-            await Ui.Main(() =>
-            {
-                AppInfo.IsNavigationAvailable();
-                Device.StartTimer(TimeSpan.FromSeconds(2), () => { AppInfo.FinishedNavProcess(); return false; });
-            });
+            await Ui.HoldNavigationForTwoSeconds();
             var page = await Ui.Show(() => new NavPage(new AttachmentListingPage(drill, true)));
 
             var prompt = (Acr.UserDialogs.PromptPage)await Ui.Page(p => p is Acr.UserDialogs.PromptPage);

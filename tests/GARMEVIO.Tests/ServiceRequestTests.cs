@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using GARMEVIO.Mobile.Core;
 using GARMEVIO.Mobile.Core.Controls;
 using GARMEVIO.Mobile.Core.DataModels;
 using GARMEVIO.Mobile.Core.Pages;
@@ -48,11 +47,7 @@ namespace GARMEVIO.Tests
             await Ui.Until(() => form.SelectedItemId == Store.Id(8, 3), "the item entered");
             Plugin.Media.CrossMedia.FeedPhoto(new byte[] { 0xFF, 0xD8, 1, 2, 0xFF, 0xD9 });
             await Ui.Tap(Ui.Find<Button>(add, "AttachmentButton"));
-            await Ui.Main(() =>
-            {
-                AppInfo.IsNavigationAvailable();
-                Device.StartTimer(System.TimeSpan.FromSeconds(2), () => { AppInfo.FinishedNavProcess(); return false; });
-            });
+            await Ui.HoldNavigationForTwoSeconds();
             HeadlessPlatform.Answer("Take Photo");
             await Ui.AnswerPrompt("Worn brushes");
             await Ui.Until(() => form.AttachemntItems.Any(a => a.Title == "Worn brushes") && HeadlessPlatform.CurrentPage == add, "the photo attached");

@@ -142,6 +142,13 @@ namespace GARMEVIO.Tests
             await Main(() => list.SelectedItem = card);
         }
 
+        /// <summary>Another navigation on the main thread takes the app's navigation lock and ends two seconds later.</summary>
+        public static Task HoldNavigationForTwoSeconds() => Main(() =>
+        {
+            GARMEVIO.Mobile.Core.AppInfo.IsNavigationAvailable();
+            Device.StartTimer(TimeSpan.FromSeconds(2), () => { GARMEVIO.Mobile.Core.AppInfo.FinishedNavProcess(); return false; });
+        });
+
         /// <summary>Waits for the prompt (Acr.UserDialogs' PromptPage), types the text and taps OK.</summary>
         public static async Task AnswerPrompt(string text)
         {
